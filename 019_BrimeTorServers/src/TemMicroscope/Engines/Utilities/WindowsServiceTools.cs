@@ -1,0 +1,25 @@
+using System.Linq;
+
+namespace BrimeTor.Servers.TemMicroscope.Engines.Utilities
+{
+    using System.ServiceProcess;
+
+    /// <summary>
+    /// Helper methods for windows services.
+    /// </summary>
+    public static class WindowsServiceTools
+    {
+        /// <summary>
+        /// Determine if service is present and running
+        /// </summary>
+        /// <param name="serviceName">Service name</param>
+        /// <returns>True if service is running, false otherwise.</returns>
+        public static bool IsServiceRunning(string serviceName)
+        {
+            // Takes a fresh snapshot of all services on each call; a service that exists but is
+            // stopped or starting also yields false.
+            var serviceControllers = ServiceController.GetServices();
+            return serviceControllers.Any(s => s.ServiceName == serviceName && s.Status == ServiceControllerStatus.Running);
+        }
+    }
+}

@@ -1,0 +1,14 @@
+using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors;
+using Rendario.Applications.Common.Omp.Interface;
+
+
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+{
+    public interface IPixelatingScanFactory
+    {
+        /// <summary>
+        /// Size is a single square edge length, as in STEM settings.
+        /// </summary>
+        IPixelatingDetector CreatePixelatingDetector(string pixelatingDetector, int size, double dwellTime);
+    }
+}

@@ -1,0 +1,16 @@
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
+{
+    /// <summary>
+    /// Creates one instance of each automatic tuning function per call.
+    /// </summary>
+    public interface IAutoFunctionsFactory
+    {
+        IAutoComaCorrection CreateAutoComaCorrection();
+        IObjectiveAutoStigmator CreateObjectiveAutoStigmator();
+        IStemAutoFocus CreateStemAutoFocus();
+        IBeamTiltAutoFocus CreateBeamTiltAutoFocus();
+        IOptiStem CreateOptiStem();
+        IImageCorrector CreateImageCorrector();
+        IProbeCorrector CreateProbeCorrector();
+    }
+}

@@ -1,0 +1,12 @@
+using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutostarUtilities;
+
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
+{
+    /// <summary>
+    /// Asks whether a given automatic tuning function is supported.
+    /// </summary>
+    public interface IAutoStarSupportChecker
+    {
+        bool IsFunctionSupported(AutostarFunction function);
+    }
+}

@@ -1,0 +1,13 @@
+using BrimeTor.Libraries.TemMicroscope.Structures;
+using Rendario.SharedObjects;
+
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging
+{
+    public interface IAdornedImageFactory
+    {
+        /// <summary>
+        /// The options are optional; null is passed through to metadata creation.
+        /// </summary>
+        AdornedImage CreateAdornedImage(MicroscopeImage microscopeImage, MetadataInjectorOptions metadataInjectorOptions = null);
+    }
+}

@@ -1,0 +1,13 @@
+using BrimeTor.Libraries.TemMicroscope.Structures;
+using Rendario.Common.Metadata.Interfaces.Quantified;
+
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging
+{
+    public interface IMetadataFactory
+    {
+        /// <summary>
+        /// The options may be null, in which case default injection is used.
+        /// </summary>
+        AdornedImageMetadata CreateMetadata(IMetadataQuantified metadataQuantified, MetadataInjectorOptions metadataInjectorOptions = null);
+    }
+}

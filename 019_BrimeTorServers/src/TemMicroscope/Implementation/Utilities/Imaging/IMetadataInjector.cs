@@ -1,0 +1,12 @@
+using Rendario.Common.Metadata.Interfaces.Quantified;
+
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging
+{
+    public interface IMetadataInjector
+    {
+        /// <summary>
+        /// Will complete missing metadata, based on microscope state
+        /// </summary>
+        void CompleteMetadata(IMetadataQuantified metadataQuantified, MetadataInjectorOptions options = null);
+    }
+}

@@ -1,0 +1,11 @@
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities
+{
+    /// <summary>
+    /// Scaling choice for turning raw intensities into display values.
+    /// </summary>
+    public enum NormalizationType
+    {
+        Linear,
+        Logarithmic
+    }
+}

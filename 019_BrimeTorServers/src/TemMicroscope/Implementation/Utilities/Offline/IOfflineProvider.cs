@@ -1,0 +1,10 @@
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Offline
+{
+    public interface IOfflineProvider
+    {
+        /// <summary>
+        /// Specifies whether the microscope is using offline mode
+        /// </summary>
+        bool InOfflineMode { get; }
+    }
+}

@@ -1,0 +1,19 @@
+using Rendario.SharedObjects;
+
+namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Optics
+{
+    public interface IColumnModeController
+    {
+        /// <summary>
+        /// The projector mode is optional; null leaves it unspecified.
+        /// </summary>
+        void SetObjectiveLensMode(ObjectiveLensMode objectiveLensMode, ProjectorMode? projectorMode = null);
+        void SetOpticalMode(ColumnOperatingMode opticalMode);
+        void SetProbeMode(ProbeMode probeMode);
+        void SetEftem(bool value);
+        /// <summary>
+        /// The probe sub-mode is optional; null leaves it unspecified.
+        /// </summary>
+        void SetIlluminationMode(IlluminationMode illuminationMode, IlluminationProbeSubMode? illuminationProbeSubMode = null);
+    }
+}

@@ -1,0 +1,11 @@
+using BrimeTor.Servers.TemMicroscope;
+
+namespace BrimeTor.Servers._TemMicroscope._Optics
+{
+    /// <summary>
+    /// Carries no members of its own.
+    /// </summary>
+    internal class EnergyFilterImplementation : ImplementationBase, IEnergyFilterImplementation
+    {
+    }
+}

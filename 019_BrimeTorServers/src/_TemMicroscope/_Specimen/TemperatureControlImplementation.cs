@@ -1,0 +1,13 @@
+using BrimeTor.Servers.Implementation.Specimen.TemperatureControl;
+using BrimeTor.Servers.TemMicroscope;
+
+namespace BrimeTor.Servers._TemMicroscope._Specimen
+{
+	/// <summary>
+	/// Has no members; every temperature-control member comes from the base class or interface
+	/// defaults.
+	/// </summary>
+	internal class TemperatureControlImplementation : ImplementationBase, ITemperatureControlImplementation
+	{
+	}
+}

@@ -1,0 +1,54 @@
+using System;
+using Sky.CallContext;
+using Sky.CallContext.Clients;
+
+namespace Evbera.Calibrations.CustomMagnificationCalibration
+{
+    /// <summary>
+    /// Runs each calibration call on the wrapped client with the given call context applied for
+    /// that call only.
+    /// </summary>
+    public class ClientCustomMagnificationCalibration_2WithCallContext
+    {
+        private ICustomMagnificationCalibration_2 client;
+
+        public ClientCustomMagnificationCalibration_2WithCallContext(ICustomMagnificationCalibration_2 client)
+        {
+            this.client = client;
+        }
+
+        public void AdjustCustomMagnificationCalibration(System.Double correctionFactor, PublicCallContextData context)
+        {
+            // The setting is disposed when the block exits, even if the remote call throws, so the
+            // context never leaks into later calls.
+            using (new CallContextSetting(context))
+            {
+                this.client.AdjustCustomMagnificationCalibration(correctionFactor);
+            }
+        }
+
+        public void DeleteCustomMagnificationCalibration(PublicCallContextData context)
+        {
+            using (new CallContextSetting(context))
+            {
+                this.client.DeleteCustomMagnificationCalibration();
+            }
+        }
+
+        public void ResetCustomMagnificationCalibration(PublicCallContextData context)
+        {
+            using (new CallContextSetting(context))
+            {
+                this.client.ResetCustomMagnificationCalibration();
+            }
+        }
+
+        public void RestoreCustomMagnificationCalibration(PublicCallContextData context)
+        {
+            using (new CallContextSetting(context))
+            {
+                this.client.RestoreCustomMagnificationCalibration();
+            }
+        }
+}
+}

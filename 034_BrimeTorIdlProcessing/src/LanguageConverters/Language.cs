@@ -1,0 +1,14 @@
+namespace BrimeTor.IdlProcessing.LanguageConverters
+{
+    public enum Language
+    {
+        /// <summary>
+        /// Default value of the enum, so an unset language reads as Unknown.
+        /// </summary>
+        Unknown,
+
+        CSharp,
+        Python,
+        Cpp,
+    }
+}

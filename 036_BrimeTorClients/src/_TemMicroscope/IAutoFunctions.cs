@@ -1,0 +1,30 @@
+using BrimeTor.Libraries.TemMicroscope.Interfaces;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Interfaces;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
+using BrimeTor.Orc.Interfaces.CSharp;
+using BrimeTor.Common.CSharp;
+using BrimeTor.Libraries.TemMicroscope.Structures;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles.Utilities;
+using BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies;
+using BrimeTor.Common.Interfaces;
+
+namespace BrimeTor.Clients._TemMicroscope
+{
+    /// <summary>
+    /// Automatic tuning routines. Some come in two overloads, one with no settings and one that
+    /// takes explicit settings.
+    /// </summary>
+    public interface IAutoFunctions
+    {
+        RunBeamTiltAutoFocusResults RunBeamTiltAutoFocus(RunBeamTiltAutoFocusSettings settings);
+        RunStemAutoFocusResults RunStemAutoFocus(RunStemAutoFocusSettings settings);
+        RunObjectiveAutoStigmatorResults RunObjectiveAutoStigmator(RunObjectiveAutoStigmatorSettings settings);
+        RunAutoComaCorrectionResults RunAutoComaCorrection(RunAutoComaCorrectionSettings settings);
+        RunOptiStemResults RunOptiStem();
+        RunOptiStemResults RunOptiStem(RunOptiStemSettings settings);
+        TuneImageCorrectorResults RunImageCorrectorAutoTuning();
+        TuneImageCorrectorResults RunImageCorrectorAutoTuning(TuneImageCorrectorSettings settings);
+        TuneProbeCorrectorResults RunProbeCorrectorAutoTuning(TuneProbeCorrectorSettings settings);
+        TuneProbeCorrectorResults RunProbeCorrectorAutoTuning();
+    }
+}

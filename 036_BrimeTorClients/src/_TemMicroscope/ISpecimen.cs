@@ -1,0 +1,21 @@
+using BrimeTor.Libraries.TemMicroscope.Interfaces;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Interfaces;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
+using BrimeTor.Orc.Interfaces.CSharp;
+using BrimeTor.Common.CSharp;
+using BrimeTor.Libraries.TemMicroscope.Structures;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles.Utilities;
+using BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies;
+using BrimeTor.Common.Interfaces;
+
+namespace BrimeTor.Clients._TemMicroscope
+{
+    /// <summary>
+    /// Gives both the specimen stage and the piezo stage.
+    /// </summary>
+    public interface ISpecimen
+    {
+        _Specimen.IStage Stage { get; }
+        _Specimen.IPiezoStage PiezoStage { get; }
+    }
+}

@@ -1,0 +1,20 @@
+using BrimeTor.Libraries.TemMicroscope.Interfaces;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Interfaces;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
+using BrimeTor.Orc.Interfaces.CSharp;
+using BrimeTor.Common.CSharp;
+using BrimeTor.Libraries.TemMicroscope.Structures;
+using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles.Utilities;
+using BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies;
+using BrimeTor.Common.Interfaces;
+
+namespace BrimeTor.Clients._TemMicroscope
+{
+    /// <summary>
+    /// Exposes the AptExperiment state.
+    /// </summary>
+    public interface IState
+    {
+        _State.IAptExperiment AptExperiment { get; }
+    }
+}

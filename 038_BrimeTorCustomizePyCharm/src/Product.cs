@@ -1,0 +1,10 @@
+namespace BrimeTor.CustomizePyCharm;
+
+public enum Product
+{
+    Unknown,
+
+    BrimeTorSem,
+
+    BrimeTorTem,
+}

@@ -1,0 +1,15 @@
+namespace BrimeTor.Servers.Implementation.Acquisition
+{
+    /// <summary>
+    /// Default camera acquisition values: full readout area, no frame combining, electron counting
+    /// on.
+    /// </summary>
+    public static class CameraAcquisitionSettingsDefaults
+    {
+        public static string FixedReadoutArea => "Full";
+
+        public static int FrameCombining => 1;
+
+        public static bool ElectronCounting => true;
+    }
+}

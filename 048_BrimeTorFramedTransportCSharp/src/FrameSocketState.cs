@@ -1,0 +1,7 @@
+namespace BrimeTor.FramedTransport.CSharp {
+	public enum FrameSocketState {
+		Idle,
+		Connected,
+		Disconnected
+	}
+}

@@ -1,0 +1,15 @@
+namespace BrimeTor.Upc.Interfaces.Enumerations
+{
+    /// <summary>
+    /// Member order fixes the numeric values, so reordering changes any stored state.
+    /// </summary>
+    public enum UpcAptExperimentState
+    {
+        Apt,
+        Tem,
+        LoadableItemExchange,
+        HvEField,
+        Holo,
+        Tomo
+    }
+}

@@ -1,0 +1,75 @@
+using System;
+using System.Runtime.ExceptionServices;
+using System.Runtime.InteropServices;
+using Rendario.EmdFileStorage;
+
+namespace Rendario.EmdFileStorageNet
+{
+	public partial class ImageWrapperNet : IDisposable
+	{
+		private unsafe ImageWrapper* ptr;
+
+		/// <summary>
+		/// Returns the raw native pointer; it is only valid until Dispose.
+		/// </summary>
+		public unsafe ImageWrapper* NativeWrapperPtr
+		{
+			get
+			{
+				return this.ptr;
+			}
+		}
+
+		public unsafe Int32 Width
+		{
+			get
+			{
+				// No disposed check here; the dimensions are read straight from ptr.
+				Int32 num = Module1.omk(this.ptr);
+				GC.KeepAlive(this);
+				return num;
+			}
+		}
+
+		public unsafe Int32 Height
+		{
+			get
+			{
+				Int32 num = Module1.oml(this.ptr);
+				GC.KeepAlive(this);
+				return num;
+			}
+		}
+
+		public unsafe ImagePixelFormatNet PixelFormat
+		{
+			get
+			{
+				// The native pixel format is translated into the managed enum.
+				ImagePixelFormatNet imagePixelFormatNet = Module1.ToManagedPixelFormat(Module1.omm(this.ptr));
+				GC.KeepAlive(this);
+				return imagePixelFormatNet;
+			}
+		}
+
+		[HandleProcessCorruptedStateExceptions]
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		{
+			if (A_0)
+			{
+				this.otm();
+			}
+			else
+			{
+				this.otm();
+			}
+		}
+
+		public void Dispose()
+		{
+			this.Dispose(true);
+			GC.SuppressFinalize(this);
+			GC.KeepAlive(this);
+		}
+	}
+}

@@ -1,0 +1,13 @@
+namespace Rendario.DataServices.Types
+{
+    /// <summary>
+    /// Only the reported execution type differs from the base.
+    /// </summary>
+    public class GisOpenCloseActivityExecution : GisActivityExecution
+    {
+        internal override ActivityExecutionType ActivityExecutionType
+        {
+            get { return ActivityExecutionType.GisOpenClose; }
+        }
+    }
+}
