@@ -7,6 +7,11 @@ namespace BrimeTor.Common.CSharp.Utilities
 {
 	public static class ProcessTools
 	{
+		public static int ProcessId
+		{
+			get { return Process.GetCurrentProcess().Id; }
+		}
+
 		public static bool WaitForProcessExit(int processID, int timeoutInSeconds = 10)
 		{
 			int waitInterval = 500;
