@@ -6,10 +6,18 @@ namespace BrimeTor.Orc.Interfaces.CSharp
 	public enum ApiErrorCode
 	{
 		/// <summary>
+		/// No error.
+		/// </summary>
+		NoError                     = 0x0000,
+		/// <summary>
 		/// Generic exception not directly related to any processing phase.
 		/// </summary>
 		GeneralError                = 0x0001,
 		////////////////////////////////////////////////////////////////////////////////////////////
+		/// <summary>
+		/// General session error: Connection establishment.
+		/// </summary>
+		ConnectionFailed            = 0x0040,
 		/// <summary>
 		/// General session error: Handshake processing.
 		/// </summary>

@@ -216,7 +216,7 @@ namespace BrimeTor.Clients
 
 			// The endpoint accepts one connection per lifetime; a second Connect on the same
 			// instance fails with this cause and needs a new client instance.
-			if (ex is EndpointException && ((EndpointException)ex).Cause == EndpointExceptionCause.ConnectionAlreadyEstablished)
+			if (ex is EndpointException && ((EndpointException)ex).Cause == EndpointExceptionCause.State)
 			{
 				message = "Client cannot connect because it has already been connected before. Please create a new client instance to create a new connection.";
 			}

@@ -85,8 +85,8 @@ namespace BrimeTor.FramedTransport.CSharp {
 				// We need to have exclusive access while performing state transition.
 				CheckStateLock();
 
-				// We can transit to "Disconnected" state.
-				frameSocket.currentStateLogic = new DisconnectedStateLogic(frameSocket);
+				// We can transit to "ErrorDetected" state.
+				frameSocket.currentStateLogic = new DisconnectedStateLogic(frameSocket, FrameSocketState.ErrorDetected);
 			}
 
 			public override void Disconnect() {
@@ -101,7 +101,7 @@ namespace BrimeTor.FramedTransport.CSharp {
 
 		private class DisconnectedStateLogic : FrameSocketStateLogic {
 
-			public DisconnectedStateLogic(FrameSocket frameSocket) : base(FrameSocketState.Disconnected, frameSocket) {
+			public DisconnectedStateLogic(FrameSocket frameSocket, FrameSocketState state = FrameSocketState.Disconnected) : base(state, frameSocket) {
 			}
 
 			public override void HandleError() {
@@ -341,19 +341,19 @@ namespace BrimeTor.FramedTransport.CSharp {
 
 		private bool CanReceiveFrameProceed(out bool operationPossible, out bool errorOccurred) {
 			operationPossible = (State == FrameSocketState.Connected) && (!receiveQueue.IsEmpty);
-			errorOccurred = (State == FrameSocketState.Disconnected);
+			errorOccurred = (State == FrameSocketState.Disconnected || State == FrameSocketState.ErrorDetected);
 			return (operationPossible || errorOccurred);
 		}
 
 		private bool CanTryReceiveFrameProceed(out bool operationPossible, out bool errorOccurred) {
 			operationPossible = (State == FrameSocketState.Connected);
-			errorOccurred = (State == FrameSocketState.Disconnected);
+			errorOccurred = (State == FrameSocketState.Disconnected || State == FrameSocketState.ErrorDetected);
 			return (operationPossible || errorOccurred);
 		}
 
 		private bool CanRunReceiveLoopProceed(out bool operationPossible, out bool errorOccurred) {
 			operationPossible = (State == FrameSocketState.Connected) && (receiveQueue.Count < MaxReceiveQueueLength);
-			errorOccurred = (State == FrameSocketState.Disconnected);
+			errorOccurred = (State == FrameSocketState.Disconnected || State == FrameSocketState.ErrorDetected);
 			return (operationPossible || errorOccurred);
 		}
 

@@ -2,6 +2,7 @@ namespace BrimeTor.FramedTransport.CSharp {
 	public enum FrameSocketState {
 		Idle,
 		Connected,
-		Disconnected
+		Disconnected,
+		ErrorDetected
 	}
 }

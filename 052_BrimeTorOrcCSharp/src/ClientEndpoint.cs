@@ -75,7 +75,7 @@ namespace BrimeTor.Orc.CSharp {
 					string message = "Endpoint cannot be started in a state of '" + State + "'.";
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Client, "Endpoint", message);
 
-					throw new EndpointException(message, EndpointExceptionCause.StartWhileInWrongState);
+					throw new EndpointException(message, EndpointExceptionCause.State);
 				}
 			}
 
@@ -95,7 +95,7 @@ namespace BrimeTor.Orc.CSharp {
 					string message = "Cannot connect to the server at " + serverTransportEndpoint + " because of session layer issues.";
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Client, "Endpoint", message, sessionJoinException);
 
-					throw new EndpointException(message, EndpointExceptionCause.SessionEstablishmentError, sessionJoinException);
+					throw new EndpointException(message, EndpointExceptionCause.L5Networking, sessionJoinException);
 				}
 
 				// Stored only after a successful handshake, so ServerHost stays unchanged when
@@ -106,7 +106,7 @@ namespace BrimeTor.Orc.CSharp {
 				string message = "Cannot connect to the server at " + serverTransportEndpoint + " because of transport layer issues.";
 				OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Client, "Endpoint", message, frameSocketException);
 
-				throw new EndpointException(message, EndpointExceptionCause.ConnectionError, frameSocketException);
+				throw new EndpointException(message, EndpointExceptionCause.L4Networking, frameSocketException);
 			}
 
 			// start
@@ -120,7 +120,7 @@ namespace BrimeTor.Orc.CSharp {
 					string message = "Client cannot disconnect because it is not connected.";
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Client, "Endpoint", message);
 
-					throw new EndpointException(message, EndpointExceptionCause.StartWhileInWrongState);
+					throw new EndpointException(message, EndpointExceptionCause.State);
 				}
 
 				// The server endpoint is cleared before the Stopped check, so even a second
@@ -131,7 +131,7 @@ namespace BrimeTor.Orc.CSharp {
 					string message = "Client is already disconnected.";
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Client, "Endpoint", message);
 
-					throw new EndpointException(message, EndpointExceptionCause.StartWhileInWrongState);
+					throw new EndpointException(message, EndpointExceptionCause.State);
 				}
 
 				LastShutdownReason = EndpointShutdownReason.ApplicationRequest;
@@ -239,7 +239,7 @@ namespace BrimeTor.Orc.CSharp {
 			bool endpointIsConnected = CanDispatchRequest("Call", out dispatchingIssuesExplanation);
 
 			if (endpointIsConnected == false) {
-				var exception = new ApiException(ApiErrorCode.Socket, dispatchingIssuesExplanation);
+				var exception = new ApiException(ApiErrorCode.CallDispatchError, dispatchingIssuesExplanation);
 
 				OrcLoggingHelper.LogCallError(Logger, callRequest.WideCallId, CommunicationSide.Client, exception);
 

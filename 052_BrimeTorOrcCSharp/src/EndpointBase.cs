@@ -31,7 +31,7 @@ namespace BrimeTor.Orc.CSharp
             // Each instance gets its own lock object, so state changes on one endpoint never block
             // another.
             stateLock = new object();
-            state = EndpointState.Dormant;
+            state = EndpointState.Idle;
 
             messageSequenceNumberGenerator = new SequenceNumberGenerator();
         }

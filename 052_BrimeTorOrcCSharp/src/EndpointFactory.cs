@@ -1,7 +1,5 @@
 using System;
 using BrimeTor.Common.CSharp;
-using BrimeTor.Common.CSharp.Configuration;
-using BrimeTor.Common.CSharp.Validation;
 using BrimeTor.FramedTransport.CSharp;
 using System.Net.Sockets;
 

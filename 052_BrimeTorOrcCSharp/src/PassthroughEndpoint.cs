@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using BrimeTor.Common.CSharp;
 using BrimeTor.Common.CSharp.Utilities;
-using BrimeTor.Orc.CSharp.Handshaking.Exceptions;
 using BrimeTor.Orc.CSharp.Messages;
 using BrimeTor.Orc.Interfaces.CSharp;
 

@@ -38,7 +38,7 @@ namespace BrimeTor.Orc.CSharp
 				{
 					Timeout = SessionHandshakeTimeout
 				};
-				handshakeAgent.PerformHandshake((IEndpoint)this, handshakeEnvironment);
+				handshakeAgent.PerformHandshake(this, handshakeEnvironment);
 			}
 			catch (FrameSocketException fsex)
 			{

@@ -184,14 +184,14 @@ namespace BrimeTor.Orc.CSharp
 		{
 			lock (stateLock)
 			{
-				if (state != EndpointState.Offline)
+				if (state != EndpointState.Idle)
 				{
 					string message = "Endpoint cannot be started in a state of '" + State + "'.";
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Server, "Endpoint", message);
-					throw new EndpointException(message, EndpointExceptionCause.EndpointStateLogicError);
+					throw new EndpointException(message, EndpointExceptionCause.State);
 				}
 
-				state = EndpointState.Idle;
+				state = EndpointState.Running;
 
 				// Pulse the stateLock object in the case one of the call processing Gears waits for a state change
 				System.Threading.Monitor.PulseAll(stateLock);
@@ -210,11 +210,11 @@ namespace BrimeTor.Orc.CSharp
 				// Pulse the stateLock object in the case one of the call processing Gears waits for a state change
 				lock (stateLock)
 				{
-					state = EndpointState.Failed;
+					state = EndpointState.Stopped;
 					System.Threading.Monitor.PulseAll(stateLock);
 				}
 
-				throw new EndpointException(message, EndpointExceptionCause.EndpointTransportProblem, fsex);
+				throw new EndpointException(message, EndpointExceptionCause.L4Networking, fsex);
 			}
 
 			StartGears();
@@ -227,19 +227,19 @@ namespace BrimeTor.Orc.CSharp
 		{
 			lock (stateLock)
 			{
-				if (state == EndpointState.Offline)
+				if (state == EndpointState.Idle)
 				{
 					string message = "Cannot stop endpoint which has not been started before.";
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Server, "Endpoint", message);
-					throw new EndpointException(message, EndpointExceptionCause.EndpointStateLogicError);
+					throw new EndpointException(message, EndpointExceptionCause.State);
 				}
 
-				if (state == EndpointState.Failed)
+				if (state == EndpointState.Stopped)
 				{
 					return;
 				}
 
-				state = EndpointState.Failed;
+				state = EndpointState.Stopped;
 
 				// Pulse the stateLock object in the case one of the call processing Gears waits for a state change
 				System.Threading.Monitor.PulseAll(stateLock);
@@ -263,7 +263,7 @@ namespace BrimeTor.Orc.CSharp
 		/// </summary>
 		public void DropConnections()
 		{
-			Logger.LogEvent("Dropping all server-side connections on explicit request...", LogEntrySeverity.Informative);
+			Logger.LogEvent("Dropping all server-side connections on explicit request...", LogEntrySeverity.Information);
 
 			try
 			{
@@ -280,7 +280,7 @@ namespace BrimeTor.Orc.CSharp
 				Logger.LogError("An error occurred when dropping server-side connections", ex);
 			}
 
-			Logger.LogEvent("All server-side connections were dropped on explicit request", LogEntrySeverity.Informative);
+			Logger.LogEvent("All server-side connections were dropped on explicit request", LogEntrySeverity.Information);
 		}
 
 		/// <summary>
@@ -327,7 +327,7 @@ namespace BrimeTor.Orc.CSharp
 					"Cannot transmit the given stream impulse because it is not in proper form.");
 			}
 
-			if (state != EndpointState.Idle)
+			if (state != EndpointState.Running)
 				return;
 
 			Stream stream = streamManager.LookupStream(streamImpulse.WideStreamId);
@@ -345,7 +345,7 @@ namespace BrimeTor.Orc.CSharp
 					OrcLoggingHelper.LogStreamEvent(Logger, streamImpulse.WideStreamId,
 						"ERR", CommunicationSide.Server,
 						"Stream impulse could not be sent because the stream is not opened",
-						LogEntrySeverity.Informative,
+						LogEntrySeverity.Information,
 						LogEntryCategory.Stream);
 				}
 			}
@@ -396,7 +396,7 @@ namespace BrimeTor.Orc.CSharp
 		{
 			lock (stateLock)
 			{
-				if (state == EndpointState.Failed)
+				if (state == EndpointState.Stopped)
 				{
 					throw new SessionJoinException(
 						"Cannot finish session join because the endpoint was stopped.");

@@ -44,7 +44,7 @@ namespace BrimeTor.Orc.CSharp
 				{
 					string errorMessage = string.Format("Requested number of processing threads is out of allowed range of (1,{0}).", MaxNumberOfProcessingThreads);
 					OrcLoggingHelper.LogOrcError(Logger, CommunicationSide.Server, "Endpoint", errorMessage);
-					throw new EndpointException(errorMessage, EndpointExceptionCause.EndpointConfigurationError);
+					throw new EndpointException(errorMessage, EndpointExceptionCause.Configuration);
 				}
 
 				this.numberOfProcessingThreads = numberOfProcessingThreadsOption.NumberOfProcessingThreads;

@@ -66,7 +66,7 @@ namespace BrimeTor.Orc.CSharp
 				AcceptNextIncomingConnection(context);
 			}, delegate ()
 			{
-				return State == EndpointState.Idle;
+				return State == EndpointState.Running;
 			}, stateLock)
 			{
 				Name = "ServerEndpoint.AcceptGear"
@@ -86,7 +86,7 @@ namespace BrimeTor.Orc.CSharp
 				PerformNextStreamControlOperation(context);
 			}, delegate ()
 			{
-				return State == EndpointState.Idle && streamManager.IsStreamWaitingForControlOperation;
+				return State == EndpointState.Running && streamManager.IsStreamWaitingForControlOperation;
 			}, stateLock)
 			{
 				Name = "ServerEndpoint.StreamControlGear"
@@ -99,7 +99,7 @@ namespace BrimeTor.Orc.CSharp
 				CleanUp(context);
 			}, delegate ()
 			{
-				return state == EndpointState.Idle;
+				return state == EndpointState.Running;
 			}, stateLock)
 			{
 				Name = "ServerEndpoint.CleanUpGear",
@@ -121,7 +121,7 @@ namespace BrimeTor.Orc.CSharp
 				ProcessNextCall(context);
 			}, delegate ()
 			{
-				return state == EndpointState.Idle && callManager.IsCallWaitingForProcessing;
+				return state == EndpointState.Running && callManager.IsCallWaitingForProcessing;
 			}, stateLock)
 			{
 				Name = ProvideCallProcessingGearName(number)

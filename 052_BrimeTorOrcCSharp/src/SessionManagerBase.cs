@@ -6,7 +6,6 @@ using BrimeTor.Common.CSharp.Utilities;
 
 using BrimeTor.FramedTransport.CSharp;
 
-using BrimeTor.Orc.CSharp.Logging;
 using BrimeTor.Orc.CSharp.Utilities;
 using BrimeTor.Orc.CSharp.Exceptions;
 using BrimeTor.Orc.CSharp.Messages;
@@ -574,7 +573,7 @@ namespace BrimeTor.Orc.CSharp
                                              this.endpoint.CommunicationSide,
                                              this.subsystemName,
                                              "Session ended on peer request, " + OrcLoggingHelper.FormatCarrierParameter(message.Id),
-                                             LogEntrySeverity.Info,
+                                             LogEntrySeverity.Information,
                                              LogEntryCategory.OrcProtocol);
                 reasonForShutdown = SessionManagerShutdownReason.PeerRequest;
                 retval = true;
@@ -659,7 +658,7 @@ namespace BrimeTor.Orc.CSharp
                 retval = new SessionEndMessage();
             } else if (reason == SessionManagerShutdownReason.MessageProcessingFailure) {
                 ApiError error = new ApiError() {
-                    ErrorCode = ApiErrorCode.CommunicationError,
+                    ErrorCode = ApiErrorCode.MessageProcessingError,
                     ErrorDescription = "An error occurred during message processing."
                 };
                 MessageConverter.SessionErrorToSessionErrorMessage(error);
@@ -680,7 +679,7 @@ namespace BrimeTor.Orc.CSharp
                                                         this.endpoint.CommunicationSide,
                                                         this.subsystemName,
                                                         null,
-                                                        LogEntrySeverity.Info);
+                                                        LogEntrySeverity.Information);
             } catch (Exception) {
                 // ignore it! No handling is necessary.
             }

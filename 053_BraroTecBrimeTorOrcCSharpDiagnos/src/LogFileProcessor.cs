@@ -7,10 +7,11 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
     internal class LogFileProcessor : IRefreshable
     {
         /// <summary>
-        /// Group 3 is the session id such as "MV:618604:10", group 5 the optional trailing call
-        /// number; the "S:" or "C:" prefix is optional.
+        /// Group 3 is the session id such as "MV:618604:10" or, with its random hex tail,
+        /// "MV:618604:10:0A1B...", group 5 the optional trailing call number; the "S:" or "C:"
+        /// prefix is optional.
         /// </summary>
-        private const string EntityIdPattern = @"((S|C):)?([a-zA-Z]{2}:\d{6}:\d{2,})(:(\d+))?"; //e.g. (C:)MV:618604:10:63:1
+        private const string EntityIdPattern = @"((S|C):)?([a-zA-Z]{2}:\d{6}:\d{2,}(?::[0-9A-F]{32})?)(:(\d+))?"; //e.g. (C:)MV:618604:10:63:1
         private const int SessionIdGroupIndex = 3; //as in entity
         private const int CallIdGroupIndex = 5; //as in entity
         private readonly Rendario.Infra.LogReader.LogFileReader reader;

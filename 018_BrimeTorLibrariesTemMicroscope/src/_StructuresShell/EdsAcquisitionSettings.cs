@@ -1,6 +1,5 @@
 using BrimeTor.Common.CSharp;
 using BrimeTor.Serialization.CSharp;
-using BrimeTor.Libraries.TemMicroscope.StructuresShell;
 using System.Collections.Generic;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 

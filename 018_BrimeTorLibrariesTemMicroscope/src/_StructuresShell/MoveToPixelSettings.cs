@@ -1,6 +1,5 @@
 using BrimeTor.Common.CSharp;
 using BrimeTor.Serialization.CSharp;
-using BrimeTor.Libraries.TemMicroscope.StructuresShell;
 
 namespace BrimeTor.Libraries.TemMicroscope._StructuresShell
 {

@@ -10,7 +10,7 @@ namespace BrimeTor.Clients.TemMicroscope
     /// </summary>
     public class ApplicationClientObjectBase : IApplicationClientObject, IApplicationObject
     {
-        protected TemMicroscopeClient applicationClient;
+        protected internal TemMicroscopeClient applicationClient;
         
         protected readonly OutletRegistrar outletRegistrar;
         protected readonly StreamTracker streamTracker;

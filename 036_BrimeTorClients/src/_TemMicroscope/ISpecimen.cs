@@ -1,12 +1,8 @@
-using BrimeTor.Libraries.TemMicroscope.Interfaces;
-using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Interfaces;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Common.CSharp;
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles.Utilities;
 using BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies;
-using BrimeTor.Common.Interfaces;
 
 namespace BrimeTor.Clients._TemMicroscope
 {

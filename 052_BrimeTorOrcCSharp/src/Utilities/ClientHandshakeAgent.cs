@@ -6,7 +6,6 @@ using BrimeTor.Orc.CSharp.Messages;
 using BrimeTor.FramedTransport.CSharp;
 
 using BrimeTor.Common.CSharp;
-using BrimeTor.Orc.CSharp.Logging;
 using BrimeTor.Orc.Interfaces.CSharp;
 
 

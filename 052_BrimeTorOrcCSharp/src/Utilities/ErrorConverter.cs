@@ -25,9 +25,9 @@ namespace BrimeTor.Orc.CSharp.Utilities
             ApiException retval = null;
 
             if (apiError == null) {
-                // Even a null error yields an exception, with code Unknown.
-                retval = new ApiException(BrimeTor.Orc.Interfaces.CSharp.ApiErrorCode.Unknown, "An unexpected error has occurred.");
-            } else if (apiError.ErrorCode == ApiErrorCode.ApplicationServer) {
+                // Even a null error yields an exception, with code GeneralError.
+                retval = new ApiException(BrimeTor.Orc.Interfaces.CSharp.ApiErrorCode.GeneralError, "An unexpected error has occurred.");
+            } else if (apiError.ErrorCode == ApiErrorCode.ApplicationServerError) {
                 //get the application error fields if present
                 int appErrorCode = apiError.OptionalFields.OfType<ApplicationErrorCodeField>().Select(f => f.ApplicationErrorCode).FirstOrDefault();
                 string originalErrorType = apiError.OptionalFields.OfType<OriginalErrorTypeField>().Select(f => f.OriginalErrorType).FirstOrDefault();

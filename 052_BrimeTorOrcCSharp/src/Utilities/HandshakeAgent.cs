@@ -3,7 +3,6 @@ using BrimeTor.Orc.CSharp.Messages;
 using BrimeTor.FramedTransport.CSharp;
 
 using BrimeTor.Common.CSharp;
-using BrimeTor.Orc.CSharp.Logging;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 
 
@@ -37,7 +36,7 @@ namespace BrimeTor.Orc.CSharp.Utilities
                                                         this.CommunicationSide,
                                                         "HandshakeAgent",
                                                         null,
-                                                        LogEntrySeverity.Info);
+                                                        LogEntrySeverity.Information);
             } catch (MessageSerializationException serializationException) {
                 throw new SessionJoinException("An error occurred during session handshake message serialization.",
                                                serializationException);
@@ -59,7 +58,7 @@ namespace BrimeTor.Orc.CSharp.Utilities
                                                         this.CommunicationSide,
                                                         "HandshakeAgent",
                                                         null,
-                                                        LogEntrySeverity.Info);
+                                                        LogEntrySeverity.Information);
                 return incomingMessage;
             } catch (MessageSerializationException deserializationException) {
                 throw new SessionJoinException("An error occurred during session handshake message deserialization.",

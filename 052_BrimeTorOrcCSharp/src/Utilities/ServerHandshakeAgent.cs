@@ -104,7 +104,7 @@ namespace BrimeTor.Orc.CSharp.Utilities
             catch (SessionJoinException)
             {
                 var sessionErrorMessage = new SessionErrorMessage {
-                    ErrorCode = ApiErrorCode.SessionNotJoined
+                    ErrorCode = ApiErrorCode.SessionHandshakeError
                 };
                 // The client is told the join failed before the connection goes away, so it can
                 // tell a refusal from a dropped link.

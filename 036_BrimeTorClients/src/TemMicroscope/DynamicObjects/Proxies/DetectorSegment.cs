@@ -1,14 +1,12 @@
 using System;
 using System.Net.Sockets;
 using BrimeTor.Orc;
-using BrimeTor.Orc.Notifications;
 using BrimeTor.Orc.Interfaces;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Serialization;
 using BrimeTor.Serialization.CSharp;
 using BrimeTor.Common.CSharp;
 using BrimeTor.Libraries.TemMicroscope;
-using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Proxies;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 
 namespace BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies

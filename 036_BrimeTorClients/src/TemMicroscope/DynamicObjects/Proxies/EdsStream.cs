@@ -1,12 +1,9 @@
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
-using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Interfaces;
-using BrimeTor.Libraries.TemMicroscope.Interfaces;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Common.CSharp;
 using System;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies;
-using BrimeTor.Common.Interfaces;
 
 namespace BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies
 {
@@ -15,7 +12,7 @@ namespace BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies
     /// </summary>
     public class EdsStream
     {
-        private TemMicroscopeClient applicationClient;
+        internal TemMicroscopeClient applicationClient;
 
         //internal interface
         //#########################################################################################
@@ -73,7 +70,7 @@ namespace BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies
             return (byte[])callResponse.Result.Value;
         }
         // the automatically generated handle with subsequent id
-        private EdsStreamHandle handle;
+        internal EdsStreamHandle handle;
         //#########################################################################################
 
     }

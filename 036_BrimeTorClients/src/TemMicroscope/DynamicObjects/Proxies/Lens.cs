@@ -1,12 +1,9 @@
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
-using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Interfaces;
-using BrimeTor.Libraries.TemMicroscope.Interfaces;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Common.CSharp;
 using System;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies;
-using BrimeTor.Common.Interfaces;
 
 namespace BrimeTor.Clients.TemMicroscope.DynamicObjects.Proxies
 {

@@ -1,0 +1,5 @@
+namespace BrimeTor.FramedTransport.CSharp {
+	public interface IServerFrameSocket : IFrameSocket {
+	}
+
+}
