@@ -110,8 +110,9 @@ namespace BrimeTor.CustomizePyCharm
             {
                 Console.WriteLine($"\r\nCustomizing user {Path.GetFileName(folder)}");
                 // e.g. C:\Users\name\AppData\Roaming\JetBrains\PyCharmCE2021.2 for version
-                // PyCharmCE2021.2.
-                var pathUserConfigFolder = Path.Combine(folder, "AppData", "Roaming", "JetBrains", Params.PyCharmVersion);
+                // PyCharmCE2021.2. The current user's application-data folder is asked for, which Mono maps to ~/.config.
+                var pathUserConfigFolder = Params.AllUsers ? Path.Combine(folder, "AppData", "Roaming", "JetBrains", Params.PyCharmVersion)
+                    : Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "JetBrains", Params.PyCharmVersion);
                 // Users whose folder fails this check are skipped silently, and the run still
                 // counts as a success.
                 if (CommonTools.HasWriteAccess(pathUserConfigFolder))

@@ -10,6 +10,7 @@ namespace BrimeTor.TestsReporter
     using BrimeTor.TestsReporter.Tools;
     using System.Windows.Forms;
     using System.Windows.Input;
+    using System.Runtime.CompilerServices;
 
     class Program
     {
@@ -18,12 +19,13 @@ namespace BrimeTor.TestsReporter
         [STAThread]
         static int Main(string[] args)
         {
-            // Holding left Ctrl+Shift at start-up pauses on a message box, so a debugger can be
-            // attached before any parsing runs.
-            if (Keyboard.IsKeyDown(Key.LeftShift) && Keyboard.IsKeyDown(Key.LeftCtrl))
+            try
             {
-                MessageBox.Show("Left Ctrl+Shift detected, you may now attach the debugger.", "BrimeTor.TestsReporter",
-                        MessageBoxButtons.OK, MessageBoxIcon.Information);
+                PauseForDebugger();
+            }
+            catch (Exception)
+            {
+                // Where WPF is missing (Mono), PauseForDebugger cannot be compiled and start-up goes on without the pause.
             }
 
             Console.WriteLine("BrimeTor.TestsReporter 5.29.0");
@@ -68,6 +70,20 @@ namespace BrimeTor.TestsReporter
                 {
                     Console.ReadKey();
                 }
+            }
+        }
+
+        /// <summary>
+        /// Holding left Ctrl+Shift at start-up pauses on a message box, so a debugger can be
+        /// attached before any parsing runs. Kept apart from Main so that only this method needs WPF.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private static void PauseForDebugger()
+        {
+            if (Keyboard.IsKeyDown(Key.LeftShift) && Keyboard.IsKeyDown(Key.LeftCtrl))
+            {
+                MessageBox.Show("Left Ctrl+Shift detected, you may now attach the debugger.", "BrimeTor.TestsReporter",
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
         }
 

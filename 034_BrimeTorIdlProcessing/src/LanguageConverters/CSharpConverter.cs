@@ -1,7 +1,5 @@
 using System;
 
-using StructureFilterC = BrimeTor.IdlProcessing.Filters.StructureFilter;
-using MethodFilterC = BrimeTor.IdlProcessing.Filters.MethodFilter;
 using CSharpHelpers = BrimeTor.IdlProcessing.Utilities.LanguageConvertersHelper;
 
 namespace BrimeTor.IdlProcessing.LanguageConverters {

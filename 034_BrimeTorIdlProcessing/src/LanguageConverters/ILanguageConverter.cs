@@ -1,5 +1,3 @@
-using StructureFilterC = BrimeTor.IdlProcessing.Filters.StructureFilter;
-using MethodFilterC = BrimeTor.IdlProcessing.Filters.MethodFilter;
 
 namespace BrimeTor.IdlProcessing.LanguageConverters {
     public interface ILanguageConverter {

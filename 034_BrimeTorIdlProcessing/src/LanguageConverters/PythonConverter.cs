@@ -1,7 +1,5 @@
 using System;
 using GroupNodeC = BrimeTor.IdlProcessing.Nodes.GroupNode;
-using StructureFilterC = BrimeTor.IdlProcessing.Filters.StructureFilter;
-using MethodFilterC = BrimeTor.IdlProcessing.Filters.MethodFilter;
 using PythonHelpers = BrimeTor.IdlProcessing.Utilities.LanguageConvertersHelper;
 
 namespace BrimeTor.IdlProcessing.LanguageConverters {

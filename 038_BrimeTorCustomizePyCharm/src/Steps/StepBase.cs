@@ -36,7 +36,7 @@ namespace BrimeTor.CustomizePyCharm.Steps
         /// sourceFile holds XML text, not a path. The target file is rewritten even when the merge
         /// adds nothing.
         /// </summary>
-        protected void MergeXml(string sourceFile, string pathTargetFile, string[] ignoredAttributes)
+        protected void MergeXml(string sourceFile, string pathTargetFile, string[] ignoredAttributes = null)
         {
             var docTarget = XmlTools.LoadSafe(pathTargetFile);
             var docSource = XDocument.Parse(sourceFile);
