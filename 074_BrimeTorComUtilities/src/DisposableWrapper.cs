@@ -6,7 +6,7 @@ namespace BrimeTor.ComUtilities
     /// Dispose runs disposeAction on every call, so a second Dispose repeats it; a null action
     /// makes disposal do nothing.
     /// </summary>
-    public sealed class DisposableWrapper<T> : IDisposable where T : class
+    public sealed class DisposableWrapper<T> : IDisposable<T> where T : class
     {
         private readonly Action<T>? disposeAction;
         public T Instance {get;}

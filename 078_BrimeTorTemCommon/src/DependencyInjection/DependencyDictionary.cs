@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities
+namespace BrimeTor.TemCommon.DependencyInjection
 {
 	/// <summary>
 	/// Holds one instance per interface type; lookups are by exact type, so registering a class

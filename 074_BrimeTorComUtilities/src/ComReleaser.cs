@@ -1,0 +1,6 @@
+namespace BrimeTor.ComUtilities
+{
+    public class ComReleaser : MarshalWrapper, IComReleaser
+    {
+    }
+}
