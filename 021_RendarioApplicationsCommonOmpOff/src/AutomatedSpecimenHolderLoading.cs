@@ -1,3 +1,4 @@
+using BrimeTor.Common.CSharp;
 using System;
 using System.Threading.Tasks;
 using Rendario.Applications.Common.Omp.Interface;

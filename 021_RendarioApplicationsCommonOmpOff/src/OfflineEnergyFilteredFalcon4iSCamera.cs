@@ -2,7 +2,7 @@ using Rendario.SharedObjects;
 
 namespace Rendario.Applications.Common.Omp.Offline
 {
-    internal class OfflineEnergyFilteredFalcon4iSCamera : OfflineFalcon4iCamera
+    internal class OfflineEnergyFilteredFalcon4iSCamera : OfflineFalcon4iSCamera
     {
         #region Constructor
         /// <summary>

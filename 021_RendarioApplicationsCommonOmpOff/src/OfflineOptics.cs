@@ -1,0 +1,121 @@
+using System;
+using Rendario.Applications.Common.Omp.Interface;
+using Rendario.SharedObjects;
+
+namespace Rendario.Applications.Common.Omp.Offline
+{
+    /// <summary>
+    /// Optics of the offline instrument: values set are kept and read back.
+    /// </summary>
+    internal class OfflineOptics : OmpBaseOffline, IOptics, IProjection, IIllumination, IDisposable
+    {
+        private readonly Biprisms _biprisms = new Biprisms();
+        private double _magnification = 50e3;
+        private ProbeMode _probeMode = ProbeMode.MicroProbe;
+
+        public IProjection Projection
+        {
+            get
+            {
+                CheckIfDisposed();
+                return this;
+            }
+        }
+
+        public IIllumination Illumination
+        {
+            get
+            {
+                CheckIfDisposed();
+                return this;
+            }
+        }
+
+        public IBiprisms Biprisms
+        {
+            get
+            {
+                CheckIfDisposed();
+                return _biprisms;
+            }
+        }
+
+        public double Magnification
+        {
+            get
+            {
+                CheckIfDisposed();
+                return _magnification;
+            }
+            set
+            {
+                CheckIfDisposed();
+                _magnification = value;
+            }
+        }
+
+        public ProbeMode ProbeMode
+        {
+            get
+            {
+                CheckIfDisposed();
+                return _probeMode;
+            }
+            set
+            {
+                CheckIfDisposed();
+                _probeMode = value;
+            }
+        }
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+
+    /// <summary>
+    /// Electron source of the offline instrument, 60 kV to 300 kV.
+    /// </summary>
+    internal class OfflineSource : OmpBaseOffline, ISource, IDisposable
+    {
+        private const double MinimumHighVoltage = 60e3;
+        private const double MaximumHighVoltage = 300e3;
+        private double _highVoltage = MaximumHighVoltage;
+
+        public double HighVoltage
+        {
+            get
+            {
+                CheckIfDisposed();
+                return _highVoltage;
+            }
+            set
+            {
+                CheckIfDisposed();
+                if (value < MinimumHighVoltage || value > MaximumHighVoltage)
+                    throw new ArgumentOutOfRangeException(nameof(value), value, "High voltage is not in range.");
+                _highVoltage = value;
+            }
+        }
+
+        public void GetHighVoltageRange(out double minimum, out double maximum)
+        {
+            CheckIfDisposed();
+            minimum = MinimumHighVoltage;
+            maximum = MaximumHighVoltage;
+        }
+
+        /// <summary>
+        /// The offline source is not a field emission gun.
+        /// </summary>
+        public IFieldEmissionSource FieldEmissionSource => null;
+
+        public void Dispose()
+        {
+            Dispose(true);
+            GC.SuppressFinalize(this);
+        }
+    }
+}

@@ -1,0 +1,109 @@
+// Stand-in for the vendor's OMP aperture interfaces, Rendario.Applications.Common.Omp.Interface
+// (outside code, not here).
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using Rendario.Applications.Common.Types;
+
+namespace Rendario.Applications.Common.Omp.Interface
+{
+	public enum ApertureMechanismId
+	{
+		[Description("C1")] C1 = 0,
+		[Description("C2")] C2 = 1,
+		[Description("C3")] C3 = 2,
+		[Description("Objective")] Objective = 3,
+		[Description("SA")] SA = 4,
+		[Description("Transfer lens")] TransferLens = 5
+	}
+
+	public enum ApertureMechanismType
+	{
+		Smart = 0,
+		ApertureMechanismBase = Smart
+	}
+
+	public enum ApertureMechanismState
+	{
+		Disabled = 0,
+		Retracted = 1,
+		Centering = 2,
+		Removed = 3,
+		Inserted = 4,
+		Inserting = 5,
+		Retracting = 6,
+		Moving = 7,
+		Arbitrary = 8,
+		Error = 9
+	}
+
+	public enum ApertureType
+	{
+		Unknown = 0,
+		Circular = 1,
+		BiPrism = 2,
+		EnergySlit = 3,
+		FaradayCup = 4,
+		PhasePlate = 5,
+		Smart = 6,
+		Iris = 7
+	}
+
+	public class ApertureMechanismStateChangedEventArgs : EventArgs
+	{
+		public ApertureMechanismId MechanismId { get; set; }
+
+		public ApertureMechanismState State { get; set; }
+	}
+
+	public interface IAperture
+	{
+		string Name { get; }
+
+		ApertureType Type { get; }
+
+		/// <summary>
+		/// Diameter in m.
+		/// </summary>
+		double Diameter { get; }
+
+		Vector ReferencePosition { get; }
+
+		Vector Offset { get; set; }
+	}
+
+	public interface IApertureMechanism
+	{
+		ApertureMechanismId Id { get; }
+
+		string Name { get; }
+
+		ApertureMechanismType Type { get; }
+
+		ApertureMechanismState State { get; }
+
+		event EventHandler<ApertureMechanismStateChangedEventArgs> ApertureMechanismStateChanged;
+
+		event EventHandler SelectedApertureChanged;
+
+		void Enable();
+
+		void Disable();
+
+		bool IsBlocked { get; }
+
+		bool IsRetractable { get; }
+
+		void Insert();
+
+		void Retract();
+
+		Vector StripPosition { get; }
+
+		IList<IAperture> Apertures { get; }
+
+		void SelectAperture(IAperture aperture);
+
+		IAperture SelectedAperture { get; }
+	}
+}

@@ -1,0 +1,90 @@
+// Stand-in for the vendor's OMP detector interfaces, Rendario.Applications.Common.Omp.Interface
+// (outside code, not here).
+using System.Collections.Generic;
+using Rendario.Applications.Common.Types;
+using Rendario.SharedObjects;
+
+namespace Rendario.Applications.Common.Omp.Interface
+{
+	public enum DetectorInsertionState
+	{
+		Retracted = 0,
+		Inserting = 1,
+		Inserted = 2,
+		DetectorInserted = Inserted,
+		KDetectorInserted = Inserted,
+		Retracting = 3,
+		Error = 4
+	}
+
+	public enum CameraState
+	{
+		NotReady = 0,
+		Ready = 1
+	}
+
+	public enum FalconEcCameraDetectorType
+	{
+		Falcon4i = 0,
+		Falcon4iS = 1
+	}
+
+	public interface IDetector
+	{
+		string Name { get; }
+
+		string CommercialName { get; }
+	}
+
+	public interface ICameraDetector : IDetector
+	{
+		CameraState State { get; }
+
+		CameraLocation Location { get; }
+	}
+
+	/// <summary>
+	/// A camera that counts electrons.
+	/// </summary>
+	public interface ICounting
+	{
+		bool IsLinearModeSupported { get; }
+	}
+
+	public interface IPixelatingDetector : IDetector
+	{
+		bool Operational { get; }
+	}
+
+	public interface IScanningDetector : IDetector
+	{
+		double Gain { get; set; }
+
+		double Offset { get; set; }
+
+		RangeData<double> GetGainRange();
+
+		RangeData<double> GetOffsetRange();
+
+		DetectorInsertionState InsertionState { get; }
+
+		bool IsRetractable { get; }
+
+		void Insert();
+
+		void Retract();
+	}
+
+	public interface IStemDetector : IScanningDetector
+	{
+	}
+
+	public interface IDetectors
+	{
+		IEnumerable<ICameraDetector> Cameras { get; }
+
+		IEnumerable<IStemDetector> StemDetectors { get; }
+
+		IEnumerable<IPixelatingDetector> PixelatingDetectors { get; }
+	}
+}
