@@ -1,4 +1,5 @@
 using BrimeTor.IntegrationTests.Base.Tests;
+using BrimeTor.IntegrationTests.Base.Tools;
 
 namespace BrimeTor.IntegrationTests.PythonBase
 {
@@ -7,11 +8,11 @@ namespace BrimeTor.IntegrationTests.PythonBase
         protected abstract string ConstructPythonInterpreterArguments();
 
         /// <summary>
-        /// Runs "python.exe" found via Path, so the Python folders need to be on Path beforehand.
+        /// Runs the interpreter that PythonCommandLineRunner names.
         /// </summary>
         public override void RunTestCore()
         {
-            RunExternalProgram("python.exe", ConstructPythonInterpreterArguments(), null, false);
+            RunExternalProgram(PythonCommandLineRunner.GetPythonExePath(), ConstructPythonInterpreterArguments(), null, false);
         }
     }
 }

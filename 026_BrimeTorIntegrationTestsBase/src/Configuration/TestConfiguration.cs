@@ -127,7 +127,7 @@ public class TestConfiguration
         }
     }
 
-    private TestSuiteType DetermineTestSuiteType(string assemblyFileName)
+    public static TestSuiteType DetermineTestSuiteType(string assemblyFileName)
     {
         if (assemblyFileName.EndsWith(".dll", StringComparison.OrdinalIgnoreCase))
         {

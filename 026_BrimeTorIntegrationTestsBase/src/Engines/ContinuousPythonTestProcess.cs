@@ -89,7 +89,7 @@ namespace BrimeTor.IntegrationTests.Base.Engines
         /// </summary>
         private string CreateFullPackageName(string filePath, string packageName)
         {
-            var filePathParts = filePath.Split('\\')
+            var filePathParts = filePath.Split('\\', '/')
                     .SkipWhile(dir => dir != packageName);
             return string.Join(".", filePathParts);
         }

@@ -163,13 +163,15 @@ namespace BrimeTor.IntegrationTests.Base.Engines
                     throw new Exception("Cannot process TestAssembly element without Path attribute.");
                 }
 
+                // Each assembly has its own type, so C#, C++ and Python suites can share one file.
+                var testSuiteType = TestConfiguration.DetermineTestSuiteType(testAssemblyFilePath);
                 var newEntry = new TestAssemblyConfiguration
                 {                    
-                    TestSuiteType = config.TestSuiteType,
+                    TestSuiteType = testSuiteType,
                     Path = testAssemblyFilePath
                 };
 
-                switch (config.TestSuiteType)
+                switch (testSuiteType)
                 {
                     case TestSuiteType.Python:
                         newEntry.PythonTestElements = GetPythonTestElements(testAssemblyElement);

@@ -11,7 +11,11 @@ namespace BrimeTor.IntegrationTests.Base.Model
         Passed,
         Skipped,
         Failed,
-        Running
+        Running,
+        Crashed,
+        Loaded,
+        NotSelected,
+        Partial
     }
 
 }

@@ -40,9 +40,9 @@ namespace BrimeTor.TestsRunnerUI.OptionsNs
         public static bool LastConfigurationFilePathIsValid { get { return !string.IsNullOrEmpty(LastConfigurationFilePath) && File.Exists(LastConfigurationFilePath); } }
         public static bool LastDirectoryPathIsValid { get { return !string.IsNullOrEmpty(LastDirectoryPath) && Directory.Exists(LastDirectoryPath); } }
         /// <summary>
-        /// Any source other than Config falls back to checking the directory path.
+        /// Any source other than File falls back to checking the directory path.
         /// </summary>
-        public static bool LastConfigurationSourceIsValid { get { return LastConfigurationSource == ConfigurationSource.Config ? LastConfigurationFilePathIsValid : LastDirectoryPathIsValid; } }
+        public static bool LastConfigurationSourceIsValid { get { return LastConfigurationSource == ConfigurationSource.File ? LastConfigurationFilePathIsValid : LastDirectoryPathIsValid; } }
         public static double WindowLeft { get; set; }
         public static double WindowTop { get; set; }
         public static double WindowWidth { get; set; }
@@ -189,13 +189,13 @@ namespace BrimeTor.TestsRunnerUI.OptionsNs
         }
 
         /// <summary>
-        /// Returns an empty string for any source other than Config or Directory.
+        /// Returns an empty string for any source other than File or Directory.
         /// </summary>
         public static string GetInitialDirectoryPath(ConfigurationSource source)
         {
             string directoryPath = "";
 
-            if (source == ConfigurationSource.Config)
+            if (source == ConfigurationSource.File)
             {
                 if (string.IsNullOrEmpty(LastConfigurationFilePath) || !File.Exists(LastConfigurationFilePath))
                 {

@@ -1,6 +1,6 @@
 using BrimeTor.IntegrationTests.Base.Model;
+using BrimeTor.IntegrationTests.Base.Tools;
 using BrimeTor.TestsRunnerUI.Base.Enums;
-using BrimeTor.TestsRunnerUI.Base.FileIO.Xml;
 using BrimeTor.TestsRunnerUI.FileIO;
 using BrimeTor.TestsRunnerUI.Services;
 using BrimeTor.TestsRunnerUI.Tools;
@@ -64,7 +64,7 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview
         }
 
         /// <summary>
-        /// ClearHasBeenRun also sets every item back to NotRun, so the result counts fall to zero.
+        /// ClearHasBeenRun also sets every item back to Unknown, so the result counts fall to zero.
         /// </summary>
         public void ClearTestResults()
         {

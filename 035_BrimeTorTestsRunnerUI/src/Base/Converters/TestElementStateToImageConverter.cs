@@ -28,9 +28,9 @@ namespace BrimeTor.TestsRunnerUI.Base.Converters
 
 			switch (state)
 			{
-				case TestElementStatus.NotStarted:
+				case TestElementStatus.Unknown:
 					return StatusImage.BlackImage;
-				case TestElementStatus.Succeeded:
+				case TestElementStatus.Passed:
 					return StatusImage.GreenImage;
 				case TestElementStatus.Failed:
 					// A failed test is yellow; red is kept for a crash.
@@ -40,8 +40,7 @@ namespace BrimeTor.TestsRunnerUI.Base.Converters
 				case TestElementStatus.Loaded:
 					return StatusImage.GreenArrowImage;
 				default:
-					// Unknown and any unlisted status share the gray icon, so ConvertBack cannot
-					// tell them apart and returns Unknown.
+					// Any unlisted status gets the gray icon, which ConvertBack turns into Unknown.
 					return StatusImage.GrayImage;
 			}
 		}
@@ -58,11 +57,11 @@ namespace BrimeTor.TestsRunnerUI.Base.Converters
 			// A null value throws here because Equals is called on it.
 			if (value.Equals(StatusImage.BlackImage))
 			{
-				return TestElementStatus.NotStarted;
+				return TestElementStatus.Unknown;
 			}
 			if (value.Equals(StatusImage.GreenImage))
 			{
-				return TestElementStatus.Succeeded;
+				return TestElementStatus.Passed;
 			}
 			if (value.Equals(StatusImage.YellowImage))
 			{

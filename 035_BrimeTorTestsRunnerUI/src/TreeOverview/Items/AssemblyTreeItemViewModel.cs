@@ -24,15 +24,15 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview.Items
         }
 
         /// <summary>
-        /// Gets the state of the assembly: Failed if any member failed, otherwise Success if any member succeeded, otherwise NotRun
+        /// Gets the state of the assembly: Failed if any member failed, otherwise Passed if any member passed, otherwise Unknown
         /// </summary>
         public TestElementStatus AssemblyState
         {
             get
             {
-                var state = TestElementStatus.NotRun;
+                var state = TestElementStatus.Unknown;
                 // Skipped and NotEligible members count as neither, so an assembly of only skipped
-                // tests reports NotRun.
+                // tests reports Unknown.
                 foreach (var member in Members)
                 {
                     if (member.State == TestElementStatus.Failed)
@@ -40,9 +40,9 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview.Items
                         return TestElementStatus.Failed;
                     }
 
-                    if (member.State == TestElementStatus.Success)
+                    if (member.State == TestElementStatus.Passed)
                     {
-                        state = TestElementStatus.Success;
+                        state = TestElementStatus.Passed;
                     }
                 }
 

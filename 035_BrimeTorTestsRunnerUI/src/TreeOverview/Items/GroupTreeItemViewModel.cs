@@ -1,4 +1,5 @@
 using BrimeTor.IntegrationTests.Base.Model;
+using BrimeTor.IntegrationTests.Base.Tools;
 using BrimeTor.TestsRunnerUI.Services;
 using System.Collections.ObjectModel;
 

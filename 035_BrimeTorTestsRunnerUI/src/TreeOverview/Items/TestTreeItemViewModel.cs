@@ -1,4 +1,5 @@
 using BrimeTor.IntegrationTests.Base.Model;
+using BrimeTor.IntegrationTests.Base.Tools;
 using BrimeTor.TestsRunnerUI.Services;
 
 namespace BrimeTor.TestsRunnerUI.TreeOverview.Items
@@ -33,7 +34,7 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview.Items
                         testStatistics.SelectedTestsCount++;
                     }
                 }
-                // Each test adds at most one result count, selected or not. NotRun and any other
+                // Each test adds at most one result count, selected or not. Unknown and any other
                 // state leave the result counters at zero, so the result totals need not match
                 // SelectedTestsCount.
                 switch (this.State)
@@ -41,7 +42,7 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview.Items
                     case TestElementStatus.NotEligible:
                         testStatistics.NotEligibleTestsCount++;
                         break;
-                    case TestElementStatus.Success:
+                    case TestElementStatus.Passed:
                         testStatistics.PassedTestsCount++;
                         break;
                     case TestElementStatus.Skipped:

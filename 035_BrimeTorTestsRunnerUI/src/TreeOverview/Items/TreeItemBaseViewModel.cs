@@ -148,8 +148,8 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview.Items
         {
             HasBeenRun = false;
             OnPropertyChanged(nameof(HasBeenRun));
-            // Resets this item's own state to NotRun. The loop below resets the members.
-            SetState(Identifier, TestElementStatus.NotRun);
+            // Resets this item's own state to Unknown. The loop below resets the members.
+            SetState(Identifier, TestElementStatus.Unknown);
             if (Members != null)
             {
                 foreach (var member in Members)

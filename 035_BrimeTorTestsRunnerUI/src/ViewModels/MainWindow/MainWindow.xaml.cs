@@ -321,9 +321,11 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
         {
             switch (elementStatus)
             {
-                case TestElementStatus.NotRun: 
+                case TestElementStatus.Unknown: 
                 case TestElementStatus.NotSelected:
                 case TestElementStatus.Running:
+                case TestElementStatus.Skipped:
+                case TestElementStatus.NotEligible:
                     return defaultBrush;
                 case TestElementStatus.Passed: return Brushes.Green;
                 case TestElementStatus.Partial: return Brushes.Gold;

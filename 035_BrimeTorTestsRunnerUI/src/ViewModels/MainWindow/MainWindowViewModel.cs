@@ -61,7 +61,7 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
 
         public MainWindowViewModel()
         {
-            TreeOverview = new TreeOverviewViewModel();
+            TreeOverview = new TreeOverviewViewModel(null);
             consoleAppOutputDirectory = Path.Combine(InfraConfiguration.ProductDataDirectory, "Log");
             RunStopTestsCommand = new UICommand(RunStopTestsExecute);
             OpenFromDirectoryCommand = new UICommand(OpenFromDirectoryExecute);
