@@ -37,7 +37,7 @@ namespace BrimeTor.DarCreator
             // Restart is checked first, so -Restart wins even when -h is also given.
             if (parameters.RestartProcess)
             {
-                ProcessTools.RestartOtherProcess(parameters.OldProcessID, parameters.NewProcessExecutablePath);
+                BrimeTor.Common.CSharp.Utilities.ProcessTools.RestartOtherProcess(parameters.OldProcessID, parameters.NewProcessExecutablePath);
             }
             else if (parameters.ShowUsage)
             {
@@ -132,9 +132,12 @@ namespace BrimeTor.DarCreator
 
         private static void ShowUsage()
         {
-            // A Windows Forms process has no console of its own, so one is allocated for the help
-            // text.
-            Win32.AllocConsole();
+            // A Windows Forms process has no console of its own on Windows, so one is allocated for
+            // the help text; elsewhere the text goes to the terminal it was started from.
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+            {
+                Win32.AllocConsole();
+            }
 
             Console.WriteLine("BrimeTor.DarCreator v5.29.0.106 REL1");
             Console.WriteLine("");

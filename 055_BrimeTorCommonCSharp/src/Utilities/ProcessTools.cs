@@ -23,7 +23,7 @@ namespace BrimeTor.Common.CSharp.Utilities
 				try
 				{
 					// GetProcessById throws ArgumentException once no process has this id.
-					Process.GetProcessById(processID);
+					Process.GetProcessById(processID).Dispose();
 					Thread.Sleep(waitInterval);
 				}
 				catch (ArgumentException)
