@@ -17,6 +17,6 @@ namespace BrimeTor.Upc.Offline
 		public bool IsC2CenteringAvailable => true;
 
 		public ApertureCenteringResult C2Centering(ApertureCenteringParameters parameters) =>
-			new ApertureCenteringResult(ResultQuality.Success, new List<CenteringResult>(), string.Empty);
+			new ApertureCenteringResult(ResultQuality.Good, new List<CenteringResult>(), string.Empty);
 	}
 }

@@ -13,6 +13,6 @@ namespace BrimeTor.Upc.Offline
 	{
 		public bool IsAvailable => true;
 		public BeamCenteringResult Run(BeamCenteringSettings settings) =>
-			new BeamCenteringResult(ResultQuality.Success, 0, string.Empty);
+			new BeamCenteringResult(ResultQuality.Good, 0, string.Empty);
 	}
 }

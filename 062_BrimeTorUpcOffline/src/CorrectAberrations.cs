@@ -13,8 +13,8 @@ namespace BrimeTor.Upc.Offline
 	{
 		public bool Available => true;
 
-		public ResultQuality CorrectFirstOrderAberrations(CorrectAberrationsParameters parameters) => ResultQuality.Success;
+		public ResultQuality CorrectFirstOrderAberrations(CorrectAberrationsParameters parameters) => ResultQuality.Good;
 
-		public ResultQuality CorrectSecondOrderAberrations(double? dwellTime) => ResultQuality.Success;
+		public ResultQuality CorrectSecondOrderAberrations(double? dwellTime) => ResultQuality.Good;
 	}
 }

@@ -10,6 +10,6 @@ namespace BrimeTor.Upc.Offline
 	{
 		public bool Available => true;
 
-		public ResultQuality TuneImageCorrector(ImageCorrectorParameters parameters) => ResultQuality.Success;
+		public ResultQuality TuneImageCorrector(ImageCorrectorParameters parameters) => ResultQuality.Good;
 	}
 }

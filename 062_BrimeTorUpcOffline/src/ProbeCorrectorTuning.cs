@@ -14,6 +14,6 @@ namespace BrimeTor.Upc.Offline
 		public bool Available => true;
 
 		public ProbeCorrectorTuningResult TuneProbeCorrector(ProbeCorrectorParameters parameters) =>
-			new ProbeCorrectorTuningResult(0, 0, ResultQuality.Success);
+			new ProbeCorrectorTuningResult(0, 0, ResultQuality.Good);
 	}
 }

@@ -75,7 +75,7 @@ namespace BrimeTor.Upc.Offline
 						await Task.Delay(TimeSpan.FromSeconds(1), token);
 					}
 	
-					ChargingState = ChargingState.Unknown;
+					ChargingState = ChargingState.Unspecified;
 				}, token)
 				.ContinueWith(_ =>
 				{
@@ -117,7 +117,7 @@ namespace BrimeTor.Upc.Offline
 		{
 			ResetTokenSource(ref coolingTokenSource);
 			// Any remaining capacity counts as Filled after stopping.
-			ChargingState = RemainingCapacity > 0 ? ChargingState.Filled : ChargingState.Unknown;
+			ChargingState = RemainingCapacity > 0 ? ChargingState.Filled : ChargingState.Unspecified;
 		}
 
 		public void StartTemperatureHold()
@@ -127,7 +127,7 @@ namespace BrimeTor.Upc.Offline
 				return;
 
 			holdTokenSource = new CancellationTokenSource();
-			ChargingState = ChargingState.Holding;
+			ChargingState = ChargingState.HoldingTemperature;
 			StartHoldingControl(holdTokenSource.Token);
 		}
 

@@ -7,6 +7,7 @@ namespace BrimeTor.Upc.Interfaces.Enumerations
     {
         Bad, //0
         Improved, //1
-        Good //2
+        Good, //2
+        NotImplemented //3
     }
 }

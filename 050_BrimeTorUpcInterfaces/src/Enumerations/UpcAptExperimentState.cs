@@ -10,6 +10,12 @@ namespace BrimeTor.Upc.Interfaces.Enumerations
         LoadableItemExchange,
         HvEField,
         Holo,
-        Tomo
+        Tomo,
+        /// <summary>
+        /// States of the offline simulation.
+        /// </summary>
+        Unknown,
+        Ready,
+        Active
     }
 }
