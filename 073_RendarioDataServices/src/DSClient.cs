@@ -44,12 +44,12 @@ namespace Rendario.DataServices
 
         public Version GetServiceVersion()
         {
-            return (Version)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetServiceVersion(), _service);
+            return (Version)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetServiceVersion(null), _service);
         }
 
         public void WaitForDSAvailability(int timeoutMilliseconds)
         {
-            ServiceHelper.ExecServiceMethod(() => _service.ServiceProxy.WaitForDSAvailability(timeoutMilliseconds), _service);
+            ServiceHelper.ExecServiceMethod(() => _service.ServiceProxy.WaitForDSAvailability(timeoutMilliseconds, null), _service);
         }
 
         public bool DSALVersionIsServiceCompatible(Version serviceVersion)
@@ -70,12 +70,12 @@ namespace Rendario.DataServices
 
         public DSFeatureInfo GetDSFeatureInfo()
         {
-            return (DSFeatureInfo)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetDSFeatureInfo(), _service);
+            return (DSFeatureInfo)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetDSFeatureInfo(null), _service);
         } 
 
         public DSID SaveInstrument(Instrument instrument, SessionHandle sessionHandle)
         {
-            return (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrument(instrument, sessionHandle), _service);
+            return (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrument(instrument, sessionHandle, null), _service);
         }
 
         public bool UpdateInstrument(DSID instrumentID, UpdateInstrumentMethodArgs updateInstrumentMethodArgs)
@@ -91,14 +91,14 @@ namespace Rendario.DataServices
         public void SaveInstrument(ref Instrument instrument, SessionHandle sessionHandle)
         {
             var workingInstrument = instrument;
-            instrument.DSID = (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrument(workingInstrument, sessionHandle), _service);
+            instrument.DSID = (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrument(workingInstrument, sessionHandle, null), _service);
             instrument.IsDirty = false;
         }
 
         public List<Instrument> GetInstruments(bool configuredForEventLogging, bool includeInactive)
         {
             if (null == _service.ServiceVersion || _service.ServiceVersion < new Version("3.3.0.314"))
-                return (List<Instrument>)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstruments(configuredForEventLogging), _service);
+                return (List<Instrument>)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstruments(configuredForEventLogging, null), _service);
 
             var args = new GetInstrumentsMethodArgs { IncludeInactive = includeInactive };
             return (List<Instrument>)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstruments(configuredForEventLogging, args), _service);
@@ -134,14 +134,14 @@ namespace Rendario.DataServices
             // Passing the null or empty config as the exception argument is kept as is.
             if (string.IsNullOrEmpty(config))
                 throw new DSArgumentException(config);
-            return (string)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrumentConfig(config), _service);
+            return (string)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrumentConfig(config, null), _service);
         }
 
         public InstrumentEventConfigResult SaveInstrumentConfigWithResult(string config)
         {
             if (string.IsNullOrEmpty(config))
                 throw new DSArgumentException(config);
-            return (InstrumentEventConfigResult)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrumentConfigWithResult(config), _service);
+            return (InstrumentEventConfigResult)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveInstrumentConfigWithResult(config, null), _service);
         }
 
         public void SaveInstrumentEventType(DSID instrumentID, InstrumentEventType instrumentEventType)
@@ -166,7 +166,7 @@ namespace Rendario.DataServices
             if (instrumentID.Equals(DSID.Empty))
                 throw new DSArgumentException("Cannot retrieve configuration for an unsaved Instrument.");
 
-            return (string)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstrumentConfig(instrumentID), _service);
+            return (string)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstrumentConfig(instrumentID, null), _service);
         }
 
         public InstrumentEventConfigResult GetInstrumentEventConfig(Instrument instrument)
@@ -179,7 +179,7 @@ namespace Rendario.DataServices
             if (instrumentID.Equals(DSID.Empty))
                 throw new DSArgumentException("Cannot retrieve configuration for an unsaved Instrument.");
 
-            return (InstrumentEventConfigResult)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstrumentEventConfig(instrumentID), _service);
+            return (InstrumentEventConfigResult)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetInstrumentEventConfig(instrumentID, null), _service);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace Rendario.DataServices
                 }
             }
 
-            bool systemUpdated = (bool)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveSettings(settingsXML.Replace("encoding=\"utf-8\"", string.Empty)), _service);
+            bool systemUpdated = (bool)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveSettings(settingsXML.Replace("encoding=\"utf-8\"", string.Empty), null), _service);
 
             // IIS is restarted only when the service reports that settings actually changed and
             // the caller allowed it.
@@ -258,14 +258,14 @@ namespace Rendario.DataServices
         /// </summary>
         public DSID SaveComputer(Computer computer)
         {
-            computer.DSID = (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveComputer(computer, _service.SessionHandle), _service);
+            computer.DSID = (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveComputer(computer, _service.SessionHandle, null), _service);
             computer.IsDirty = false;
             return computer.DSID;
         }
 
         public Computer GetComputer(DSID computerID)
         {
-            return (Computer)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetComputer(computerID), _service);
+            return (Computer)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetComputer(computerID, null), _service);
         }
 
         public Computer GetComputer(string networkName)
@@ -278,7 +278,7 @@ namespace Rendario.DataServices
 
         public DSID SaveSoftwareInstance(SoftwareInstance softwareInstance)
         {
-            softwareInstance.DSID = (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveSoftwareInstance(softwareInstance, _service.SessionHandle), _service);
+            softwareInstance.DSID = (DSID)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveSoftwareInstance(softwareInstance, _service.SessionHandle, null), _service);
             softwareInstance.IsDirty = false;
             return softwareInstance.DSID;
         }
@@ -289,7 +289,7 @@ namespace Rendario.DataServices
             if(string.IsNullOrEmpty(config))
                 throw new DSArgumentException(config);
 
-            return (SaveSystemConfigResult)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveSystemConfig(config), _service);
+            return (SaveSystemConfigResult)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.SaveSystemConfig(config, null), _service);
         }
 
         public SystemConfig GetSystemConfig()
@@ -300,7 +300,7 @@ namespace Rendario.DataServices
 
         public SystemConfig GetSystemConfig(DateTimeOffset asOfDate)
         {
-            return (SystemConfig)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetSystemConfig(asOfDate), _service);
+            return (SystemConfig)ServiceHelper.ExecServiceMethodWithReturnVal(() => _service.ServiceProxy.GetSystemConfig(asOfDate, null), _service);
         }
 
         public SystemConfig GetSystemConfig(DateTimeOffset asOfDate, GetSystemConfigMethodArgs args)
@@ -357,7 +357,7 @@ namespace Rendario.DataServices
         {
             try
             {
-                ServiceHelper.ServiceMethodDelegate a = () => service.ServiceProxy.TestConnection();
+                ServiceHelper.ServiceMethodDelegate a = () => service.ServiceProxy.TestConnection(null);
 
                 if (allowReconnect)
                 {
@@ -378,12 +378,12 @@ namespace Rendario.DataServices
 
         public void TestDBConnection()
         {
-            ServiceHelper.ExecServiceMethod(() => service.ServiceProxy.TestDBConnection(), service);
+            ServiceHelper.ExecServiceMethod(() => service.ServiceProxy.TestDBConnection(null), service);
         }
 
         public void TestThrowDSException()
         {
-            ServiceHelper.ExecServiceMethod(() => service.ServiceProxy.TestThrowDSException(), service);
+            ServiceHelper.ExecServiceMethod(() => service.ServiceProxy.TestThrowDSException(null), service);
         }
 
         public void TestThrowExceptionAndFaultService()

@@ -80,7 +80,7 @@ namespace Rendario.DataServices
 			{
 				throw new DSArgumentException("activityExecution.DSID does not have a valid value.");
 			}
-			if (dsFile.FileType == enumFileType.Unknown && string.IsNullOrEmpty(dsFile.FileExtension))
+			if (dsFile.FileType == FileType.Unknown && string.IsNullOrEmpty(dsFile.FileExtension))
 				throw new DSArgumentException("dsFile must have either a Type or Extension.");
 			// A file whose own DSID and metadata DSID are both set is treated as already saved.
 			// Metadata is dereferenced here whenever the file has a DSID.

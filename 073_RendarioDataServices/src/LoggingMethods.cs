@@ -217,6 +217,11 @@ namespace Rendario.DataServices
             this.SaveEvent(instrumentEvent, instrumentID, activityExecutionID, false);
         }
 
+        public void SaveEvent(InstrumentEvent instrumentEvent, DSID instrumentID)
+        {
+            this.SaveEvent(instrumentEvent, instrumentID, null);
+        }
+
         public void ImportEventParms(string importFilePath)
         {
             // deleteWorkingCopy defaults to true here.

@@ -3,6 +3,7 @@ using System.Data;
 using System.Diagnostics.CodeAnalysis;
 using System.Diagnostics;
 using Rendario.DataServices.Types;
+using QueryTypes = Rendario.DataServices.Types.QueryTypes;
 using System.ServiceModel;
 using System.Collections.Generic;
 using System.Reflection;

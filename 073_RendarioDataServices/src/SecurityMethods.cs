@@ -4,8 +4,6 @@ namespace Rendario.DataServices
 
     using Types;
 
-    using ServiceProxy;
-
     /// <summary>
     /// Holds methods associated to security.
     /// </summary>

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ServiceModel;
 using System.Xml;
 using Rendario.DataServices.Types;
+using Rendario.DataServices.Client;
 
 namespace Rendario.DataServices
 {

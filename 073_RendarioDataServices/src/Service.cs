@@ -5,6 +5,7 @@ using System.ServiceModel.Channels;
 using System.ServiceModel.Description;
 using System.Text;
 using Rendario.DataServices.Types;
+using Rendario.DataServices.Client;
 using System.Net;
 using System.Collections.Concurrent;
 

@@ -1,5 +1,6 @@
 namespace Rendario.DataServices {
     using System;
+    using Rendario.DataServices.Client;
     
     
     [System.Diagnostics.DebuggerStepThroughAttribute()]

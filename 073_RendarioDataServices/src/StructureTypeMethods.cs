@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Rendario.DataServices.Types;
-using Rendario.DataServices.ServiceProxy;
 
 namespace Rendario.DataServices
 {

@@ -139,12 +139,12 @@ namespace Rendario.DataServices
             // Only adapters with IP enabled are considered.
             var mo = new ManagementObjectSearcher("SELECT * FROM Win32_NetworkAdapterConfiguration WHERE IPEnabled = 'TRUE'");
 
-            var moc = mo.Get();
             var macAddress = string.Empty;
 
             var macAddresses = new List<string>();
             try
             {
+                var moc = mo.Get();
                 foreach (ManagementObject mo1 in moc)
                 {
                     // The WMI value is dereferenced without a null check; an exception here ends
@@ -203,11 +203,11 @@ namespace Rendario.DataServices
 
         private static string getProcessorID()
         {
-            var mc = new ManagementClass("Win32_Processor");
-            var moc = mc.GetInstances();
             string sProcessorID = null;
             try
             {
+                var mc = new ManagementClass("Win32_Processor");
+                var moc = mc.GetInstances();
                 foreach(ManagementObject mo in moc)
                 {
                     // Only the first processor that reports an ID is used.

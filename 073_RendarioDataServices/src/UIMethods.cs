@@ -2,7 +2,6 @@ namespace Rendario.DataServices
 {
     using System.Collections.Generic;
 
-    using Rendario.DataServices.ServiceProxy;
     using Rendario.DataServices.Types;
     using Rendario.DataServices.UI;
 

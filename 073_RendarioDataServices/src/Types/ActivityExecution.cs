@@ -244,7 +244,7 @@ namespace Rendario.DataServices.Types
                 }
                 var loc = value;
 
-                if (loc != null && loc.LocationRole == LocationRole.None)
+                if (loc != null && loc.LocationRole == LocationRole.Unknown)
                 {
                     loc.LocationRole = LocationRole.Actual;
                 }

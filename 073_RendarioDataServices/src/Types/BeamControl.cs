@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Rendario.DataServices.Types.Properties;
 
 namespace Rendario.DataServices.Types
 {

@@ -235,7 +235,7 @@ namespace Rendario.DataServices.Types
 			}
 			internal set
 			{
-				_severityEnumValue = (int)(value == DSExceptionSeverity.None ? DSExceptionSeverity.Error : value);
+				_severityEnumValue = (int)(value == DSExceptionSeverity.Unknown ? DSExceptionSeverity.Error : value);
 			}
 		}
 
@@ -246,7 +246,7 @@ namespace Rendario.DataServices.Types
 			DBError = (DBError)info.GetValue("DBError", typeof(DBError));
 			message = info.GetString("message");
 			int severityValue = (int)info.GetValue("_severityEnumValue",typeof(Int32));
-			_severityEnumValue = severityValue==(int)DSExceptionSeverity.None ? (int)DSExceptionSeverity.Error : severityValue;
+			_severityEnumValue = severityValue==(int)DSExceptionSeverity.Unknown ? (int)DSExceptionSeverity.Error : severityValue;
 		}
 
 		public override void GetObjectData(SerializationInfo info, StreamingContext context)

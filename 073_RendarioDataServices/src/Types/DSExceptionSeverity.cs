@@ -29,5 +29,9 @@ namespace Rendario.DataServices.Types
         /// An informational DSExceptionSeverity.
         /// </summary>
         Information = 8,
+        /// <summary>
+        /// An alert DSExceptionSeverity: an error the database raised for the user to see.
+        /// </summary>
+        Alert = 16,
     }
 }

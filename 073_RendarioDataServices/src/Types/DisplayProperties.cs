@@ -7,7 +7,6 @@ using System.Xml.Serialization;
 using System.Runtime.Serialization;
 
 using System.Collections.Generic;
-using Rendario.Utility.Common;
 
 namespace Rendario.DataServices.Types
 {

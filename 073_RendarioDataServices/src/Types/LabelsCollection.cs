@@ -143,7 +143,7 @@ namespace Rendario.DataServices.Types
 
 		public string GetValueOrDefault(IdentifierType identifierType)
 		{
-			if (identifierType == IdentifierType.None) return null;
+			if (identifierType == IdentifierType.Unknown) return null;
 			foreach (Identifier identifier in this)
 				if (identifier.TypeID == identifierType) return identifier.Value;
 			return null;

@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Rendario.DataServices.Types.Properties;
 
 namespace Rendario.DataServices.Types
 {

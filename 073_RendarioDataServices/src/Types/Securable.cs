@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Runtime.Serialization;
-using Rendario.DataServices.Types.Properties;
 
 namespace Rendario.DataServices.Types
 {

@@ -187,10 +187,10 @@ namespace Rendario.DataServices.Types
             catch (Exception e)
             {
                 // Sorting by message text depends on the English framework message. Localized
-                // messages fall into the generic error.
+                // messages fall into the unknown read error.
                 return e.Message.Contains("cannot access the file")
-                    ? Types.FileBinaryDataStatus.FileReadErrorInsufficientPermissions
-                    : Types.FileBinaryDataStatus.FileReadErrorGeneric;
+                    ? Types.FileBinaryDataStatus.FileReadErrorErrorAccessingFile
+                    : Types.FileBinaryDataStatus.FileReadErrorUnknown;
             }
         }
 

@@ -100,9 +100,9 @@ namespace Rendario.DataServices.Types.QueryTypes
                 writer.WriteStartElement("Arguments");
                 foreach (Argument argument in this)
                 {
-                    // Arguments with no parameter name or with NoOperator are skipped quietly, not
+                    // Arguments with no parameter name or with no operator (Unknown) are skipped quietly, not
                     // rejected.
-                    if (!string.IsNullOrEmpty(argument.Parameter.Name) && argument.QueryOperator != Operator.NoOperator)
+                    if (!string.IsNullOrEmpty(argument.Parameter.Name) && argument.QueryOperator != Operator.Unknown)
                     {
                         addArgumentToXMLDoc(writer, argument);
                     }

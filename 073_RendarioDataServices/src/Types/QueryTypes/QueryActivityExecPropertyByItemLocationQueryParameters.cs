@@ -1,5 +1,4 @@
 using System.Runtime.Serialization;
-using Rendario.DataServices.Query;
 using Rendario.DataServices.Types;
 
 // ------------------------------------------------------------------------
