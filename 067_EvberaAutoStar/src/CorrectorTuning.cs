@@ -1,7 +1,6 @@
 using Sky.CallContext;
 using Sky.CallContext.Clients;
 using Sky.Rpc;
-using Sky.Rpc.Client;
 
 using Evbera.AutoStar.TuneImageCorrector_Unpublished;
 using Evbera.AutoStar.TuneProbeCorrector_Unpublished;

@@ -2,7 +2,6 @@ using Evbera.AutoStar.Common.Task;
 using Evbera.AutoStar.Common.Types;
 using Sky.Exceptions;
 using Sky.Rpc;
-using Sky.Rpc.Internal;
 
 
 namespace Evbera.AutoStar.CenterBeam

@@ -2,7 +2,6 @@ using System;
 
 using Sky.Exceptions;
 using Sky.Rpc;
-using Sky.Rpc.Client;
 
 using Evbera.AutoStar.Common.Task;
 using Evbera.AutoStar.Common.Exceptions;
