@@ -7,22 +7,22 @@ internal partial class Module1 {
     internal static Rendario.EmdFileStorage.StemDetectorType ToNativeStemDetector(Rendario.EmdFileStorageNet.StemDetectorNet detector) {
         Rendario.EmdFileStorage.StemDetectorType nativeDetector;
         switch (detector) {
-        case Rendario.EmdFileStorageNet.StemDetectorNet.HAADF:
+        case Rendario.EmdFileStorageNet.StemDetectorNet.HighAngleDarkField:
             nativeDetector = Rendario.EmdFileStorage.StemDetectorType.HAADF;
             break;
-        case Rendario.EmdFileStorageNet.StemDetectorNet.DF4:
+        case Rendario.EmdFileStorageNet.StemDetectorNet.DarkField4:
             nativeDetector = Rendario.EmdFileStorage.StemDetectorType.DF4;
             break;
-        case Rendario.EmdFileStorageNet.StemDetectorNet.DF2:
+        case Rendario.EmdFileStorageNet.StemDetectorNet.DarkField2:
             nativeDetector = Rendario.EmdFileStorage.StemDetectorType.DF2;
             break;
-        case Rendario.EmdFileStorageNet.StemDetectorNet.BF:
+        case Rendario.EmdFileStorageNet.StemDetectorNet.BrightField:
             nativeDetector = Rendario.EmdFileStorage.StemDetectorType.BF;
             break;
-        case Rendario.EmdFileStorageNet.StemDetectorNet.BFS:
+        case Rendario.EmdFileStorageNet.StemDetectorNet.BrightFieldSegmented:
             nativeDetector = Rendario.EmdFileStorage.StemDetectorType.BFS;
             break;
-        case Rendario.EmdFileStorageNet.StemDetectorNet.DFS:
+        case Rendario.EmdFileStorageNet.StemDetectorNet.DarkFieldSegmented:
             nativeDetector = Rendario.EmdFileStorage.StemDetectorType.DFS;
             break;
         case Rendario.EmdFileStorageNet.StemDetectorNet.EELS_REF:
@@ -43,10 +43,10 @@ internal partial class Module1 {
     internal static Rendario.EmdFileStorage.SegmentPolarity ToNativeSegmentPolarity(Rendario.EmdFileStorageNet.SegmentPolarityNet segmentPolarity) {
         Rendario.EmdFileStorage.SegmentPolarity nativePolarity;
         switch (segmentPolarity) {
-        case Rendario.EmdFileStorageNet.SegmentPolarityNet.Positive:
+        case Rendario.EmdFileStorageNet.SegmentPolarityNet.SignalPolarityPositive:
             nativePolarity = Rendario.EmdFileStorage.SegmentPolarity.Positive;
             break;
-        case Rendario.EmdFileStorageNet.SegmentPolarityNet.Negative:
+        case Rendario.EmdFileStorageNet.SegmentPolarityNet.SignalPolarityNegative:
             nativePolarity = Rendario.EmdFileStorage.SegmentPolarity.Negative;
             break;
         default:
@@ -63,7 +63,7 @@ internal partial class Module1 {
         Rendario.EmdFileStorageNet.ImagePixelFormatNet managedPixelFormat;
         switch (nativePixelFormat) {
         case Rendario.EmdFileStorage.ImagePixelFormat.UInt16:
-            managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.UInt16;
+            managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.Uint16;
             break;
         case Rendario.EmdFileStorage.ImagePixelFormat.Int16:
             managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.Int16;
@@ -72,7 +72,10 @@ internal partial class Module1 {
             managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.Int32;
             break;
         case Rendario.EmdFileStorage.ImagePixelFormat.Float:
-            managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.Float;
+            managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.Float32;
+            break;
+        case Rendario.EmdFileStorage.ImagePixelFormat.UInt32:
+            managedPixelFormat = Rendario.EmdFileStorageNet.ImagePixelFormatNet.Uint32;
             break;
         default:
             // The native value is cast to int so the message shows the raw number; a native value
@@ -83,16 +86,16 @@ internal partial class Module1 {
         return managedPixelFormat;
     }
     /// <summary>
-    /// Write direction counterpart of ToManagedPixelFormat; both must list the same four formats so
+    /// Write direction counterpart of ToManagedPixelFormat; both must list the same five formats so
     /// a value round-trips unchanged.
     /// </summary>
     internal static Rendario.EmdFileStorage.ImagePixelFormat ToNativePixelFormat(Rendario.EmdFileStorageNet.ImagePixelFormatNet managedPixelFormat) {
         Rendario.EmdFileStorage.ImagePixelFormat nativePixelFormat;
         switch (managedPixelFormat) {
-        case Rendario.EmdFileStorageNet.ImagePixelFormatNet.UInt16:
+        case Rendario.EmdFileStorageNet.ImagePixelFormatNet.Uint16:
             nativePixelFormat = Rendario.EmdFileStorage.ImagePixelFormat.UInt16;
             break;
-        case Rendario.EmdFileStorageNet.ImagePixelFormatNet.Float:
+        case Rendario.EmdFileStorageNet.ImagePixelFormatNet.Float32:
             nativePixelFormat = Rendario.EmdFileStorage.ImagePixelFormat.Float;
             break;
         case Rendario.EmdFileStorageNet.ImagePixelFormatNet.Int16:
@@ -100,6 +103,9 @@ internal partial class Module1 {
             break;
         case Rendario.EmdFileStorageNet.ImagePixelFormatNet.Int32:
             nativePixelFormat = Rendario.EmdFileStorage.ImagePixelFormat.Int32;
+            break;
+        case Rendario.EmdFileStorageNet.ImagePixelFormatNet.Uint32:
+            nativePixelFormat = Rendario.EmdFileStorage.ImagePixelFormat.UInt32;
             break;
         default:
             // Unlike the other direction, the managed value is formatted without an int cast, so
@@ -114,19 +120,19 @@ internal partial class Module1 {
     /// </summary>
     internal static Rendario.EmdFileStorage.EdsDetector ToNativeEdsDetector(Rendario.EmdFileStorageNet.EdsDetectorNet managedEdsDetector) {
         switch (managedEdsDetector) {
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Summed:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Net:
             return Rendario.EmdFileStorage.EdsDetector.Summed;
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Segment1:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Ft1:
             return Rendario.EmdFileStorage.EdsDetector.Segment1;
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Segment2:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Ft2:
             return Rendario.EmdFileStorage.EdsDetector.Segment2;
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Segment3:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Ft3:
             return Rendario.EmdFileStorage.EdsDetector.Segment3;
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Segment4:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Ft4:
             return Rendario.EmdFileStorage.EdsDetector.Segment4;
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Segment5:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Ft5:
             return Rendario.EmdFileStorage.EdsDetector.Segment5;
-        case Rendario.EmdFileStorageNet.EdsDetectorNet.Segment6:
+        case Rendario.EmdFileStorageNet.EdsDetectorNet.Ft6:
             return Rendario.EmdFileStorage.EdsDetector.Segment6;
         default:
             // This mapper returns straight from each case instead of assigning a local, so no

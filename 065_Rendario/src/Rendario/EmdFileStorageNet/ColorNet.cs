@@ -10,6 +10,27 @@ namespace Rendario.EmdFileStorageNet
 	/// </summary>
 	public class ColorNet : NativeColorHandle, IColorNet
 	{
+		public unsafe ColorNet(System.Drawing.Color color)
+			: base(Module1.NewColor(color))
+		{
+		}
+
+		public virtual unsafe System.Drawing.Color Color
+		{
+			get
+			{
+				Rendario.EmdFileStorage.Color* instance = this.GetNativeColor();
+				return System.Drawing.Color.FromArgb(instance->R, instance->G, instance->B);
+			}
+		}
+
+		[return: MarshalAs(UnmanagedType.U1)]
+		public virtual bool Equals(System.Drawing.Color color)
+		{
+			System.Drawing.Color own = this.Color;
+			return own.R == color.R && own.G == color.G && own.B == color.B;
+		}
+
 		[return: MarshalAs(UnmanagedType.U1)]
 		public virtual unsafe bool Equals(IColorNet color)
 		{

@@ -4,13 +4,18 @@ using Rendario.EmdFileStorage;
 namespace Rendario.EmdFileStorageNet
 {
 	/// <summary>
-	/// Returns the stored proxy; this class never sets it.
+	/// Returns the proxy given at construction.
 	/// </summary>
 	public class ImageOutputNet : IImageOutputNet
 	{
 		private unsafe IImageOutput* ptr;
 
 		private IImageSeriesProxyNet imageSeriesProxy;
+
+		internal ImageOutputNet(IImageSeriesProxyNet imageSeriesProxy)
+		{
+			this.imageSeriesProxy = imageSeriesProxy;
+		}
 
 		public virtual IImageSeriesProxyNet ImageSeriesProxy
 		{

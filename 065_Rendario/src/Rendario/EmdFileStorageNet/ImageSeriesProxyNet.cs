@@ -33,7 +33,7 @@ namespace Rendario.EmdFileStorageNet
 		{
 			ImagePixelFormatNet pixelFormat = this.PixelFormat;
 			UInt64 item;
-			// Only Int16, UInt16, Float and Int32 are supported; any other format throws.
+			// Only Int16, Uint16, Float32, Int32 and Uint32 are supported; any other format throws.
 			if (!ImageSeriesProxyNet.bytesPerPixelMap.ContainsKey(pixelFormat))
 			{
 				throw new Exception(string.Format("Unsupported PixelFormat: {0}", pixelFormat));
@@ -49,15 +49,16 @@ namespace Rendario.EmdFileStorageNet
 		private static Dictionary<ImagePixelFormatNet, UInt64> InitializeImagePixelFormatMap()
 		{
 			Dictionary<ImagePixelFormatNet, UInt64> imagePixelFormatNets = new Dictionary<ImagePixelFormatNet, UInt64>();
-			// Bytes per pixel: 2 for the 16-bit integer formats and 4 for Float and Int32.
+			// Bytes per pixel: 2 for the 16-bit integer formats and 4 for Float32, Int32 and Uint32.
 			UInt64 num = 2;
 			imagePixelFormatNets.Add(ImagePixelFormatNet.Int16, num);
 			UInt64 num1 = 2;
-			imagePixelFormatNets.Add(ImagePixelFormatNet.UInt16, num1);
+			imagePixelFormatNets.Add(ImagePixelFormatNet.Uint16, num1);
 			UInt64 num2 = 4;
-			imagePixelFormatNets.Add(ImagePixelFormatNet.Float, num2);
+			imagePixelFormatNets.Add(ImagePixelFormatNet.Float32, num2);
 			UInt64 num3 = 4;
 			imagePixelFormatNets.Add(ImagePixelFormatNet.Int32, num3);
+			imagePixelFormatNets.Add(ImagePixelFormatNet.Uint32, num3);
 			return imagePixelFormatNets;
 		}
 	}

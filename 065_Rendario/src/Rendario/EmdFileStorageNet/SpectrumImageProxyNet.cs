@@ -7,7 +7,7 @@ namespace Rendario.EmdFileStorageNet
 	/// <summary>
 	/// Stores the native proxy pointer without checking it or taking ownership.
 	/// </summary>
-	public class SpectrumImageProxyNet : ISpectrumImageProxyNet
+	public partial class SpectrumImageProxyNet : ISpectrumImageProxyNet
 	{
 		private unsafe ISpectrumImageProxy* ptr;
 

@@ -6,6 +6,14 @@ namespace Rendario.EmdFileStorageNet
 {
 	public class SpectrumWrapperNet : NativeSpectrumHandle
 	{
+		/// <summary>
+		/// Holds a copy of the encoded spectrum bytes.
+		/// </summary>
+		public unsafe SpectrumWrapperNet(SpectrumEncodingNet encoding, int binCount, byte[] data)
+			: base(Module1.NewSpectrum(convertEncodingFromNet(encoding), binCount, data))
+		{
+		}
+
 		public virtual unsafe SpectrumEncodingNet GetSpectrumEncoding()
 		{
 			SpectrumEncodingNet spectrumEncodingNet;
@@ -39,12 +47,10 @@ namespace Rendario.EmdFileStorageNet
 		{
 			SpectrumWrapper* wrapper = this.GetNative();
 			byte* data = (byte*)Module1.omh(wrapper);
-			// The array length is the bin count, and exactly that many bytes are copied, whatever
-			// the encoding. For example, 1024 UInt32 bins copy 1024 bytes, not 4096.
-			byte[] array = new byte[Module1.omg(wrapper)];
-			int binCount = Module1.omg(wrapper);
+			byte[] array = new byte[Module1.omf(wrapper)];
+			int encodedSize = Module1.omf(wrapper);
 			IntPtr intPtr = new IntPtr(data);
-			Marshal.Copy(intPtr, array, 0, binCount);
+			Marshal.Copy(intPtr, array, 0, encodedSize);
 			GC.KeepAlive(this);
 			return array;
 		}
@@ -106,7 +112,7 @@ namespace Rendario.EmdFileStorageNet
 		/// <summary>
 		/// Inverse of ConvertEncodingToNet; an unknown managed value throws ArgumentException.
 		/// </summary>
-		private SpectrumEncoding convertEncodingFromNet(SpectrumEncodingNet encoding)
+		private static SpectrumEncoding convertEncodingFromNet(SpectrumEncodingNet encoding)
 		{
 			if (encoding == SpectrumEncodingNet.Float32)
 			{

@@ -598,7 +598,7 @@ namespace Rendario.EmdFileStorageNet
     /// The wrapper holds a raw native pointer and no managed reference. The garbage collector does
     /// not track what it points to, so the native object has to outlive this wrapper.
     /// </summary>
-    public class ColorMixElementalSelectionNet : IColorMixElementalSelectionNet
+    public partial class ColorMixElementalSelectionNet : IColorMixElementalSelectionNet
     {
         /// <summary>
         /// This pointer is unsafe and unmanaged, so it is neither pinned nor freed by the runtime.
@@ -607,18 +607,18 @@ namespace Rendario.EmdFileStorageNet
     }
 
     /// <summary>
-    /// Member order sets the underlying values: Summed is 0 and Segment1 to Segment6 are 1 to 6.
+    /// Member order sets the underlying values: Net is 0 and Ft1 to Ft6 are 1 to 6.
     /// Reordering changes the numbers that callers and any native mapping receive.
     /// </summary>
     public enum EdsDetectorNet
     {
-        Summed,
-        Segment1,
-        Segment2,
-        Segment3,
-        Segment4,
-        Segment5,
-        Segment6
+        Net,
+        Ft1,
+        Ft2,
+        Ft3,
+        Ft4,
+        Ft5,
+        Ft6
     }
 
     public interface IColorMixElementalSelectionNet : IColorMixSelectionNet
@@ -873,10 +873,11 @@ namespace Rendario.EmdFileStorageNet
     /// </summary>
     public enum ImagePixelFormatNet
     {
-        UInt16,
-        Float,
+        Uint16,
+        Float32,
         Int16,
-        Int32
+        Int32,
+        Uint32
     }
 
     public enum ImageQuantificationModeNet
@@ -889,8 +890,8 @@ namespace Rendario.EmdFileStorageNet
 
     public enum SegmentPolarityNet
     {
-        Positive,
-        Negative
+        SignalPolarityPositive,
+        SignalPolarityNegative
     }
 
     /// <summary>
@@ -901,20 +902,21 @@ namespace Rendario.EmdFileStorageNet
         Float32,
         UInt8,
         UInt16,
-        UInt32
+        UInt32,
+        Unknown
     }
 
     /// <summary>
-    /// The order is significant: HAADF is 0 and EELS_REF is 6.
+    /// The order is significant: HighAngleDarkField is 0 and EELS_REF is 6.
     /// </summary>
     public enum StemDetectorNet
     {
-        HAADF,
-        DF4,
-        DF2,
-        BF,
-        BFS,
-        DFS,
+        HighAngleDarkField,
+        DarkField4,
+        DarkField2,
+        BrightField,
+        BrightFieldSegmented,
+        DarkFieldSegmented,
         EELS_REF
     }
 }
