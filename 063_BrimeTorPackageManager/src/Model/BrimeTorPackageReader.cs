@@ -36,7 +36,7 @@ namespace BrimeTor.PackageManager.Model
         /// </summary>
         public Package ReadBrimeTorPackage(string environment)
         {
-            var package = new Package(PackageName, isHidden: true);
+            var package = new Package(PackageName, null, isBrimeTorPackage: true);
             // Directory.GetDirectories throws when the environment's site-packages folder does not
             // exist.
             var packageDirectory = GetInstalledClientPackagePath(GetEnvironmentDirectory(environment));

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text;
-using System.Windows;
+using System.Threading;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Collections.ObjectModel;
@@ -26,6 +26,11 @@ namespace BrimeTor.PackageManager.Model
         public List<string> CurrentCommandOutput { get; } = new List<string>();
 
         private readonly StringBuilder currentCommandOutputPlain = new StringBuilder(1024 * 4);
+        /// <summary>
+        /// The context of the thread that made the service (the UI thread in the program), on which the bound
+        /// collections are changed; without one, as in tests, they are changed on the calling thread.
+        /// </summary>
+        private readonly SynchronizationContext uiContext = SynchronizationContext.Current;
         private readonly string newEnvironmentBundlePath = Path.Combine(InfraConfiguration.EnvironmentBundlesDirectory, "new_environment.bundle");
         /// <summary>
         /// Environment rows in the environment list output start with three spaces, and columns are
@@ -90,8 +95,8 @@ namespace BrimeTor.PackageManager.Model
 
             temporaryInstalledPackages = new ObservableCollection<Package>();
             temporaryAvailablePackages = new ObservableCollection<Package>();
-            Application.Current.Dispatcher.Invoke(installedPackages.Clear);
-            Application.Current.Dispatcher.Invoke(availablePackages.Clear);
+            InvokeOnUiThread(installedPackages.Clear);
+            InvokeOnUiThread(availablePackages.Clear);
 
             ExecuteEdmCommand(EdmCommands.GetAvailablePackages(environment), LoadPackagesHandler);
             // Parsing finishes a package only when the next one starts, so the last package is
@@ -114,7 +119,7 @@ namespace BrimeTor.PackageManager.Model
                 if (installedPackages.All(iP => iP.Name != tokens[0]))
                 {
                     CreatePackage(tokens[0], tokens[2], tokens[1], true, null);
-                    Application.Current.Dispatcher.Invoke(() => installedPackages.Add(packageBuilder.FinishPackage()));
+                    InvokeOnUiThread(() => installedPackages.Add(packageBuilder.FinishPackage()));
                 }
             });
         }
@@ -144,11 +149,11 @@ namespace BrimeTor.PackageManager.Model
                 if (temporaryInstalledPackages.All(iP => iP.Name != tokens[0]))
                 {
                     CreatePackage(tokens[0], tokens[2], tokens[1], true, null);
-                    Application.Current.Dispatcher.Invoke(() => temporaryInstalledPackages.Add(packageBuilder.FinishPackage()));
+                    InvokeOnUiThread(() => temporaryInstalledPackages.Add(packageBuilder.FinishPackage()));
                 }
             });
 
-            Application.Current.Dispatcher.Invoke(() =>
+            InvokeOnUiThread(() =>
             {
                 installedPackages.Clear();
                 foreach (var package in temporaryInstalledPackages)
@@ -196,33 +201,27 @@ namespace BrimeTor.PackageManager.Model
             // The visible log keeps about 1000 lines by dropping the oldest line before each add.
             if (CommandOutput.Count > 1000)
             {
-                if (!Application.Current.Dispatcher.CheckAccess())
-                {
-                    Application.Current.Dispatcher.Invoke(() =>
-                    {
-                        CommandOutput.RemoveAt(0);
-                    });
-                }
-                else
+                InvokeOnUiThread(() =>
                 {
                     CommandOutput.RemoveAt(0);
-                }
-            }
-
-            if (!Application.Current.Dispatcher.CheckAccess())
-            {
-                Application.Current.Dispatcher.Invoke(() =>
-                {
-                    CommandOutput.Add(line);
                 });
             }
-            else
+
+            InvokeOnUiThread(() =>
             {
                 CommandOutput.Add(line);
-            }
+            });
             // CurrentCommandOutput is a plain List, changed from the process output threads with
             // no dispatcher or lock.
             CurrentCommandOutput.Add(line);
+        }
+
+        private void InvokeOnUiThread(Action action)
+        {
+            if (uiContext == null)
+                action();
+            else
+                uiContext.Send(state => action(), null);
         }
 
         private void AddPackage(Package package, ObservableCollection<Package> installedPackages, ObservableCollection<Package> availablePackages)
@@ -232,14 +231,14 @@ namespace BrimeTor.PackageManager.Model
 
             if (package.IsInstalled)
             {
-                Application.Current.Dispatcher.Invoke(() =>
+                InvokeOnUiThread(() =>
                 {
                     installedPackages.Add(package);
                 });
             }
             else
             {
-                Application.Current.Dispatcher.Invoke(() =>
+                InvokeOnUiThread(() =>
                 {
                     availablePackages.Add(package);
                 });

@@ -45,7 +45,7 @@ namespace BrimeTor.PackageManager.Model
         /// <summary>
         /// Needs CreatePackage to have been called first, otherwise Package is null.
         /// </summary>
-        public PackageBuilder AddVersion(string versionNumber, bool? isInstalled, bool? isMostRecetnt)
+        public PackageBuilder AddVersion(string versionNumber, bool? isInstalled = false, bool? isMostRecetnt = false)
         {
             Package.Versions.Add(new PackageVersion(Package, versionNumber, isInstalled, isMostRecetnt));
             return this;

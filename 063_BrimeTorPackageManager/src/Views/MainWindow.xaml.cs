@@ -71,7 +71,7 @@ namespace BrimeTor.PackageManager.Views
 
         private void OnPackageChanged(object sender, PackageChangedEventArgs e)
         {
-            if (e.ListType == ListViewType.Available)
+            if (e.ListType == ListType.Available)
                 this.AvailableListView.ScrollIntoView(e.Package);
             else
                 this.InstalledListView.ScrollIntoView(e.Package);
