@@ -72,9 +72,9 @@ namespace BrimeTor.Upc
                 var result = StateControl.SwitchMode(value.ToTamsMode());
                 switch (result)
                 {
-                    case TAMS.TAMSResult.Success:
+                    case TAMS.TAMSResult.Ok:
                         break;
-                    case TAMS.TAMSResult.ActionFailed:
+                    case TAMS.TAMSResult.Fail:
                         throw new System.Exception($"Failed to switch Atom Probe Tomography state to '{value}'.");
                     default:
                         throw new System.InvalidOperationException($"Switching Atom Probe Tomography state from '{Value}' to '{value}' is not allowed. {result}");

@@ -101,36 +101,36 @@ namespace BrimeTor.Upc
         {
             switch (lens)
             {
-                case enLens.enLens_CP_1:
-                    return LensType.CP_1;
-                case enLens.enLens_OLf:
-                    return LensType.OLf;
-                case enLens.enLens_CP_2:
-                    return LensType.CP_2;
-                case enLens.enLens_CM_1:
-                    return LensType.CM_1;
-                case enLens.enLens_CM_2:
-                    return LensType.CM_2;
-                case enLens.enLens_CM_3:
-                    return LensType.CM_3;
-                case enLens.enLens_OM:
-                    return LensType.OM;
-                case enLens.enLens_IL:
-                    return LensType.IL;
-                case enLens.enLens_PL:
-                    return LensType.PL;
-                case enLens.enLens_OL:
-                    return LensType.OL;
-                case enLens.enLens_CP_1_POST:
-                    return LensType.CP_1_POST;
-                case enLens.enLens_CP_2_POST:
-                    return LensType.CP_2_POST;
-                case enLens.enLens_CM_1_POST:
-                    return LensType.CM_1_POST;
-                case enLens.enLens_CM_2_POST:
-                    return LensType.CM_2_POST;
-                case enLens.enLens_CM_3_POST:
-                    return LensType.CM_3_POST;
+                case enLens.enLens_C1:
+                    return LensType.C1;
+                case enLens.enLens_C2:
+                    return LensType.C2;
+                case enLens.enLens_C3:
+                    return LensType.C3;
+                case enLens.enLens_Lorentz:
+                    return LensType.Lorentz;
+                case enLens.enLens_Mini:
+                    return LensType.Mini;
+                case enLens.enLens_Objective:
+                    return LensType.Objective;
+                case enLens.enLens_Diffraction:
+                    return LensType.Diffraction;
+                case enLens.enLens_Intermediate:
+                    return LensType.Intermediate;
+                case enLens.enLens_P1:
+                    return LensType.P1;
+                case enLens.enLens_P2:
+                    return LensType.P2;
+                case enLens.enLens_X:
+                    return LensType.X;
+                case enLens.enLens_ImageCorrectorTL11:
+                    return LensType.ImageCorrectorTL11;
+                case enLens.enLens_ImageCorrectorTL12:
+                    return LensType.ImageCorrectorTL12;
+                case enLens.enLens_ImageCorrectorTL21:
+                    return LensType.ImageCorrectorTL21;
+                case enLens.enLens_ImageCorrectorTL22:
+                    return LensType.ImageCorrectorTL22;
                 default:
                     return null;
             }
@@ -144,36 +144,36 @@ namespace BrimeTor.Upc
         {
             switch (lensName)
             {
-                case LensType.CP_1:
-                    return enLens.enLens_CP_1;
-                case LensType.OLf:
-                    return enLens.enLens_OLf;
-                case LensType.CP_2:
-                    return enLens.enLens_CP_2;
-                case LensType.CM_1:
-                    return enLens.enLens_CM_1;
-                case LensType.CM_2:
-                    return enLens.enLens_CM_2;
-                case LensType.CM_3:
-                    return enLens.enLens_CM_3;
-                case LensType.OM:
-                    return enLens.enLens_OM;
-                case LensType.IL:
-                    return enLens.enLens_IL;
-                case LensType.PL:
-                    return enLens.enLens_PL;
-                case LensType.OL:
-                    return enLens.enLens_OL;
-                case LensType.CP_1_POST:
-                    return enLens.enLens_CP_1_POST;
-                case LensType.CP_2_POST:
-                    return enLens.enLens_CP_2_POST;
-                case LensType.CM_1_POST:
-                    return enLens.enLens_CM_1_POST;
-                case LensType.CM_2_POST:
-                    return enLens.enLens_CM_2_POST;
-                case LensType.CM_3_POST:
-                    return enLens.enLens_CM_3_POST;
+                case LensType.C1:
+                    return enLens.enLens_C1;
+                case LensType.C2:
+                    return enLens.enLens_C2;
+                case LensType.C3:
+                    return enLens.enLens_C3;
+                case LensType.Lorentz:
+                    return enLens.enLens_Lorentz;
+                case LensType.Mini:
+                    return enLens.enLens_Mini;
+                case LensType.Objective:
+                    return enLens.enLens_Objective;
+                case LensType.Diffraction:
+                    return enLens.enLens_Diffraction;
+                case LensType.Intermediate:
+                    return enLens.enLens_Intermediate;
+                case LensType.P1:
+                    return enLens.enLens_P1;
+                case LensType.P2:
+                    return enLens.enLens_P2;
+                case LensType.X:
+                    return enLens.enLens_X;
+                case LensType.ImageCorrectorTL11:
+                    return enLens.enLens_ImageCorrectorTL11;
+                case LensType.ImageCorrectorTL12:
+                    return enLens.enLens_ImageCorrectorTL12;
+                case LensType.ImageCorrectorTL21:
+                    return enLens.enLens_ImageCorrectorTL21;
+                case LensType.ImageCorrectorTL22:
+                    return enLens.enLens_ImageCorrectorTL22;
                 default:
                     throw new NotImplementedException($"Lens {lensName} is not implemented.");
             }

@@ -12,6 +12,7 @@ using Evbera.Calibrations.Transformations;
 using Sky.Exceptions;
 using Sky.Exceptions.Infrastructure;
 using Point = BrimeTor.Upc.Interfaces.Structures.Point;
+using Vector2D = Evbera.Calibrations.Common.Vector2D;
 
 
 namespace BrimeTor.Upc
@@ -70,22 +71,22 @@ namespace BrimeTor.Upc
 
         public Point TransformToStageShift(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
-            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.PositiveStageMechanicalShift);
+            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.StageShift);
         }
 
         public Point TransformToImageShift(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
-            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.ImageShift);
+            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.ImageShiftLogical);
         }
 
         public Point TransformToBeamShift(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
-            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.DeflectorShift);
+            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.BeamShiftLogical);
         }
 
         public Point TransformToImageTilt(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
-            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.ImageTilt);
+            return Transform(pixelPosition, detector, imageSize, scalingFactor, CoordinateSystemType.DiffractionShiftLogical);
         }
 
         /// <summary>

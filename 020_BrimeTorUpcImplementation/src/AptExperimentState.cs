@@ -1,9 +1,9 @@
 using System;
 using BrimeTor.Common.CSharp;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
-using BrimeTor.Upc.Implementation.Configuration;
+using BrimeTor.Upc.Configuration;
 using BrimeTor.Upc.Implementation.Extensions;
-using BrimeTor.Upc.Implementation.Sky;
+using BrimeTor.Upc.Sky;
 using BrimeTor.Upc.Interface;
 using BrimeTor.Upc.Interface.Enumerations;
 using Sky.Exceptions.Infrastructure;
@@ -48,11 +48,11 @@ namespace BrimeTor.Upc.Implementation
                 TAMSResult result = StateControl.SwitchMode(value.ToTamsMode());
                 switch (result)
                 {
-                    case TAMSResult.tamsResult_Success:
+                    case TAMSResult.Ok:
                         break;
-                    case TAMSResult.tamsResult_Failed:
+                    case TAMSResult.Fail:
                         throw new Exception($"Failed to switch Atom Probe Tomography state to '{value}'.");
-                    case TAMSResult.tamsResult_NotAllowed:
+                    case TAMSResult.RD_TRANSITION_NOT_ALLOWED:
                     // Unknown results are reported the same way as not allowed, with the raw
                     // result appended to the message.
                     default:

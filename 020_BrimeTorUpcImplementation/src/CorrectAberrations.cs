@@ -6,7 +6,7 @@ using BrimeTor.Upc.Implementation.Extensions;
 using Sky.Exceptions.Infrastructure;
 using Evbera.AutoStar;
 using Evbera.AutoStar.Common.Exceptions;
-using BrimeTor.Upc.Implementation.Sky;
+using BrimeTor.Upc.Sky;
 using Evbera.AutoStar.TuneFirstOrderAberrations;
 using Evbera.AutoStar.TuneSecondOrderAberrations;
 
@@ -125,7 +125,7 @@ namespace BrimeTor.Upc.Implementation
         {
             FirstOrderSettings settings = new FirstOrderSettings()
             {
-                EnableA1Correction = incoming.Method == CorrectAberrationMethod.BasedOnDefocusOnly,
+                EnableA1Correction = incoming.Method == CorrectAberrationMethod.C1A1,
                 DwellTime = incoming.DwellTime ?? defaultSettings.DwellTime,
                 CutoffFrequencyInMeters = incoming.CutoffSpatialFrequency ?? defaultSettings.CutoffFrequencyInMeters,
                 CutoffFrequencyInPixels = incoming.CutoffFrequencyInPixels ?? defaultSettings.CutoffFrequencyInPixels,

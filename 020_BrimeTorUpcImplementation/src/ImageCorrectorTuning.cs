@@ -1,6 +1,6 @@
 using Evbera.AutoStar;
 using Evbera.AutoStar.Common.Exceptions;
-using Evbera.AutoStar.TuneImageCorrector;
+using Evbera.AutoStar.TuneImageCorrector_Unpublished;
 using BrimeTor.Upc.Implementation.Extensions;
 using BrimeTor.Upc.Interface;
 using BrimeTor.Upc.Interface.Enumerations;

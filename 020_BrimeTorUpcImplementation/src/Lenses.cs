@@ -93,9 +93,9 @@ namespace BrimeTor.Upc.Implementation
 
         private ILensAlignments GetLensAlignment(LensType lensName, string feature)
         {
-            // CL3 has no raw-value alignment access; the raw get, set and limits calls all throw
+            // IntermediateIpu has no raw-value alignment access; the raw get, set and limits calls all throw
             // for it before any COM call is made.
-            if (lensName == LensType.CL3)
+            if (lensName == LensType.IntermediateIpu)
             {
                 throw new NotSupportedException($"{lensName} doesn't support {feature}.");
             }

@@ -1,16 +1,16 @@
 using Evbera.Calibrations;
-using Evbera.Calibrations.Client;
 using Evbera.Calibrations.Common;
 using Evbera.Calibrations.Exceptions;
 using Evbera.Calibrations.Transformations;
 using BrimeTor.Common.CSharp;
 using BrimeTor.TemCommon.Primitives;
 using BrimeTor.Upc.Implementation.Extensions;
-using BrimeTor.Upc.Implementation.Sky;
+using BrimeTor.Upc.Sky;
 using BrimeTor.Upc.Interface;
 using Sky.Exceptions;
 using Sky.Exceptions.Infrastructure;
 using System;
+using Vector2D = Evbera.Calibrations.Common.Vector2D;
 
 namespace BrimeTor.Upc.Implementation
 {
@@ -53,28 +53,28 @@ namespace BrimeTor.Upc.Implementation
         public Point TransformToStageShift(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
             return Transform(pixelPosition, detector, imageSize, scalingFactor,
-                CoordinateSystemType.CoordinateSystemType_StageShift);
+                CoordinateSystemType.StageShift);
         }
 
         /// <inheritdoc/>
         public Point TransformToImageShift(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
             return Transform(pixelPosition, detector, imageSize, scalingFactor,
-                CoordinateSystemType.CoordinateSystemType_ImageShift);
+                CoordinateSystemType.ImageShiftLogical);
         }
 
         /// <inheritdoc/>
         public Point TransformToBeamShift(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
             return Transform(pixelPosition, detector, imageSize, scalingFactor,
-                CoordinateSystemType.CoordinateSystemType_BeamShift);
+                CoordinateSystemType.BeamShiftLogical);
         }
 
         /// <inheritdoc/>
         public Point TransformToImageTilt(Point pixelPosition, string detector, int imageSize, int scalingFactor)
         {
             return Transform(pixelPosition, detector, imageSize, scalingFactor,
-                CoordinateSystemType.CoordinateSystemType_ImageTilt);
+                CoordinateSystemType.DiffractionShiftLogical);
         }
 
         private Point Transform(Point pixelPosition, string detector, int imageSize, int scalingFactor,
@@ -89,7 +89,7 @@ namespace BrimeTor.Upc.Implementation
                 var transformationSettings = CreateTransformationSettings(detector, factory);
                 var pixelShift = TransformToPixelShift(pixelPosition, imageSize, scalingFactor);
                 var transformed = TransformWithLogging(transformations,
-                    CoordinateSystemType.CoordinateSystemType_PixelShift,
+                    CoordinateSystemType.Pixel,
                     transformationTo,
                     pixelShift,
                     transformationSettings);

@@ -1,6 +1,6 @@
 using Evbera.AutoStar;
 using Evbera.AutoStar.Common.Exceptions;
-using Evbera.AutoStar.TuneProbeCorrector;
+using Evbera.AutoStar.TuneProbeCorrector_Unpublished;
 using BrimeTor.Upc.Implementation.Extensions;
 using BrimeTor.Upc.Interface;
 using BrimeTor.Upc.Interface.Structures;

@@ -5,12 +5,8 @@ using BrimeTor.TemCommon;
 using BrimeTor.TemCommon.DependencyInjection;
 using BrimeTor.Upc.Implementation.Sky;
 using BrimeTor.Upc.Interface;
-using BrimeTor.Upc.Interface.Common;
 using Evbera.AutoStar;
-using Evbera.AutoStar.OpticsAutomation.Client;
-using Evbera.AutoStar.SmartAlignments.Client;
 using IomCoreRCW;
-using Evbera.AutoStar.CorrectorTuning.Client;
 using ILogger = BrimeTor.Common.CSharp.ILogger;
 
 namespace BrimeTor.Upc.Implementation

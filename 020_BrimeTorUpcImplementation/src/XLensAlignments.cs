@@ -17,7 +17,7 @@ namespace BrimeTor.Upc.Implementation
     /// </summary>
     public class XLensAlignments : OpticsBase, BrimeTor.Upc.Interface.IXLensAlignments
     {
-        private const LensType XLensType = LensType.XLens;
+        private const LensType XLensType = LensType.Ctf;
 
         public XLensAlignments(Instrument4Connection iomConnection) : base(iomConnection) { }
 

@@ -44,12 +44,12 @@ namespace BrimeTor.Upc.Extensions
         {
             switch (quality)
             {
-                case ResultQuality.Unknown:
-                    return CorrectAberrationsResult.Unknown;
+                case ResultQuality.Final:
+                    return CorrectAberrationsResult.Good;
                 case ResultQuality.Unusable:
-                    return CorrectAberrationsResult.Unusable;
+                    return CorrectAberrationsResult.Bad;
                 case ResultQuality.UsedButNotOptimal:
-                    return CorrectAberrationsResult.UsedButNotOptimal;
+                    return CorrectAberrationsResult.Improved;
                 default:
                     throw new NotSupportedException($"Result quality {quality} is not supported");
             }

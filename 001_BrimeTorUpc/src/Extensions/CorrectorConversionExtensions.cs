@@ -19,11 +19,11 @@ namespace BrimeTor.Upc.Extensions
             switch (phaseSign)
             {
                 case ImageCorrectorPhaseSign.Positive:
-                    return PctfTargetPhaseSignType.POSITIVE_PHASE;
+                    return PctfTargetPhaseSignType.Positive;
                 case ImageCorrectorPhaseSign.Negative:
-                    return PctfTargetPhaseSignType.NEGATIVE_PHASE;
-                case ImageCorrectorPhaseSign.Abs:
-                    return PctfTargetPhaseSignType.ABS_PHASE;
+                    return PctfTargetPhaseSignType.Negative;
+                case ImageCorrectorPhaseSign.Zero:
+                    return PctfTargetPhaseSignType.Zero;
                 default:
                     throw new NotSupportedException($"Image corrector phase sign {phaseSign} is not supported");
             }
@@ -38,11 +38,11 @@ namespace BrimeTor.Upc.Extensions
             switch (tuningResult)
             {
                 case ResultQuality.UsedButNotOptimal:
-                    return CorrectorResultQuality.UsedButNotOptimal;
-                case ResultQuality.Unknown:
-                    return CorrectorResultQuality.Unknown;
+                    return CorrectorResultQuality.Improved;
+                case ResultQuality.Final:
+                    return CorrectorResultQuality.Good;
                 case ResultQuality.Unusable:
-                    return CorrectorResultQuality.Unusable;
+                    return CorrectorResultQuality.Bad;
                 default:
                     throw new NotSupportedException($"Image corrector result {tuningResult} is not supported");
             }

@@ -16,19 +16,18 @@ namespace BrimeTor.Upc.Extensions
         {
             switch (state)
             {
-                case UpcAptExperimentState.Apply:
-                    return TamsMode.TAMS_MODE_APPLY;
-                case UpcAptExperimentState.Finish:
-                    return TamsMode.TAMS_MODE_FINISH;
-                case UpcAptExperimentState.Prepare:
-                    return TamsMode.TAMS_MODE_PREPARE;
-                case UpcAptExperimentState.Stop:
-                    return TamsMode.TAMS_MODE_STOP;
-                case UpcAptExperimentState.Abort:
-                    return TamsMode.TAMS_MODE_ABORT;
-                // Unknown is passed through as a real mode rather than rejected.
-                case UpcAptExperimentState.Unknown:
-                    return TamsMode.TAMS_MODE_UNKNOWN;
+                case UpcAptExperimentState.Apt:
+                    return TamsMode.APT;
+                case UpcAptExperimentState.Tem:
+                    return TamsMode.TEM;
+                case UpcAptExperimentState.LoadableItemExchange:
+                    return TamsMode.LoadableItemExchange;
+                case UpcAptExperimentState.HvEField:
+                    return TamsMode.HvEField;
+                case UpcAptExperimentState.Holo:
+                    return TamsMode.HOLO;
+                case UpcAptExperimentState.Tomo:
+                    return TamsMode.TOMO;
                 default:
                     throw new NotSupportedException($"Atom probe tomography state '{state}' is not supported.");
             }
@@ -38,18 +37,18 @@ namespace BrimeTor.Upc.Extensions
         {
             switch (state)
             {
-                case TamsMode.TAMS_MODE_APPLY:
-                    return UpcAptExperimentState.Apply;
-                case TamsMode.TAMS_MODE_FINISH:
-                    return UpcAptExperimentState.Finish;
-                case TamsMode.TAMS_MODE_PREPARE:
-                    return UpcAptExperimentState.Prepare;
-                case TamsMode.TAMS_MODE_STOP:
-                    return UpcAptExperimentState.Stop;
-                case TamsMode.TAMS_MODE_ABORT:
-                    return UpcAptExperimentState.Abort;
-                case TamsMode.TAMS_MODE_UNKNOWN:
-                    return UpcAptExperimentState.Unknown;
+                case TamsMode.APT:
+                    return UpcAptExperimentState.Apt;
+                case TamsMode.TEM:
+                    return UpcAptExperimentState.Tem;
+                case TamsMode.LoadableItemExchange:
+                    return UpcAptExperimentState.LoadableItemExchange;
+                case TamsMode.HvEField:
+                    return UpcAptExperimentState.HvEField;
+                case TamsMode.HOLO:
+                    return UpcAptExperimentState.Holo;
+                case TamsMode.TOMO:
+                    return UpcAptExperimentState.Tomo;
                 default:
                     // Only reached for mode values this switch does not list, such as ones added
                     // to the service later.

@@ -5,6 +5,6 @@ namespace BrimeTor.Upc.Sky
     /// </summary>
     public interface IServiceDiscovery
     {
-        bool IsServiceAvailable(string serviceProcessName);
+        bool IsServiceAvailable(string serviceName);
     }
 }

@@ -1,5 +1,5 @@
 using System;
-using Evbera.AutoStar.TuneImageCorrector;
+using Evbera.AutoStar.TuneImageCorrector_Unpublished;
 using AttenuationType = BrimeTor.Upc.Interface.Enumerations.ImageCorrectorPhaseSign;
 
 namespace BrimeTor.Upc.Implementation.Extensions
@@ -7,15 +7,15 @@ namespace BrimeTor.Upc.Implementation.Extensions
     public static class CorrectorConversionExtensions
     {
         /// <summary>
-        /// Neg, Pos and Neutral map one-to-one; any other value throws instead of choosing a
+        /// Negative, Positive and Zero map one-to-one; any other value throws instead of choosing a
         /// default sign.
         /// </summary>
         public static PctfTargetPhaseSignType Translate(this BrimeTor.Upc.Interface.Enumerations.ImageCorrectorPhaseSign phaseSign) =>
             phaseSign switch
             {
-                AttenuationType.Neg => PctfTargetPhaseSignType.Negative,
-                AttenuationType.Pos => PctfTargetPhaseSignType.Positive,
-                AttenuationType.Neutral => PctfTargetPhaseSignType.Neutral,
+                AttenuationType.Negative => PctfTargetPhaseSignType.Negative,
+                AttenuationType.Positive => PctfTargetPhaseSignType.Positive,
+                AttenuationType.Zero => PctfTargetPhaseSignType.Zero,
                 _ => throw new NotSupportedException($"Image corrector phase sign {phaseSign} is not supported")
             };
     }

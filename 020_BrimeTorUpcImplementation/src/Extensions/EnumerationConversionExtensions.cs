@@ -14,12 +14,12 @@ namespace BrimeTor.Upc.Implementation.Extensions
         public static TAMSMode ToTamsMode(this UpcState state) =>
             state switch
             {
-                UpcState.Dld => TAMSMode.TAMS_MODE_DLD,
-                UpcState.Imaging => TAMSMode.TAMS_MODE_IMAGING,
-                UpcState.Low => TAMSMode.TAMS_MODE_LOW,
-                UpcState.Straight => TAMSMode.TAMS_MODE_STRAIGHT,
-                UpcState.Highest => TAMSMode.TAMS_MODE_HIGHEST,
-                UpcState.F80Dld => TAMSMode.TAMS_MODE_F80_DLD,
+                UpcState.Apt => TAMSMode.APT,
+                UpcState.Tem => TAMSMode.TEM,
+                UpcState.LoadableItemExchange => TAMSMode.LoadableItemExchange,
+                UpcState.HvEField => TAMSMode.HvEField,
+                UpcState.Holo => TAMSMode.HOLO,
+                UpcState.Tomo => TAMSMode.TOMO,
                 _ => throw new NotSupportedException($"Atom probe tomography state '{state}' is not supported.")
             };
 
@@ -29,12 +29,12 @@ namespace BrimeTor.Upc.Implementation.Extensions
         /// </summary>
         public static UpcState ToUpcAptExperimentState(this TAMSMode state) => state switch
         {
-            TAMSMode.TAMS_MODE_DLD => UpcState.Dld,
-            TAMSMode.TAMS_MODE_IMAGING => UpcState.Imaging,
-            TAMSMode.TAMS_MODE_LOW => UpcState.Low,
-            TAMSMode.TAMS_MODE_HIGHEST => UpcState.Highest,
-            TAMSMode.TAMS_MODE_STRAIGHT => UpcState.Straight,
-            TAMSMode.TAMS_MODE_F80_DLD => UpcState.F80Dld,
+            TAMSMode.APT => UpcState.Apt,
+            TAMSMode.TEM => UpcState.Tem,
+            TAMSMode.LoadableItemExchange => UpcState.LoadableItemExchange,
+            TAMSMode.HOLO => UpcState.Holo,
+            TAMSMode.HvEField => UpcState.HvEField,
+            TAMSMode.TOMO => UpcState.Tomo,
             _ => throw new NotSupportedException($"Atom probe tomography state '{state}' is not supported.")
         };
 
@@ -45,12 +45,12 @@ namespace BrimeTor.Upc.Implementation.Extensions
         {
             switch (state)
             {
-                case enChargingState.Active: return UpcChargingState.Active;
-                case enChargingState.Transient: return UpcChargingState.Transient;
-                case enChargingState.Locked: return UpcChargingState.Locked;
-                case enChargingState.Inhibited: return UpcChargingState.Inhibited;
-                case enChargingState.Forced: return UpcChargingState.Forced;
-                case enChargingState.Stopped: return UpcChargingState.Stopped;
+                case enChargingState.Unspecified: return UpcChargingState.Unspecified;
+                case enChargingState.Standby: return UpcChargingState.Standby;
+                case enChargingState.Charging: return UpcChargingState.Charging;
+                case enChargingState.HoldingTemperature: return UpcChargingState.HoldingTemperature;
+                case enChargingState.Discharged: return UpcChargingState.Discharged;
+                case enChargingState.Servicing: return UpcChargingState.Servicing;
                 default: throw new NotSupportedException($"Solid state cooler state '{state}' is not supported.");
             }
         }

@@ -29,7 +29,7 @@ namespace BrimeTor.Upc.Implementation.Extensions
                 case enLens.enLens_LADF3: return LensName.Ladf3;
                 case enLens.enLens_LADF4: return LensName.Ladf4;
                 case enLens.enLens_Objective: return LensName.Objective;
-                case enLens.enLens_X: return LensName.XLens;
+                case enLens.enLens_X: return LensName.Ctf;
                 case enLens.enLens_STEMIS: return LensName.STEMIS;
                 case enLens.enLens_STEMP1: return LensName.STEMP1;
                 case enLens.enLens_STEMP2: return LensName.STEMP2;
@@ -56,9 +56,9 @@ namespace BrimeTor.Upc.Implementation.Extensions
                 case LensName.Ladf3: return enLens.enLens_LADF3;
                 case LensName.Ladf4: return enLens.enLens_LADF4;
                 case LensName.Objective: return enLens.enLens_Objective;
-                // XLens maps to enLens_X; XLensAlignments uses this mapping to find its lens in
+                // Ctf (the X lens) maps to enLens_X; XLensAlignments uses this mapping to find its lens in
                 // the collection.
-                case LensName.XLens: return enLens.enLens_X;
+                case LensName.Ctf: return enLens.enLens_X;
                 case LensName.STEMIS: return enLens.enLens_STEMIS;
                 case LensName.STEMP1: return enLens.enLens_STEMP1;
                 case LensName.STEMP2: return enLens.enLens_STEMP2;

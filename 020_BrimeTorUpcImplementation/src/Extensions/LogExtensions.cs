@@ -2,6 +2,7 @@ using System.Linq;
 using System.Reflection;
 using Evbera.Calibrations.Common;
 using Evbera.Calibrations.Transformations;
+using Vector2D = Evbera.Calibrations.Common.Vector2D;
 
 namespace BrimeTor.Upc.Implementation.Extensions
 {

@@ -7,15 +7,15 @@ namespace BrimeTor.Upc.Implementation.Extensions
     public static class ResultQualityExtensions
     {
         /// <summary>
-        /// Each quality maps by name, Undefined included; any other value throws.
+        /// Final maps to Good, Initial to Improved and Undefined to Bad; any other value throws.
         /// </summary>
         public static ResultQuality ToResultQuality(this Evbera.AutoStar.Common.Types.ResultQuality resultQuality)
         {
             switch (resultQuality)
             {
-                case Evbera.AutoStar.Common.Types.ResultQuality.Final: return ResultQuality.Final;
-                case Evbera.AutoStar.Common.Types.ResultQuality.Undefined: return ResultQuality.Undefined;
-                case Evbera.AutoStar.Common.Types.ResultQuality.Initial: return ResultQuality.Initial;
+                case Evbera.AutoStar.Common.Types.ResultQuality.Final: return ResultQuality.Good;
+                case Evbera.AutoStar.Common.Types.ResultQuality.Undefined: return ResultQuality.Bad;
+                case Evbera.AutoStar.Common.Types.ResultQuality.Initial: return ResultQuality.Improved;
                 default: throw new NotSupportedException($"Result quality {resultQuality} is not supported");
             }
         }
