@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using BrimeTor.TemCommon.Primitives;
 using BrimeTor.Upc.Interface;
@@ -137,6 +138,19 @@ namespace BrimeTor.Upc.Implementation.Tests
 		}
 
 		[Test]
+		public void ApertureCentering_RunsOnTheServiceAndReturnsItsResult()
+		{
+			var centering = upc.GetInterface<IApertureCentering>();
+
+			ApertureCenteringResult result = centering.C2Centering(new ApertureCenteringParameters { MaximumAllowedDistance = 1e-4, ApertureNames = new List<string> { "C2", "C3" } });
+
+			Assert.IsTrue(centering.IsC2CenteringAvailable);
+			Assert.AreEqual(ResultQuality.Good, result.Quality);
+			CollectionAssert.AreEqual(new[] { "C2", "C3" }, result.OffCenterDistances.Select(distance => distance.Name));
+			Assert.LessOrEqual(result.OffCenterDistances.Max(distance => distance.OffCenterDistance), 1e-4);
+		}
+
+		[Test]
 		public void CorrectAberrations_RunsOnTheServiceAndReturnsItsResult()
 		{
 			var correctAberrations = upc.GetInterface<ICorrectAberrations>();
@@ -159,7 +173,6 @@ namespace BrimeTor.Upc.Implementation.Tests
 		}
 
 		[Test]
-		[Ignore("The stand-in calibrations service (stubs/Evbera.StandInServiceHost) does not yet serve ICalibrationUtilities.GetCurrentMicroscopeSettings or ITransformations_2.IsTransformationCalibrated.")]
 		public void PixelTransformations_TransformThroughTheCalibrationsService()
 		{
 			Point shift = upc.GetInterface<IPixelTransformations>().TransformToStageShift(new Point(300, 256), "StandInCamera", 512, 1);

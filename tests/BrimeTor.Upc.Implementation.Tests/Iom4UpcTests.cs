@@ -72,7 +72,6 @@ namespace BrimeTor.Upc.Implementation.Tests
 		}
 
 		[Test]
-		[Ignore("The stand-in calibrations service (stubs/Evbera.StandInServiceHost) does not yet serve ICalibrationUtilities.GetCurrentMicroscopeSettings or ITransformations_2.IsTransformationCalibrated.")]
 		public void PixelTransformations_TransformThroughTheCalibrationsService()
 		{
 			Point shift = upc.PixelTransformations.TransformToBeamShift(new Point(256, 100), "StandInCamera", 512, 1);

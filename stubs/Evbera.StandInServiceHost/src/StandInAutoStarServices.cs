@@ -49,7 +49,7 @@ namespace Evbera.StandInServiceHost
 	}
 
 	/// <summary>
-	/// Only CenterBeam has a stand-in procedure; the others are refused as not available.
+	/// Only CenterBeam and CenterC2Aperture have stand-in procedures; the others are refused as not available.
 	/// </summary>
 	internal sealed class StandInDirectAlignments : IDirectAlignments
 	{
@@ -62,12 +62,13 @@ namespace Evbera.StandInServiceHost
 
 		public AutoStar.CenterBeam.ICenterBeam CreateCenterBeam() => new StandInCenterBeam(stepDuration);
 
+		public AutoStar.CenterC2Aperture.ICenterC2Aperture CreateCenterC2Aperture() => new StandInCenterC2Aperture(stepDuration);
+
 		public AutoStar.AlignBeamPivotPoints.IAlignBeamPivotPoints CreateAlignBeamPivotPoints() => throw NotAvailable("AlignBeamPivotPoints");
 		public AutoStar.AlignDiffractionShift.IAlignDiffractionShift CreateAlignDiffractionShift() => throw NotAvailable("AlignDiffractionShift");
 		public AutoStar.AlignGunShift.IAlignGunShift CreateAlignGunShift() => throw NotAvailable("AlignGunShift");
 		public AutoStar.AlignGunTilt.IAlignGunTilt CreateAlignGunTilt() => throw NotAvailable("AlignGunTilt");
 		public AutoStar.AutoDpc.IAutoDpc CreateAutoDpc() => throw NotAvailable("AutoDpc");
-		public AutoStar.CenterC2Aperture.ICenterC2Aperture CreateCenterC2Aperture() => throw NotAvailable("CenterC2Aperture");
 		public AutoStar.CenterObjectiveAperture.ICenterObjectiveAperture CreateCenterObjectiveAperture() => throw NotAvailable("CenterObjectiveAperture");
 		public AutoStar.FindBeam.IFindBeam CreateFindBeam() => throw NotAvailable("FindBeam");
 		public AutoStar.FocusBeam.IFocusBeam CreateFocusBeam() => throw NotAvailable("FocusBeam");

@@ -2,7 +2,8 @@
 // cannot be had here): a stand-in camera with a 14 µm pixel pitch, seen through the nominal
 // magnification and rotated by the rotation of the settings. The parts hold no service adapter
 // for the calibration interfaces, so ServiceTransformations, ServiceTransformations_2 and
-// ServiceCalibrationUtilities below serve the calls the jobs make (Transform, GetPhysicalPixelSize).
+// ServiceCalibrationUtilities below serve the calls the jobs make (Transform, IsTransformationCalibrated, GetPhysicalPixelSize,
+// GetCurrentMicroscopeSettings).
 using System;
 using System.Collections.Generic;
 using Evbera.Calibrations.CalibrationUtilities;
@@ -131,6 +132,40 @@ namespace Evbera.StandInServiceHost
 			Rotation = Member(structure, "Evbera.Calibrations.Common.MicroscopeSettings", 13)
 		};
 
+		public static GenericValue MicroscopeSettings(Common.MicroscopeSettings settings)
+		{
+			var matter = new GenericStructureMatter();
+			matter.AddMember(new GenericStructureMember(1, "HighVoltage", new GenericValue(new Type(TypeKind.Float64), settings.HighVoltage)));
+			matter.AddMember(new GenericStructureMember(2, "ColumnOperatingMode", Enumeration(settings.ColumnOperatingMode)));
+			matter.AddMember(new GenericStructureMember(3, "ObjectiveMode", Enumeration(settings.ObjectiveMode)));
+			matter.AddMember(new GenericStructureMember(4, "ProjectorMode", Enumeration(settings.ProjectorMode)));
+			matter.AddMember(new GenericStructureMember(5, "ProbeMode", Enumeration(settings.ProbeMode)));
+			matter.AddMember(new GenericStructureMember(6, "EftemMode", Enumeration(settings.EftemMode)));
+			matter.AddMember(new GenericStructureMember(7, "CameraIdentification", new GenericValue(new Type(TypeKind.String), settings.CameraIdentification)));
+			matter.AddMember(new GenericStructureMember(8, "MagnificationMode", Enumeration(settings.MagnificationMode)));
+			matter.AddMember(new GenericStructureMember(9, "XlMode", Enumeration(settings.XlMode)));
+			matter.AddMember(new GenericStructureMember(10, "HolographyMode", Enumeration(settings.HolographyMode)));
+			matter.AddMember(new GenericStructureMember(11, "IlluminationMode", Enumeration(settings.IlluminationMode)));
+			matter.AddMember(new GenericStructureMember(12, "NominalMagnification", new GenericValue(new Type(TypeKind.Float64), settings.NominalMagnification)));
+			matter.AddMember(new GenericStructureMember(13, "Rotation", new GenericValue(new Type(TypeKind.Float64), settings.Rotation)));
+			return new GenericValue(new Type(TypeKind.Structure, "Evbera.Calibrations.Common.MicroscopeSettings"), matter);
+		}
+
+		public static GenericValue CalibrationResult(CalibrationResult result)
+		{
+			var missing = new GenericListMatter();
+			foreach (Calibrations.Transformations.Calibrations calibration in result.MissingCalibrations)
+			{
+				missing.AddElement(Enumeration(calibration));
+			}
+			var matter = new GenericStructureMatter();
+			matter.AddMember(new GenericStructureMember(1, "RequiredCalibrationsAvailable", new GenericValue(new Type(TypeKind.Bool), result.RequiredCalibrationsAvailable)));
+			matter.AddMember(new GenericStructureMember(2, "MissingCalibrations", new GenericValue(new Type(TypeKind.List), missing)));
+			return new GenericValue(new Type(TypeKind.Structure, "Evbera.Calibrations.Transformations.CalibrationResult"), matter);
+		}
+
+		static GenericValue Enumeration(Enum value) => new GenericValue(new Type(TypeKind.Enumeration, value.GetType().FullName) { EnumerationUnderlyingTypeKind = TypeKind.Int32 }, Convert.ToInt32(value));
+
 		public static GenericValue Vector(string typeName, double x, double y)
 		{
 			var matter = new GenericStructureMatter();
@@ -173,6 +208,11 @@ namespace Evbera.StandInServiceHost
 				Common.Vector2D result = ((ITransformations_2)request.ExecutingObject.ObjectAccessor).Transform(CalibrationValues.System(request, 0), CalibrationValues.System(request, 1), v, CalibrationValues.MicroscopeSettings(request.Parameters[3].Value));
 				return CalibrationValues.Vector(VectorType, result.X, result.Y);
 			}));
+			genericService.TryAddSpecificMethod("Evbera.Calibrations.Transformations.ITransformations_2", new MethodSignature("IsTransformationCalibrated", 3), request => CalibrationValues.Respond(() =>
+			{
+				CalibrationResult result = ((ITransformations_2)request.ExecutingObject.ObjectAccessor).IsTransformationCalibrated(CalibrationValues.System(request, 0), CalibrationValues.System(request, 1), CalibrationValues.MicroscopeSettings(request.Parameters[2].Value));
+				return CalibrationValues.CalibrationResult(result);
+			}));
 		}
 	}
 
@@ -185,6 +225,8 @@ namespace Evbera.StandInServiceHost
 				Common.Vector2D size = ((ICalibrationUtilities)request.ExecutingObject.ObjectAccessor).GetPhysicalPixelSize(CalibrationValues.MicroscopeSettings(request.Parameters[0].Value));
 				return CalibrationValues.Vector("Evbera.Calibrations.Common.Vector2D", size.X, size.Y);
 			}));
+			genericService.TryAddSpecificMethod("Evbera.Calibrations.CalibrationUtilities.ICalibrationUtilities", new MethodSignature("GetCurrentMicroscopeSettings", 0), request => CalibrationValues.Respond(() =>
+				CalibrationValues.MicroscopeSettings(((ICalibrationUtilities)request.ExecutingObject.ObjectAccessor).GetCurrentMicroscopeSettings())));
 		}
 	}
 }

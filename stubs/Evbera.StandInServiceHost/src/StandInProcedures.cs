@@ -2,7 +2,9 @@
 // corrector tuning drive a microscope and cannot be had here): plain implementations of the
 // procedure interfaces whose tasks simulate a run and form their results from the settings.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using Evbera.AutoStar.Common.Exceptions;
 using Evbera.AutoStar.Common.Task;
 using Evbera.AutoStar.Common.Types;
@@ -150,6 +152,81 @@ namespace Evbera.StandInServiceHost
 				{
 					Quality = centered ? ResultQuality.Final : (settings.CheckOnly ? ResultQuality.Initial : ResultQuality.Undefined),
 					MisalignmentDistance = distance,
+					Message = message
+				});
+				if (!centered && !settings.CheckOnly)
+				{
+					throw new TaskFailedException(message);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// Each stand-in aperture starts 0.01 mm off the beam centre and each iteration halves the
+	/// distance of every aperture still beyond the allowed distance; CheckOnly only measures.
+	/// </summary>
+	internal sealed class StandInCenterC2Aperture : StandInProcedure<AutoStar.CenterC2Aperture.Settings, AutoStar.CenterC2Aperture.Result>, AutoStar.CenterC2Aperture.ICenterC2Aperture
+	{
+		public const double InitialDistance = 0.01;
+
+		public StandInCenterC2Aperture(TimeSpan stepDuration) : base("CenterC2Aperture", stepDuration)
+		{
+		}
+
+		protected override AutoStar.CenterC2Aperture.Settings CreateDefaultSettings() => new AutoStar.CenterC2Aperture.Settings
+		{
+			MaximumNumberOfIterations = 10,
+			MaximumAllowedDistance = 1e-4,
+			ApertureNames = new List<string> { "C2" }
+		};
+
+		protected override ISimulation Simulate(AutoStar.CenterC2Aperture.Settings settings, Action<AutoStar.CenterC2Aperture.Result> setResult)
+		{
+			if (settings.MaximumNumberOfIterations < 1 || settings.ApertureNames == null || settings.ApertureNames.Count == 0)
+			{
+				throw new TaskFailedException("MaximumNumberOfIterations must be at least 1 and ApertureNames must name an aperture.");
+			}
+			return new Centering(settings, setResult);
+		}
+
+		sealed class Centering : ISimulation
+		{
+			readonly AutoStar.CenterC2Aperture.Settings settings;
+			readonly Action<AutoStar.CenterC2Aperture.Result> setResult;
+			readonly double[] distances;
+
+			public Centering(AutoStar.CenterC2Aperture.Settings settings, Action<AutoStar.CenterC2Aperture.Result> setResult)
+			{
+				this.settings = settings;
+				this.setResult = setResult;
+				distances = settings.ApertureNames.Select(name => InitialDistance).ToArray();
+			}
+
+			public int Steps => settings.CheckOnly ? 1 : settings.MaximumNumberOfIterations;
+
+			public string Step(int index)
+			{
+				for (int i = 0; i < distances.Length && !settings.CheckOnly; i++)
+				{
+					if (distances[i] > settings.MaximumAllowedDistance)
+					{
+						distances[i] /= 2;
+					}
+				}
+				return $"Iteration {index + 1}: largest aperture distance {distances.Max():G3} mm";
+			}
+
+			public void Finish()
+			{
+				bool centered = distances.All(distance => distance <= settings.MaximumAllowedDistance);
+				string message = centered
+					? $"The apertures are centered within {settings.MaximumAllowedDistance:G3} mm."
+					: $"An aperture is {distances.Max():G3} mm off the beam centre, more than the allowed {settings.MaximumAllowedDistance:G3} mm.";
+				setResult(new AutoStar.CenterC2Aperture.Result
+				{
+					Quality = centered ? ResultQuality.Final : (settings.CheckOnly ? ResultQuality.Initial : ResultQuality.Undefined),
+					ApertureOffCenterDistances = settings.ApertureNames.Select((name, i) => new AutoStar.CenterC2Aperture.ApertureResult { Name = name, OffCenterDistance = distances[i] }).ToList(),
 					Message = message
 				});
 				if (!centered && !settings.CheckOnly)

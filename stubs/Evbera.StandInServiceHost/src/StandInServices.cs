@@ -60,6 +60,7 @@ namespace Evbera.StandInServiceHost
 			{
 				host.Service.TryAddSpecificService("Evbera.AutoStar.IDirectAlignments", new ServiceCreators(typeof(IDirectAlignments)));
 				host.Service.TryAddSpecificService("Evbera.AutoStar.CenterBeam.ICenterBeam", new AutoStar.CenterBeam.ServiceCenterBeam());
+				host.Service.TryAddSpecificService("Evbera.AutoStar.CenterC2Aperture.ICenterC2Aperture", new AutoStar.CenterC2Aperture.ServiceCenterC2Aperture());
 				host.AddPrimaryObject("Evbera.AutoStar.IDirectAlignments", new StandInDirectAlignments(step));
 			}, AutoStarDirectory, "SmartAlignmentsService.config.yml");
 			services.OpticsAutomation = Serve(options.OpticsAutomationPort, options, host =>
