@@ -10,7 +10,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// Detectors of the offline instrument: the Falcon cameras before and after the energy filter
     /// and the HAADF, DF2, DF4 and BF STEM detectors.
     /// </summary>
-    internal class OfflineDetectors : OmpBaseOffline, IDetectors, IDisposable
+    internal partial class OfflineDetectors : OmpBaseOffline, IDetectors, IDisposable
     {
         private readonly ICameraDetector[] _cameras = { new OfflineFalcon4iSCamera(), new OfflineEnergyFilteredFalcon4iSCamera() };
         private readonly OfflineStemDetector[] _stemDetectors =
@@ -65,7 +65,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// <summary>
     /// Simulated STEM detector; a retractable one starts retracted.
     /// </summary>
-    internal class OfflineStemDetector : OmpBaseOffline, IStemDetector, IDisposable
+    internal partial class OfflineStemDetector : OmpBaseOffline, IStemDetector, IDisposable
     {
         private readonly RangeData<double> _gainRange = new RangeData<double>(0, 100);
         private readonly RangeData<double> _offsetRange = new RangeData<double>(-100, 100);

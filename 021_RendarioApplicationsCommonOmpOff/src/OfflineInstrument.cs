@@ -89,7 +89,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// Column of the offline instrument in TEM imaging mode at start, with motorized C1, C2, C3,
     /// objective and selected area aperture mechanisms.
     /// </summary>
-    internal class OfflineColumn : OmpBaseOffline, IColumn, IDisposable
+    internal partial class OfflineColumn : OmpBaseOffline, IColumn, IDisposable
     {
         private ColumnMode _mode = new ColumnMode
         {

@@ -7,7 +7,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// <summary>
     /// Optics of the offline instrument: values set are kept and read back.
     /// </summary>
-    internal class OfflineOptics : OmpBaseOffline, IOptics, IProjection, IIllumination, IDisposable
+    internal partial class OfflineOptics : OmpBaseOffline, IOptics, IProjection, IIllumination, IDisposable
     {
         private readonly Biprisms _biprisms = new Biprisms();
         private double _magnification = 50e3;

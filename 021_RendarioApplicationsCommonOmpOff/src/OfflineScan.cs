@@ -8,7 +8,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// <summary>
     /// Scan unit of the offline instrument: square scans from 512 to 4096 pixels.
     /// </summary>
-    internal class OfflineScan : OmpBaseOffline, IScan, IDisposable
+    internal partial class OfflineScan : OmpBaseOffline, IScan, IDisposable
     {
         private static readonly uint[] SupportedSizes = { 512, 1024, 2048, 4096 };
 

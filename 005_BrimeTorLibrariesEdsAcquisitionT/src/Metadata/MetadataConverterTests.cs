@@ -5,7 +5,6 @@ using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Imaging.Spectrum;
 using NSubstitute;
 using NUnit.Framework;
-using Common.Metadata.MetadataQuantified;
 using Rendario.Common.gen.Metadata;
 
 namespace BrimeTor.Libraries.EdsAcquisition.Tests.Metadata

@@ -8,7 +8,6 @@ using Rendario.Common.Metadata;
 using Rendario.Common.Metadata.Interfaces.Quantified;
 using Rendario.Common.Metadata.MetadataQuantifiedConverters.FromComMetadata;
 using Rendario.Common.Quantities;
-using Rendario.Common.Types;
 
 namespace BrimeTor.Libraries.Spectroscopy.Metadata
 {

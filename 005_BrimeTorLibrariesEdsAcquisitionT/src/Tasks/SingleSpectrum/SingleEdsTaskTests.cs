@@ -39,12 +39,12 @@ namespace BrimeTor.Libraries.EdsAcquisition.Tests.Tasks.SingleSpectrum
 
 		/// <summary>
 		/// A null segment list leaves segment selection off, while an empty list must throw. The
-		/// three 1 values and the counter-based exposure type are not under test here.
+		/// three 1 values and the real-time exposure type are not under test here.
 		/// </summary>
 		private SingleEdsTaskSettings CreateSettings(List<int> detectorSegmentIds = null)
 		{
 			return new SingleEdsTaskSettings(
-				superXDetector, 1, 1, 1, ExposureTimeType.CounterBased, detectorSegmentIds);
+				superXDetector, 1, 1, 1, ExposureTimeType.RealTime, detectorSegmentIds);
 		}
 
 		[Test]

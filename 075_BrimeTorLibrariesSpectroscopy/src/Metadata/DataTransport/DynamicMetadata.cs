@@ -46,6 +46,15 @@ namespace BrimeTor.Libraries.Spectroscopy.Metadata.DataTransport
         public DynamicValueType Type { get; }
 
         /// <summary>
+        /// Constructor DynamicValue of a string value.
+        /// </summary>
+        /// <param name="name">Name.</param>
+        /// <param name="value">Value.</param>
+        public DynamicValue(string name, string value) : this(name, value, DynamicValueType.String)
+        {
+        }
+
+        /// <summary>
         /// Constructor DynamicValue.
         /// </summary>
         /// <param name="name">Name.</param>

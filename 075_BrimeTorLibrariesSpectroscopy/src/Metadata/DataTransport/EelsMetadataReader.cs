@@ -1,7 +1,5 @@
 using System;
 using System.Linq;
-using BrimeTor.Tem.Common.gen;
-using Rendario.Tem.Transport.NET;
 using Rendario.Transport.NET;
 
 namespace BrimeTor.Libraries.Spectroscopy.Metadata.DataTransport

@@ -62,9 +62,9 @@ namespace Rendario.Common.Metadata
 
 	public class BinaryResultQuantified
 	{
-		public string Detector { get; set; }
+		public virtual string Detector { get; set; }
 
-		public Point<Quantity>? PixelSize { get; set; }
+		public virtual Point<Quantity>? PixelSize { get; set; }
 	}
 
 	public struct TiltQuantified
@@ -146,6 +146,11 @@ namespace Rendario.Common.Metadata
 			Type = type;
 		}
 
+		public CustomProperty(string name, int value)
+			: this(name, value.ToString(System.Globalization.CultureInfo.InvariantCulture), RawDatatype.RawDatatype_Int32)
+		{
+		}
+
 		public string Name { get; set; }
 
 		public string Value { get; set; }
@@ -200,7 +205,7 @@ namespace Rendario.Common.Metadata
 		/// </summary>
 		public static CustomPropertyCollection GetCustomPropertiesCollection(this IMetadataQuantified metadata)
 		{
-			return metadata.CustomProperties.FirstOrDefault(c => c.Scope == string.Empty);
+			return metadata.CustomProperties?.FirstOrDefault(c => c.Scope == string.Empty);
 		}
 
 		/// <summary>

@@ -6,7 +6,7 @@ using System.Runtime.InteropServices;
 
 namespace Rendario.Imaging
 {
-	public class RawImage : IDisposable
+	public partial class RawImage : IDisposable
 	{
 		public enum Encoding
 		{

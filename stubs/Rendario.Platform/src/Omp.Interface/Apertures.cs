@@ -13,6 +13,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		[Description("C2")] C2 = 1,
 		[Description("C3")] C3 = 2,
 		[Description("Objective")] Objective = 3,
+		OBJ = Objective,
 		[Description("SA")] SA = 4,
 		[Description("Transfer lens")] TransferLens = 5
 	}
@@ -34,7 +35,8 @@ namespace Rendario.Applications.Common.Omp.Interface
 		Retracting = 6,
 		Moving = 7,
 		Arbitrary = 8,
-		Error = 9
+		Error = 9,
+		Enabled = 10
 	}
 
 	public enum ApertureType

@@ -9,7 +9,9 @@ namespace Rendario.Applications.Common.Omp.Interface
 	{
 		Retracted = 0,
 		HalfInserted = 1,
-		Inserted = 2
+		Inserted = 2,
+		Busy = 3,
+		Unknown = 4
 	}
 
 	public interface IBeamStopper

@@ -13,6 +13,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		Inserted = 2,
 		DetectorInserted = Inserted,
 		KDetectorInserted = Inserted,
+		DetectorInsertionState_Inserted = Inserted,
 		Retracting = 3,
 		Error = 4
 	}
@@ -77,6 +78,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 
 	public interface IStemDetector : IScanningDetector
 	{
+		IStemDetectorContext CreateContext();
 	}
 
 	public interface IDetectors
@@ -86,5 +88,9 @@ namespace Rendario.Applications.Common.Omp.Interface
 		IEnumerable<IStemDetector> StemDetectors { get; }
 
 		IEnumerable<IPixelatingDetector> PixelatingDetectors { get; }
+
+		IEnumerable<ISuperXDetector> EdxDetectors { get; }
+
+		IEnumerable<IEelsDetector> EelsDetectors { get; }
 	}
 }

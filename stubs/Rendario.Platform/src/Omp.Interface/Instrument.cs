@@ -40,6 +40,8 @@ namespace Rendario.Applications.Common.Omp.Interface
 		IList<IApertureMechanism> ApertureMechanisms { get; }
 
 		IBeamStopper BeamStopper { get; }
+
+		bool IsXLModeAvailable { get; }
 	}
 
 	public interface IConfiguration

@@ -1,5 +1,7 @@
 // Stand-in for the vendor's OMP optics interfaces, Rendario.Applications.Common.Omp.Interface
 // (outside code, not here).
+using System.Collections.Generic;
+using Rendario.Applications.Common.Omp.Interface.Interface;
 using Rendario.SharedObjects;
 
 namespace Rendario.Applications.Common.Omp.Interface
@@ -11,6 +13,10 @@ namespace Rendario.Applications.Common.Omp.Interface
 		IIllumination Illumination { get; }
 
 		IBiprisms Biprisms { get; }
+
+		bool IsBeamBlanked();
+
+		void UnblankBeam();
 	}
 
 	public interface IProjection
@@ -19,6 +25,26 @@ namespace Rendario.Applications.Common.Omp.Interface
 		/// Gets or sets the magnification of the imaging mode.
 		/// </summary>
 		double Magnification { get; set; }
+
+		/// <summary>
+		/// Imaging magnification table of the objective lens mode, by index.
+		/// </summary>
+		IDictionary<int, IMagnification> GetTemMagnificationsFull(ObjectiveLensMode objectiveLensMode);
+
+		/// <summary>
+		/// Diffraction camera length table of the objective lens mode.
+		/// </summary>
+		IList<ICameraLength> GetCameraLengthsFull(ObjectiveLensMode objectiveLensMode);
+
+		/// <summary>
+		/// Index into the magnification table of the current objective lens mode.
+		/// </summary>
+		int MagnificationIndex { get; set; }
+
+		/// <summary>
+		/// Index into the camera length table of the current objective lens mode.
+		/// </summary>
+		int CameraLengthIndex { get; set; }
 	}
 
 	public interface IIllumination

@@ -13,8 +13,17 @@ namespace Rendario.Applications.Common.Omp.Interface
 
 	public interface IScan
 	{
-		IResolution GetMaximumScanningResolution();
-
 		IEnumerable<IResolution> GetSupportedScanningResolutions();
+
+		bool IsAlternatingScanSupported { get; }
+
+		/// <summary>
+		/// The field the scan can reach, as the transformation of the unit square (relative units).
+		/// </summary>
+		Rendario.Common.gen.ITransformationMatrix2D GetScanRange();
+
+		IScanTask CreateTask();
+
+		IScanParameters CreateScanParameters();
 	}
 }

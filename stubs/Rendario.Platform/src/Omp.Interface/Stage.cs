@@ -22,10 +22,15 @@ namespace Rendario.Applications.Common.Omp.Interface
 	{
 		None = 0,
 		AxisX = 1,
+		X = AxisX,
 		AxisY = 2,
+		Y = AxisY,
 		AxisZ = 4,
+		Z = AxisZ,
 		AxisA = 8,
-		AxisB = 16
+		A = AxisA,
+		AxisB = 16,
+		B = AxisB
 	}
 
 	public interface IStage

@@ -18,6 +18,8 @@ namespace Rendario.SharedObjects
 
 		public bool Eftem { get; set; }
 
+		public bool XLMode { get; set; }
+
 		/// <summary>
 		/// Returns an independent copy, so changing it does not reach the column until written back.
 		/// </summary>

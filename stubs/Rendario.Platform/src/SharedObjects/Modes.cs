@@ -6,8 +6,11 @@ namespace Rendario.SharedObjects
 	{
 		Tem = 0,
 		TEM = Tem,
-		Stem = 1,
-		STEM = Stem
+		ColumnTemOperatingMode = Tem,
+		STEM = 1,
+		Stem = STEM,
+		Scanning = STEM,
+		ColumnStemOperatingMode = STEM
 	}
 
 	public enum ProjectorMode
@@ -15,23 +18,29 @@ namespace Rendario.SharedObjects
 		Imaging = 0,
 		ImagingMode = Imaging,
 		Diffraction = 1,
-		DiffractionMode = Diffraction
+		DiffractionMode = Diffraction,
+		ProjectorModeDiffraction = Diffraction
 	}
 
 	public enum ObjectiveLensMode
 	{
 		HighMagnification = 0,
 		HM = HighMagnification,
+		Mini = HighMagnification,
+		HighContrast = HighMagnification,
 		LowMagnification = 1,
 		LowMag = LowMagnification,
 		LM = LowMagnification,
+		NanoSTEM = LowMagnification,
 		Lorentz = 2
 	}
 
 	public enum ProbeMode
 	{
 		MicroProbe = 0,
-		NanoProbe = 1
+		NanoProbe = 1,
+		Nanoprobe = NanoProbe,
+		Nano = NanoProbe
 	}
 
 	public enum IlluminationMode
@@ -39,14 +48,18 @@ namespace Rendario.SharedObjects
 		Parallel = 0,
 		Probe = 1,
 		ProbeAreaLineScan = 2,
-		ProbeCrossover = 3
+		ProbeCrossover = 3,
+		C2Off = 4,
+		C3Off = 5
 	}
 
 	public enum IlluminationProbeSubMode
 	{
 		Probe = 0,
+		Convergent = Probe,
 		ProbeLargeAngle = 1,
-		LargeCollectionAngle = ProbeLargeAngle
+		LargeCollectionAngle = ProbeLargeAngle,
+		Parallel = ProbeLargeAngle
 	}
 
 	public enum CameraLocation

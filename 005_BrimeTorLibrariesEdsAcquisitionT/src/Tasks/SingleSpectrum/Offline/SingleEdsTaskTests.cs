@@ -4,6 +4,7 @@ using BrimeTor.Libraries.EdsAcquisition.Tasks.SingleSpectrum.Offline;
 using Rendario.Applications.Common.Omp.Interface;
 using NSubstitute;
 using NUnit.Framework;
+using SingleEdsTask = BrimeTor.Libraries.EdsAcquisition.Tasks.SingleSpectrum.Offline.SingleEdsTask;
 
 namespace BrimeTor.Libraries.EdsAcquisition.Tests.Tasks.SingleSpectrum.Offline
 {

@@ -239,7 +239,7 @@ namespace BrimeTor.Libraries.Spectroscopy.Tests.Tasks.Eds.SpectrumImage
             var compressedSpectrumAccessor = Substitute.For<INotifiableDataAccessor>();
             var edsStreamAccessor = Substitute.For<INotifiableDataAccessor>();
 
-            dataAccessorFactory.CreateStemImageAccessor(Arg.Any<IPipelineSource>(), Arg.Any<string>(), Arg.Any<Rectangle?>())
+            dataAccessorFactory.CreateStemImageAccessor(Arg.Any<IPipelineSource>(), Arg.Any<string>(), Arg.Any<RectangleF?>())
                 .Returns(stemImageAccessor);
             dataAccessorFactory.CreateCompressedSpectrumAccessor(Arg.Any<IPipelineSource>()).Returns(compressedSpectrumAccessor);
             dataAccessorFactory.CreateEdsStreamAccessor(Arg.Any<IPipelineSource>(), Arg.Any<EdsStreamType>(), Arg.Any<int>()).Returns(edsStreamAccessor);

@@ -5,7 +5,6 @@ using BrimeTor.Libraries.Spectroscopy.DataAccess;
 using BrimeTor.Libraries.Spectroscopy.DataAccess.Structures;
 using BrimeTor.Libraries.Spectroscopy.Extensions;
 using BrimeTor.Libraries.Spectroscopy.Metadata.DataTransport;
-using BrimeTor.Libraries.Spectroscopy.Metadata.DataTransport.Conversion;
 using BrimeTor.Libraries.Spectroscopy.Primitives;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Common.Metadata.Interfaces.Quantified;
@@ -104,7 +103,7 @@ namespace BrimeTor.Libraries.Spectroscopy.Tasks.Eels.Spectrum
             // for both the support check and creation.
             var iidSingleAcquisition = typeof(ISingleAcquisition).GUID;
 
-            if (!acquisitionFactory.SupportsAcquisitionMode[iidSingleAcquisition])
+            if (!acquisitionFactory.SupportsAcquisitionMode(iidSingleAcquisition))
             {
                 throw new NotSupportedException("Device doesn't support single acquisition.");
             }

@@ -7,20 +7,24 @@ namespace Rendario.Applications.Common.Omp.Interface.Types
 		Off = 0,
 		On = 1,
 		Active = On,
+		Enabled = On,
 		Error = 2,
 		OfflineAndConnecting = 3,
 		OfflineAndNotConnected = 4,
 		OfflineAndSynchronizing = 5,
 		ShuttingDown = 6,
-		TadService = 7
+		TadService = 7,
+		Recovering = 8
 	}
 
 	public enum BiprismRotationState
 	{
 		Invalid = 0,
 		Disabled = Invalid,
+		DisabledAndUnavailable = Invalid,
 		Ready = 1,
 		Idle = Ready,
+		EnabledAndAvailable = Ready,
 		Rotating = 2,
 		CancellingRotation = 3
 	}
@@ -29,8 +33,10 @@ namespace Rendario.Applications.Common.Omp.Interface.Types
 	{
 		Invalid = 0,
 		Off = Invalid,
+		DisabledAndUnavailable = Invalid,
 		Ready = 1,
 		On = Ready,
+		EnabledAndAvailable = Ready,
 		SettingVoltage = 2
 	}
 }

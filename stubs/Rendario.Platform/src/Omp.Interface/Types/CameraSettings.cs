@@ -13,7 +13,10 @@ namespace Rendario.Applications.Common.Omp.Interface.Types
 		Quarter = 2,
 		Eighth = Quarter
 	}
+}
 
+namespace Rendario.Applications.Common.Omp.Interface
+{
 	public class Resolution : IResolution
 	{
 		public Resolution(int x, int y)
