@@ -16,7 +16,7 @@ namespace BrimeTor.Servers.Implementation.Tests.AutoFunctions
         [SetUp]
         public void SetUp()
         {
-            apertureCentering = new ApertureCentering(Substitute.For<IApertureCentering>());
+            apertureCentering = new ApertureCentering(Substitute.For<BrimeTor.Upc.Interface.IApertureCentering>());
         }
 
         [Test]

@@ -15,7 +15,7 @@ namespace BrimeTor.Servers.Implementation.Tests.AutoFunctions
         [SetUp]
         public void SetUp()
         {
-            beamCentering = new BeamCentering(Substitute.For<IBeamCentering>());
+            beamCentering = new BeamCentering(Substitute.For<BrimeTor.Upc.Interface.IBeamCentering>());
         }
 
         /// <summary>

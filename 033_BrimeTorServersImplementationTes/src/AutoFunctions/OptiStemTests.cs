@@ -105,7 +105,7 @@ namespace BrimeTor.Servers.Implementation.Tests.AutoFunctions
         {
             // Changes the state of the same substitute already in the column's aperture list, so
             // the retracted state shows through ApertureMechanisms as well as the dictionary.
-            apertureDictionary[id].State.Returns(ApertureMechanismState.Retracted);
+            apertureDictionary[id].State.Returns(ApertureMechanismState.Disabled);
 
             var exception = Assert.Throws<ApplicationServerException>(() => { optiStem.Run(new RunOptiStemSettings()); });
             Assert.AreEqual(exception?.Message, CondenserError);
@@ -132,7 +132,7 @@ namespace BrimeTor.Servers.Implementation.Tests.AutoFunctions
         [TestCase(ApertureMechanismId.SA)]
         public void Run_B2A2Method_ApertureDisabled_Throws(ApertureMechanismId id)
         {
-            apertureDictionary[id].State.Returns(ApertureMechanismState.Retracted);
+            apertureDictionary[id].State.Returns(ApertureMechanismState.Disabled);
 
             // With Method set to B2A2, all five apertures must be enabled, not just C1 and C2, so
             // retracting C3, Objective or SA also fails here.

@@ -8,6 +8,8 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using Camera = Rendario.SharedObjects.Camera;
+using Rectangle = System.Drawing.Rectangle;
 
 namespace BrimeTor.Servers.Implementation.Acquisition
 {

@@ -2,7 +2,7 @@ using BrimeTor.Libraries.TemMicroscope.Structures;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.SharedObjects;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     /// <summary>
     /// Builds camera-specific acquisition settings from script requests, one method per camera

@@ -1,8 +1,8 @@
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors;
+using BrimeTor.Servers.Implementation.Detectors;
 using Rendario.Applications.Common.Omp.Interface;
 
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     public interface IPixelatingScanFactory
     {

@@ -1,6 +1,6 @@
 using Rendario.Applications.Common.Tasks;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     /// <summary>
     /// Creates STEM tasks for a single detector, for converted multi-detector settings, or for a

@@ -1,13 +1,13 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     /// <summary>
-    /// Both overloads produce the same StemSettings shape from script or EDS stream requests.
+    /// Both overloads produce the same StemSettings shape from script or EDS spectrum image requests.
     /// </summary>
     public interface IStemSettingsConverter
     {
         StemSettings ConvertStemSettings(StemAcquisitionSettings settings);
-        StemSettings ConvertStemSettings(EdsStreamSettings settings);
+        StemSettings ConvertStemSettings(EdsSpectrumImageSettings settings);
     }
 }

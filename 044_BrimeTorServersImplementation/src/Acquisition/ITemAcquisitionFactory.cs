@@ -2,7 +2,7 @@ using BrimeTor.Libraries.TemMicroscope.Structures;
 using Rendario.Applications.Common.Tasks;
 using Rendario.SharedObjects;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     /// <summary>
     /// CreateImagingTask picks the task type by camera; the other two expose the CCD steps on their

@@ -1,26 +1,27 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using BrimeTor.Libraries.EdsAcquisition.Scan;
+using BrimeTor.Libraries.Spectroscopy.Extensions;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors.MultiSegment;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Converters;
+using BrimeTor.Servers.Implementation.Detectors;
+using BrimeTor.Servers.Implementation.Detectors.MultiSegment;
+using BrimeTor.Servers.Implementation.Converters;
+using Rendario.Applications.Common.Omp.Interface;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     public class StemSettingsConverter : IStemSettingsConverter
     {
         private readonly IScanningDetectorProvider scanningDetectorProvider;
         private readonly IScanningSegmentNameConverter scanningSegmentNameConverter;
-        private readonly IScanWrapper scanWrapper;
+        private readonly IScan scan;
 
-        public StemSettingsConverter(IScanningDetectorProvider scanningDetectorProvider, IScanningSegmentNameConverter scanningSegmentNameConverter, IScanWrapper scanWrapper)
+        public StemSettingsConverter(IScanningDetectorProvider scanningDetectorProvider, IScanningSegmentNameConverter scanningSegmentNameConverter, IScan scan)
         {
             this.scanningDetectorProvider = scanningDetectorProvider;
             this.scanningSegmentNameConverter = scanningSegmentNameConverter;
-            this.scanWrapper = scanWrapper;
+            this.scan = scan;
         }
 
         /// <summary>
@@ -39,9 +40,10 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
         }
 
         /// <summary>
-        /// EDS streams always scan with automatic beam blanking off, whatever the caller sends.
+        /// EDS spectrum images always scan with automatic beam blanking off, whatever the caller
+        /// sends.
         /// </summary>
-        public StemSettings ConvertStemSettings(EdsStreamSettings settings)
+        public StemSettings ConvertStemSettings(EdsSpectrumImageSettings settings)
         {
             return CreateStemSettings(
                 settings.ScanningDetectors,
@@ -64,7 +66,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
             List<DetectorSegmentHandle> segments = null,
             bool autoBeamBlank = false)
         {
-            int maximumSizeAndDefaultSize = (int)scanWrapper.GetMaximumScanningResolution.X;
+            int maximumSizeAndDefaultSize = (int)scan.GetMaximumScanningResolution().X;
             
             // The default takes part only in region conversion and the returned settings; the
             // supported-size check runs only on an explicit size.
@@ -141,7 +143,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
         private void CheckScanningSizeIsSupported(int size)
         {
             // Only square resolutions count; a size listed only as a non-square pair is rejected.
-            if (!scanWrapper.Scan.GetSupportedScanningResolutions().Any(resolution => resolution.X == size && resolution.Y == size))
+            if (!scan.GetSupportedScanningResolutions().Any(resolution => resolution.X == size && resolution.Y == size))
             {
                 throw new NotSupportedException($"Desired size {size}x{size} is not supported.");
             }

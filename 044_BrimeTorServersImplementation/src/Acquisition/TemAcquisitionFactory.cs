@@ -2,7 +2,7 @@ using BrimeTor.Libraries.TemMicroscope.Structures;
 using Rendario.Applications.Common.Tasks;
 using Rendario.SharedObjects;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Acquisition
+namespace BrimeTor.Servers.Implementation.Acquisition
 {
     /// <summary>
     /// Builds camera imaging tasks. Flucam gets its own task type; every other camera goes through

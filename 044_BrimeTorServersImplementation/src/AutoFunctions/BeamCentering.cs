@@ -19,11 +19,25 @@ namespace BrimeTor.Servers.Implementation.AutoFunctions
         public RunBeamCenteringResults Run(RunBeamCenteringSettings settings)
         {
             settings = settings ?? new RunBeamCenteringSettings();
+            CheckTargetPosition(settings.TargetPosition);
             // The UPC result is mapped into the scripting result: its quality enum, the off-centre
             // distance and the message.
             var result = upcBeamCentering.Run(CreateUpcSettings(settings));
             var results = FromUpcResults(result);
             return results;
+        }
+
+        /// <summary>
+        /// A given target position must lie inside the logical range (-1, 1) on both axes; an unset
+        /// coordinate counts as 0.
+        /// </summary>
+        private static void CheckTargetPosition(Point targetPosition)
+        {
+            if (targetPosition != null && (System.Math.Abs(targetPosition.X ?? 0.0) >= 1 || System.Math.Abs(targetPosition.Y ?? 0.0) >= 1))
+            {
+                throw new System.ArgumentOutOfRangeException(nameof(RunBeamCenteringSettings.TargetPosition),
+                    "Target position must have values in the range (-1, 1) for both X and Y.");
+            }
         }
 
         private static RunBeamCenteringResults FromUpcResults(BeamCenteringResult result)

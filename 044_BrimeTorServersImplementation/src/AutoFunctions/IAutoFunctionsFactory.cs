@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
+namespace BrimeTor.Servers.Implementation.AutoFunctions
 {
     /// <summary>
     /// Creates one instance of each automatic tuning function per call.
@@ -12,5 +12,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
         IOptiStem CreateOptiStem();
         IImageCorrector CreateImageCorrector();
         IProbeCorrector CreateProbeCorrector();
+        IBeamCentering CreateBeamCentering();
+        IApertureCentering CreateApertureCentering();
     }
 }

@@ -1,6 +1,6 @@
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutostarUtilities;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
+namespace BrimeTor.Servers.Implementation.AutoFunctions
 {
     /// <summary>
     /// Asks whether a given automatic tuning function is supported.

@@ -1,16 +1,15 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions.DiagnosticData;
+using BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks;
-using Rendario.Applications.Common.Exceptions;
 using Rendario.Applications.Common.Tasks;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
+namespace BrimeTor.Servers.Implementation.AutoFunctions
 {
     /// <summary>
     /// Tunes the probe corrector and returns its results.
     /// </summary>
     public interface IProbeCorrector
     {
-        TuneProbeCorrectorResults Run(TuneProbeCorrectorSettings settings);
+        RunProbeCorrectorResults Run(RunProbeCorrectorSettings settings);
     }
 }

@@ -1,11 +1,10 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions.DiagnosticData;
+using BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks;
-using Rendario.Applications.Common.Exceptions;
 using Rendario.Applications.Common.Tasks;
 using RunStemAutoFocusResults = BrimeTor.Libraries.TemMicroscope.Structures.RunStemAutoFocusResults;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
+namespace BrimeTor.Servers.Implementation.AutoFunctions
 {
     /// <summary>
     /// Runs STEM autofocus and returns the script-level results.

@@ -27,7 +27,7 @@ namespace BrimeTor.Servers.Implementation.AutoFunctions
             // entirely.
             settings = settings ?? new RunImageCorrectorSettings();
             ImageCorrectorParameters upcParameters = CreateUpcParameters(settings);
-            UpcResultQuality result = upcImageCorrectorTuning.TuneImageCorrector(upcParameters);
+            BrimeTor.Upc.Interface.Enumerations.ResultQuality result = upcImageCorrectorTuning.TuneImageCorrector(upcParameters);
             string resultQuality = EnumConverter.FromUpcResultQuality(result);
             return new RunImageCorrectorResults(resultQuality);   	
         } 

@@ -435,7 +435,7 @@ namespace BrimeTor.Servers.Implementation.Converters
         /// different enumeration. The two methods must list the same names so a script value means
         /// the same area in both.
         /// </summary>
-        public static GenCameraReadoutArea ConvertFixedReadoutArea(string fixedReadoutArea)
+        public static GenCameraReadoutArea ConvertFixedReadoutArea(this string fixedReadoutArea)
         {
             switch (fixedReadoutArea)
             {
@@ -565,7 +565,7 @@ namespace BrimeTor.Servers.Implementation.Converters
             }
         }
 
-        public static ExposureTimeType ToEdsExposureTimeType(string exposureTimeType)
+        public static ExposureTimeType ToEdsExposureTimeType(this string exposureTimeType)
         {
             switch (exposureTimeType)
             {

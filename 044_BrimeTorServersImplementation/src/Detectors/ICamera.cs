@@ -1,6 +1,6 @@
 using Rendario.Applications.Common.Omp.Interface;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
+namespace BrimeTor.Servers.Implementation.Detectors
 {
     /// <summary>
     /// One camera seen through several detector interfaces. Each typed view takes a required
@@ -11,6 +11,8 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
         string Name { get; }
 
         string CommercialName { get; }
+
+        bool Operational { get; }
 
         IDetector AsOmpDetector { get; }
 

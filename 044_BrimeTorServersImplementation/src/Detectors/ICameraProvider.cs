@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
+namespace BrimeTor.Servers.Implementation.Detectors
 {
     public interface ICameraProvider
     {

@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
+namespace BrimeTor.Servers.Implementation.Detectors
 {
     public interface IDetectorNameConverter
     {
@@ -6,6 +6,8 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
         /// Translates camera and EDS detector names between naming schemes.
         /// </summary>
         string ConvertCameraName(string cameraName);
+
+        string ConvertCameraNameInText(string text);
 
         string ConvertEdsDetectorName(string edsDetectorName);
     }

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Omp.Interface.Types;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
+namespace BrimeTor.Servers.Implementation.Detectors
 {
     /// <summary>
     /// Looks up EDS detectors by name and checks whether they are available.

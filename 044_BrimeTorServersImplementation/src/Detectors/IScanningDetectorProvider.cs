@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using Rendario.Applications.Common.Omp.Interface;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors
+namespace BrimeTor.Servers.Implementation.Detectors
 {
     /// <summary>
     /// GetScanningDetector is called for every requested detector name, including those derived

@@ -63,7 +63,7 @@ namespace BrimeTor.Servers.Implementation.Files
             }
             catch (IOException)
             {
-                Logging.Loggers[LogDomain.Tem].LogEvent($"File ('{filePath}') was supposed to be deleted but it is locked.");
+                BrimeTor.Common.CSharp.Logging.Loggers[LogDomain.Tem].LogEvent($"File ('{filePath}') was supposed to be deleted but it is locked.", LogEntrySeverity.Warning);
             }
 
             return false;

@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files
+namespace BrimeTor.Servers.Implementation.Files
 {
     /// <summary>
     /// Splits a file into fixed-size parts so that it can be transferred piece by piece.

@@ -1,7 +1,8 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
+using BrimeTor.Servers.Implementation.Metadata;
 using Rendario.SharedObjects;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging
+namespace BrimeTor.Servers.Implementation.Imaging
 {
     public interface IAdornedImageFactory
     {

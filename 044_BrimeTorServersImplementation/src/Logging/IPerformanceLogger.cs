@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.PerformanceLogging
+namespace BrimeTor.Servers.Implementation.Logging
 {
     public interface IPerformanceLogger
     {

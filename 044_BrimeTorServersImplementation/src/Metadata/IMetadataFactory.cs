@@ -1,7 +1,7 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using Rendario.Common.Metadata.Interfaces.Quantified;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging
+namespace BrimeTor.Servers.Implementation.Metadata
 {
     public interface IMetadataFactory
     {

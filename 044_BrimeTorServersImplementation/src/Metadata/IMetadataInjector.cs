@@ -1,6 +1,6 @@
 using Rendario.Common.Metadata.Interfaces.Quantified;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging
+namespace BrimeTor.Servers.Implementation.Metadata
 {
     public interface IMetadataInjector
     {

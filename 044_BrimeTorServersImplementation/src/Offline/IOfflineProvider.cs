@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Offline
+namespace BrimeTor.Servers.Implementation.Offline
 {
     public interface IOfflineProvider
     {

@@ -1,6 +1,6 @@
 using Rendario.SharedObjects;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Optics
+namespace BrimeTor.Servers.Implementation.Optics
 {
     public interface IColumnModeController
     {
@@ -11,6 +11,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Optics
         void SetOpticalMode(ColumnOperatingMode opticalMode);
         void SetProbeMode(ProbeMode probeMode);
         void SetEftem(bool value);
+        void SetXlMode(bool value);
         /// <summary>
         /// The probe sub-mode is optional; null leaves it unspecified.
         /// </summary>

@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Optics
+namespace BrimeTor.Servers.Implementation.Optics
 {
     public interface IFocusController
     {

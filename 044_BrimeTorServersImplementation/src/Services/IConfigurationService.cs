@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Engines.Configuration
+namespace BrimeTor.Servers.Implementation.Services
 {
     /// <summary>
     /// Read-only settings contract. Implementations may throw on access when a value is missing or
@@ -29,6 +29,8 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Configuration
         System.TimeSpan CmosProtectorStateTimeout { get; }
 
         System.TimeSpan EnableStageTimeout { get; }
+
+        System.TimeSpan BiPrismTimeout { get; }
 
         int DiagnosticDataMaxFolders { get; }
 

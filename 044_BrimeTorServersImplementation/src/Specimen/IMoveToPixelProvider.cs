@@ -2,7 +2,7 @@ using BrimeTor.Libraries.TemMicroscope.Structures;
 using System;
 
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Specimen
+namespace BrimeTor.Servers.Implementation.Specimen
 {
     public interface IMoveToPixelProvider
     {

@@ -11,6 +11,8 @@ using BrimeTor.Upc.Interface;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using ProjectorMode = Rendario.SharedObjects.ProjectorMode;
+using StagePosition = BrimeTor.Libraries.TemMicroscope.Structures.StagePosition;
 
 namespace BrimeTor.Servers.Implementation.Specimen
 {
@@ -125,7 +127,7 @@ namespace BrimeTor.Servers.Implementation.Specimen
             {
                 throw new ApplicationServerException("Fixed readout area is not supported with STEM detectors.");
             }
-            IResolution[] resolutions = scan.GetSupportedScanningResolutions();
+            IEnumerable<IResolution> resolutions = scan.GetSupportedScanningResolutions();
             // Only the X component of each scan resolution is compared with the requested size.
             var imageSizes = resolutions.Select(s => (int)s.X).ToList();
             int imageSize = givenImageSize ?? imageSizes.Max();

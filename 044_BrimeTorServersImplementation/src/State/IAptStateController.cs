@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.State
+namespace BrimeTor.Servers.Implementation.State
 {
     public interface IAptStateController
     {

@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities
+namespace BrimeTor.Servers.Implementation.Validation
 {
     /// <summary>
     /// Scaling choice for turning raw intensities into display values.

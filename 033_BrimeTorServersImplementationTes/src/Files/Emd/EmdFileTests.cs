@@ -66,7 +66,7 @@ namespace BrimeTor.Servers.Implementation.Tests.Files.Emd
 
             // Assert
             siFeatureNet.ColorMix.Received(1).AddColorMixSelection(Arg.Is<SegmentedStemDetectorNet>(arg =>
-                arg.Name == DetectorNameNet.HAADF &&
+                arg.Name == StemDetectorNet.HighAngleDarkField &&
                 !arg.Segments.Any()));
         }
 
@@ -76,7 +76,7 @@ namespace BrimeTor.Servers.Implementation.Tests.Files.Emd
             // Arrange
             var customPropertyCollection = new Rendario.Common.Metadata.CustomPropertyCollection(String.Empty);
             // The "StemSegment" custom property is the segment information; "Segment1" is expected
-            // to become index 0 with polarity Quadrant_1.
+            // to become index 0 with positive polarity.
             customPropertyCollection.CustomProperties.Add(new Rendario.Common.Metadata.CustomProperty("StemSegment", "Segment1"));
 
             var metadata = Substitute.For<IMetadataQuantified>();
@@ -99,8 +99,8 @@ namespace BrimeTor.Servers.Implementation.Tests.Files.Emd
 
             // Assert
             siFeatureNet.ColorMix.Received(1).AddColorMixSelection(Arg.Is<SegmentedStemDetectorNet>(arg =>
-                arg.Name == DetectorNameNet.HAADF &&
-                arg.Segments.Any(s => s.Index == 0 && s.Polarity == Rendario.EmdFileStorageNet.SegmentPolarityNet.Quadrant_1)));
+                arg.Name == StemDetectorNet.HighAngleDarkField &&
+                arg.Segments.Any(s => s.Index == 0 && s.Polarity == Rendario.EmdFileStorageNet.SegmentPolarityNet.SignalPolarityPositive)));
         }
 
         [Test]

@@ -288,15 +288,15 @@ namespace BrimeTor.Servers.Implementation.Analysis.Storage
 
         private IMetadataQuantified ConvertEdsMetadata(IMetadata metadata)
         {
-            // Kept false, so EDS metadata never gets the compatible-metadata injection.
+            // Kept false, so the stage tilt values of EDS metadata are never fixed.
             const bool useStemDataFix = false;
 
             var convertedMetadata = metadataConverter.ConvertMetadata(metadata);
 
             var metadataOptions = new MetadataInjectorOptions(
-                shouldInjectOrcalCompatibleMetadata: useStemDataFix,
-                shouldChangeNamespace: null,
-                segmentName: null);
+                fixStageTiltValues: useStemDataFix,
+                updateDetectorIdentifiers: null,
+                stemSegmentName: null);
 
             metadataInjector.CompleteMetadata(convertedMetadata, metadataOptions);
 
@@ -319,22 +319,22 @@ namespace BrimeTor.Servers.Implementation.Analysis.Storage
             if (segment == null)
             {
                 return new MetadataInjectorOptions(
-                    shouldInjectOrcalCompatibleMetadata: false,
-                    shouldChangeNamespace: null,
-                    segmentName: null);
+                    fixStageTiltValues: false,
+                    updateDetectorIdentifiers: null,
+                    stemSegmentName: null);
             }
 
             const bool injectSegmentSpecificOrcalCompatibleMetadata = false;
 
-            // The converted segment name is passed as segmentName, not as shouldChangeNamespace.
+            // The converted segment name is passed as the STEM segment name.
             string newNamespace = scanningSegmentNameConverter.ConvertMultiSegmentName(segment);
 
             return new MetadataInjectorOptions(
-                shouldInjectOrcalCompatibleMetadata: injectSegmentSpecificOrcalCompatibleMetadata,
-                shouldChangeNamespace: null,
-                segmentName: newNamespace);
+                fixStageTiltValues: injectSegmentSpecificOrcalCompatibleMetadata,
+                updateDetectorIdentifiers: null,
+                stemSegmentName: newNamespace);
         }
 
-        private static ILogger Logger => Logging.Loggers[LogDomain.Stem];
+        private static ILogger Logger => BrimeTor.Common.CSharp.Logging.Loggers[LogDomain.Stem];
     }
 }

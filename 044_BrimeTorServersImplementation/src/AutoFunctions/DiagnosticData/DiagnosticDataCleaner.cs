@@ -14,7 +14,7 @@ namespace BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData
     public class DiagnosticDataCleaner : IDiagnosticDataCleaner
     {
         private readonly IConfigurationService configurationService;
-        private ILogger log => Logging.Loggers[LogDomain.BrimeTor];
+        private ILogger log => BrimeTor.Common.CSharp.Logging.Loggers[LogDomain.BrimeTor];
 
         /// <summary>
         /// Constructs a DiagnosticDataCleaner

@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions.DiagnosticData
+namespace BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData
 {
     /// <summary>
     /// Removes stored diagnostic data.

@@ -1,6 +1,6 @@
 using Rendario.Applications.Common.Tasks;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions.DiagnosticData
+namespace BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData
 {
     /// <summary>
     /// Builds the diagnostic data settings passed to tuning tasks.

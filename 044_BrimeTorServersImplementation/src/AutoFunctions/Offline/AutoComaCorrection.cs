@@ -1,6 +1,5 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp.Attributes;
-using BrimeTor.Orc.Interfaces.CSharp.Types;
 using BrimeTor.Servers.Implementation.Detectors;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Tasks;

@@ -1,7 +1,6 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp.Attributes;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
-using BrimeTor.Orc.Interfaces.CSharp.Types;
 using BrimeTor.Servers.Implementation.Converters;
 using BrimeTor.Servers.Implementation.Detectors;
 using Rendario.Applications.Common.Omp.Interface;

@@ -6,6 +6,7 @@ using BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData;
 using BrimeTor.Servers.Implementation.Converters;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutoComa;
+using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutoStigmate;
 using Rendario.Applications.Common.Services;
 
 namespace BrimeTor.Servers.Implementation.AutoFunctions.Tasks
@@ -79,6 +80,35 @@ namespace BrimeTor.Servers.Implementation.AutoFunctions.Tasks
             return focusTask;
         }
         
+        /// <inheritdoc/>
+        public AutoStigmateTask CreateAutoStigmateTask(RunObjectiveAutoStigmatorSettings settings)
+        {
+            // Built like the coma task, with defaults from ObjectiveAutoStigmatorDefaults.
+            var task = new AutoStigmateTask(null, null, null)
+            {
+                AcquisitionSettings = temAcquisitionFactory.CreateAcquisitionSettings(
+                    new CameraAcquisitionSettings(
+                        settings.CameraDetector,
+                        settings.Size ?? ObjectiveAutoStigmatorDefaults.Size,
+                        settings.ExposureTime ?? ObjectiveAutoStigmatorDefaults.ExposureTime)),
+
+                TaskSettings = new AutoStigmateTaskSettings
+                {
+                    MaximumIterations = settings.MaximumIterations ?? ObjectiveAutoStigmatorDefaults.MaximumIterations,
+                    MaxRemainingAstigmatism = settings.MaximumRemainingAstigmatism ?? ObjectiveAutoStigmatorDefaults.MaximumRemainingAstigmatism,
+                    DefocusStep = settings.DefocusStep ?? ObjectiveAutoStigmatorDefaults.DefocusStep,
+                    MaximumAnisotropy = settings.MaximumAnisotropy ?? ObjectiveAutoStigmatorDefaults.MaximumAnisotropy,
+                    MaximumAstigmatismFitError = settings.MaximumAstigmatismFitError ?? ObjectiveAutoStigmatorDefaults.MaximumAstigmatismFitError,
+                    TileSize = settings.TileSize ?? ObjectiveAutoStigmatorDefaults.TileSize,
+                    IsThonRingMaskImageCrossedOutWhenFittingFails = settings.IsThonRingMaskImageCrossedOutWhenFittingFails ?? ObjectiveAutoStigmatorDefaults.IsThonRingMaskImageCrossedOutWhenFittingFails
+                },
+
+                DiagnosticDataSettings = diagnosticDataSettingsFactory.CreateDiagnosticDataSettings()
+            };
+
+            return task;
+        }
+
         /// <inheritdoc/>
         public AutoComaTask CreateAutoComaTask(RunAutoComaCorrectionSettings settings)
         {

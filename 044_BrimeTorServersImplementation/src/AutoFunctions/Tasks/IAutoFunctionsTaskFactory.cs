@@ -3,7 +3,7 @@ using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutoComa;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutoStigmate;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions.Tasks
+namespace BrimeTor.Servers.Implementation.AutoFunctions.Tasks
 {
     /// <summary>
     /// Turns script settings for each tuning function into a task of the matching type.

@@ -1,7 +1,7 @@
 using Rendario.Applications.Common.Omp.Interface;
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors.MultiSegment
+namespace BrimeTor.Servers.Implementation.Detectors.MultiSegment
 {
     public interface IEdsSegmentNameConverter
     {

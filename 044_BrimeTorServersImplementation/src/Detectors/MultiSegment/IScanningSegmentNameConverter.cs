@@ -1,7 +1,7 @@
 using Rendario.Applications.Common.Omp.Interface;
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors.MultiSegment
+namespace BrimeTor.Servers.Implementation.Detectors.MultiSegment
 {
     /// <summary>
     /// Converts segment names between the form scripts use and the form the detector layer expects.

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Detectors.MultiSegment
+namespace BrimeTor.Servers.Implementation.Detectors.MultiSegment
 {
     /// <summary>
     /// Keeps track of which segments are enabled, with segments grouped by detector name.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using BrimeTor.ComUtilities.Extensions;
 using BrimeTor.Libraries.Spectroscopy.Primitives;
 using BrimeTor.Libraries.Spectroscopy.Serialization;
 using BrimeTor.Servers.Implementation.Detectors.MultiSegment;

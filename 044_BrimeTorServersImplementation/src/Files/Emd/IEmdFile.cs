@@ -1,7 +1,10 @@
-using BrimeTor.Libraries.EdsAcquisition.Tasks.Stream;
 using System;
+using System.Drawing;
+using BrimeTor.Libraries.Spectroscopy.Primitives;
+using Rendario.Common.Metadata.Interfaces.Quantified;
+using Rendario.Imaging.gen;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files.Emd
+namespace BrimeTor.Servers.Implementation.Files.Emd
 {
     /// <summary>
     /// Disposable, so it must be disposed once appending is finished to release the underlying
@@ -9,9 +12,29 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files.Emd
     /// </summary>
     public interface IEmdFile : IDisposable
     {
+        void CreateSiFeature();
+
+        void AppendSpectrumImage(DataWithMetadata<Rendario.Imaging.gen.Spectrum.ICompressedSpectrumImage, IMetadataQuantified> compressedSpectrum);
+
+        void SetSpectrumImageEndFramePosition(int endFramePosition);
+
+        void AppendSpectrum(EdsStreamType edsStreamType, DataWithMetadata<Rendario.Imaging.Spectrum.Spectrum, IMetadataQuantified> spectrum);
+
+        void AppendStemImage(DataWithMetadata<IRawImage, IMetadataQuantified> stemImage);
+
+        void CreateStreamLookupTable(EdsStreamType edsStreamType, Rectangle scanAreaInPixels);
+
+        void WriteStreamAcquisitionSettings(EdsStreamType edsStreamType, SpectrumAcquisitionSettings settings);
+
         /// <summary>
-        /// Adds one result of the EDS stream to the file; it is called repeatedly while streaming.
+        /// Returns the number of metadata frames the appended data added to the stream.
         /// </summary>
-        void AppendEdsStreamData(EdsStreamTaskResult streamData);
+        int AppendStreamData(EdsStreamType edsStreamType, byte[] data);
+
+        void AppendStreamMetadata(EdsStreamType edsStreamType, IMetadataQuantified metadata);
+
+        int CountStreamMetadataFrames(EdsStreamType edsStreamType);
+
+        void Save();
     }
 }

@@ -1,4 +1,6 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files.Emd
+using System.Collections.Generic;
+
+namespace BrimeTor.Servers.Implementation.Files.Emd
 {
     /// <summary>
     /// Links cached EMD file paths to ids, so clients can refer to a file by id instead of by path.
@@ -13,5 +15,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files.Emd
         string GetFileId(string filePath);
 
         string GetFilePath(string fileId);
+
+        IEnumerable<string> GetAllFileIds();
     }
 }

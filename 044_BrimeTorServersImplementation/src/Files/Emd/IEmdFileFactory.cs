@@ -1,4 +1,4 @@
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files.Emd
+namespace BrimeTor.Servers.Implementation.Files.Emd
 {
     public interface IEmdFileFactory
     {

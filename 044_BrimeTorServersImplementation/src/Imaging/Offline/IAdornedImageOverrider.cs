@@ -1,6 +1,6 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging.Offline
+namespace BrimeTor.Servers.Implementation.Imaging.Offline
 {
     /// <summary>
     /// In offline mode, images are replaced with an image that was set earlier.

@@ -78,7 +78,7 @@ namespace BrimeTor.Servers.Implementation.Optics.BiPrisms
         {
             // Recovery counts as done when the device settles in either Active or Off, since
             // either is a valid end state after Recover.
-            AwaitEvent.RunAndWaitForEvent(() =>
+            AwaitEvent.RunAndWaitForEvent<Rendario.Applications.Common.Omp.Interface.Types.BiprismState>(() =>
             {
                 biPrism.Recover();
             }, handler => biPrism.BiprismStateChanged += handler,
@@ -167,7 +167,7 @@ namespace BrimeTor.Servers.Implementation.Optics.BiPrisms
 
                 try
                 {
-                    AwaitEvent.RunAndWaitForEvent(() =>
+                    AwaitEvent.RunAndWaitForEvent<Rendario.Applications.Common.Omp.Interface.Types.BiprismRotationState>(() =>
                         {
                             biPrism.Angle = value;
                         },

@@ -35,7 +35,7 @@ namespace BrimeTor.Servers.Implementation.Optics.BiPrisms
 
                 try
                 {
-                    AwaitEvent.RunAndWaitForEvent(() =>
+                    AwaitEvent.RunAndWaitForEvent<Rendario.Applications.Common.Omp.Interface.Types.BiprismVoltageState>(() =>
                         {
                             ompBiPrism.Voltage = value;
                         },

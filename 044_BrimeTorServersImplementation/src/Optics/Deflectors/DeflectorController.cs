@@ -42,9 +42,9 @@ namespace BrimeTor.Servers.Implementation.Optics.Deflectors
                     return upcDeflectors.ImageTilt.ToPoint();
                 case DeflectorType.ImageShift:
                     return upcDeflectors.ImageShift.ToPoint();
-                case DeflectorType.X_Tilt:
+                case DeflectorType.XTilt:
                     return upcDeflectors.XTilt.ToPoint();
-                case DeflectorType.X_Shift:
+                case DeflectorType.XShift:
                     return upcDeflectors.XShift.ToPoint();
                 default:
                     throw new NotSupportedException(CreateNotSupportedErrorMessage(type));
@@ -76,10 +76,10 @@ namespace BrimeTor.Servers.Implementation.Optics.Deflectors
                 case DeflectorType.ImageShift:
                     upcDeflectors.ImageShift = value.ToTemCommonPoint(() => upcDeflectors.ImageShift);
                     break;
-                case DeflectorType.X_Tilt:
+                case DeflectorType.XTilt:
                     upcDeflectors.XTilt = value.ToTemCommonPoint(() => upcDeflectors.XTilt);
                     break;
-                case DeflectorType.X_Shift:
+                case DeflectorType.XShift:
                     upcDeflectors.XShift = value.ToTemCommonPoint(() => upcDeflectors.XShift);
                     break;
                 default:
@@ -101,8 +101,8 @@ namespace BrimeTor.Servers.Implementation.Optics.Deflectors
 
             // A copy is made so the two X types can be removed without touching the shared list.
             var bounded = new List<string>(AllDeflectors);
-            bounded.Remove(DeflectorType.X_Shift);
-            bounded.Remove(DeflectorType.X_Tilt);
+            bounded.Remove(DeflectorType.XShift);
+            bounded.Remove(DeflectorType.XTilt);
             return bounded;
         }
 
@@ -110,7 +110,7 @@ namespace BrimeTor.Servers.Implementation.Optics.Deflectors
         {
             if (!upcDeflectors.XDeflectorAvailable)
             {
-                if (type == DeflectorType.X_Shift || type == DeflectorType.X_Tilt)
+                if (type == DeflectorType.XShift || type == DeflectorType.XTilt)
                 {
                     throw new NotSupportedException($"Deflector type {type} is not supported on this system.");
                 }

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Optics.Lenses
+namespace BrimeTor.Servers.Implementation.Optics.Lenses
 {
     public interface ILensController
     {

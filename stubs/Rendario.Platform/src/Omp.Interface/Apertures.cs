@@ -21,7 +21,11 @@ namespace Rendario.Applications.Common.Omp.Interface
 	public enum ApertureMechanismType
 	{
 		Smart = 0,
-		ApertureMechanismBase = Smart
+		ApertureMechanismBase = Smart,
+		Motor = Smart,
+		Motorized = Smart,
+		Fixed = 1,
+		Adjustable = 2
 	}
 
 	public enum ApertureMechanismState

@@ -1,0 +1,9 @@
+using BrimeTor.Libraries.Spectroscopy.Tasks.Eels.Spectrum;
+
+namespace BrimeTor.Servers.Implementation.Analysis.Eels
+{
+    public interface ITaskFactory
+    {
+        ISpectrumAcquisitionTask CreateSpectrumAcquisitionTask(SpectrumAcquisitionTaskSettings settings);
+    }
+}

@@ -1,0 +1,10 @@
+namespace BrimeTor.Servers.Implementation.Analysis.Storage
+{
+    public interface ISpectrumImageStorage
+    {
+        /// <summary>
+        /// Saves everything received and returns the id of the stored file.
+        /// </summary>
+        string FinalizeStorage();
+    }
+}

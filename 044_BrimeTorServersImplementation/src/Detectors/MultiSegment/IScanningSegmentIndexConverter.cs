@@ -1,0 +1,7 @@
+namespace BrimeTor.Servers.Implementation.Detectors.MultiSegment
+{
+    public interface IScanningSegmentIndexConverter
+    {
+        int GetSegmentIndex(string segmentName);
+    }
+}
