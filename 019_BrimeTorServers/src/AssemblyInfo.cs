@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 
 // General Information about an assembly is controlled through the following
@@ -31,3 +32,7 @@ using System.Runtime.InteropServices;
 [assembly: AssemblyVersion("1.12.0.217")]
 [assembly: AssemblyInformationalVersion("1.12.0.217 (master/f289e338)")]
 [assembly: AssemblyFileVersion("1.12.0.217")]
+
+// The tests reach the internal call handlers; NSubstitute proxies their internal interfaces.
+[assembly: InternalsVisibleTo("BrimeTor.Servers.TemMicroscope.Tests")]
+[assembly: InternalsVisibleTo("DynamicProxyGenAssembly2")]

@@ -58,12 +58,12 @@ namespace BrimeTor.Servers
 			this.dataServicesTrackerService = dataServicesTrackerService;
 			this.configurationService = configurationService;
 
-			TemMicroscope.Context.InjectServices( licensingService, microscopeService, configurationService );
+			Context.InjectServices( licensingService, microscopeService, configurationService );
 		}
 
 		protected override void StartImplementation()
 		{
-			TemMicroscope.Context.InitializeDependencyTree();
+			Context.InitializeDependencyTree();
 
 			// Initialize and start sync timer
 			this.synchronizeTimer.Interval = this.configurationService.TemServerStateSyncPeriod.TotalMilliseconds;

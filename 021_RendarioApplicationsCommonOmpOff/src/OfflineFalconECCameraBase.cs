@@ -6,7 +6,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// <summary>
     /// Base of the offline Falcon cameras: a counting camera that is always ready on the beam path.
     /// </summary>
-    internal abstract class OfflineFalconECCameraBase : OmpBaseOffline, ICameraDetector, ICounting
+    internal abstract partial class OfflineFalconECCameraBase : OmpBaseOffline, ICameraDetector, ICounting
     {
         protected OfflineFalconECCameraBase(string name, string commercialName)
         {

@@ -9,7 +9,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// <summary>
     /// Root of the offline instrument. Disposing it disposes its parts, which then refuse calls.
     /// </summary>
-    internal class OfflineInstrument : OmpBaseOffline, IInstrument
+    internal partial class OfflineInstrument : OmpBaseOffline, IInstrument
     {
         private readonly OfflineColumn _column;
         private readonly OfflineDetectors _detectors;
@@ -99,13 +99,14 @@ namespace Rendario.Applications.Common.Omp.Offline
             ProbeMode = SharedObjects.ProbeMode.MicroProbe,
             IlluminationMode = IlluminationMode.Parallel
         };
-        private readonly OfflineOptics _optics = new OfflineOptics();
+        private readonly OfflineOptics _optics;
         private readonly OfflineSource _source = new OfflineSource();
         private readonly OfflineStage _stage = new OfflineStage();
         private readonly IList<IApertureMechanism> _apertureMechanisms;
 
         public OfflineColumn()
         {
+            _optics = new OfflineOptics(this);
             // Diameters in m.
             _apertureMechanisms = new[]
             {
@@ -192,7 +193,7 @@ namespace Rendario.Applications.Common.Omp.Offline
         }
     }
 
-    internal class OfflineInstrumentConfiguration : IConfiguration
+    internal partial class OfflineInstrumentConfiguration : IConfiguration
     {
         public bool StemAvailable => true;
 
@@ -205,7 +206,7 @@ namespace Rendario.Applications.Common.Omp.Offline
         public CompuStagePiezoConfiguration CompuStagePiezoConfiguration => CompuStagePiezoConfiguration.NotAvailable;
     }
 
-    internal class OfflineVacuum : IVacuum
+    internal partial class OfflineVacuum : IVacuum
     {
     }
 }

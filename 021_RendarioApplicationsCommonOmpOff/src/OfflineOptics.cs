@@ -78,7 +78,7 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// <summary>
     /// Electron source of the offline instrument, 60 kV to 300 kV.
     /// </summary>
-    internal class OfflineSource : OmpBaseOffline, ISource, IDisposable
+    internal partial class OfflineSource : OmpBaseOffline, ISource, IDisposable
     {
         private const double MinimumHighVoltage = 60e3;
         private const double MaximumHighVoltage = 300e3;
@@ -97,6 +97,7 @@ namespace Rendario.Applications.Common.Omp.Offline
                 if (value < MinimumHighVoltage || value > MaximumHighVoltage)
                     throw new ArgumentOutOfRangeException(nameof(value), value, "High voltage is not in range.");
                 _highVoltage = value;
+                HighVoltageChanged?.Invoke(this, EventArgs.Empty);
             }
         }
 

@@ -15,10 +15,10 @@ namespace Rendario.Applications.Common.Omp.Offline
     {
         private static readonly List<MagnificationEntry> Magnifications = CreateMagnifications();
         private static readonly List<CameraLength> CameraLengths = CreateCameraLengths();
-        private int _magnificationIndex = -1;
+        private uint? _magnificationIndex;
         private int _cameraLengthIndex = -1;
 
-        public IDictionary<int, IMagnification> GetTemMagnificationsFull(ObjectiveLensMode objectiveLensMode)
+        public IReadOnlyDictionary<uint, IMagnification> GetTemMagnificationsFull(ObjectiveLensMode objectiveLensMode)
         {
             CheckIfDisposed();
             return Magnifications.Where(m => m.ObjectiveLensMode == objectiveLensMode).ToDictionary(m => m.Index, m => (IMagnification)m);
@@ -30,12 +30,18 @@ namespace Rendario.Applications.Common.Omp.Offline
             return CameraLengths.Where(c => c.ObjectiveLensMode == objectiveLensMode).Cast<ICameraLength>().ToList();
         }
 
-        public int MagnificationIndex
+        /// <summary>
+        /// Reads the entry last set, or, when the magnification was set directly, the first entry showing it.
+        /// </summary>
+        public uint MagnificationIndex
         {
             get
             {
                 CheckIfDisposed();
-                return _magnificationIndex;
+                var current = Magnifications.FirstOrDefault(m => m.Index == _magnificationIndex && m.DisplayValue == _magnification)
+                    ?? Magnifications.FirstOrDefault(m => m.DisplayValue == _magnification)
+                    ?? throw new InvalidOperationException("The magnification is not in the magnification tables.");
+                return current.Index;
             }
             set
             {
@@ -75,7 +81,7 @@ namespace Rendario.Applications.Common.Omp.Offline
             void Add(ObjectiveLensMode mode, OpticalSubMode subMode, params double[] values)
             {
                 foreach (var value in values)
-                    list.Add(new MagnificationEntry(list.Count, mode, subMode, value));
+                    list.Add(new MagnificationEntry((uint)list.Count, mode, subMode, value));
             }
             Add(ObjectiveLensMode.LowMagnification, OpticalSubMode.Lowmag, 25, 50, 100, 250, 500, 1000, 2500, 5000);
             Add(ObjectiveLensMode.HighMagnification, OpticalSubMode.MagnifiedDiffraction, 10000, 25000, 50000, 100000, 250000, 500000, 1000000);
@@ -99,7 +105,7 @@ namespace Rendario.Applications.Common.Omp.Offline
 
         private class MagnificationEntry : IMagnification
         {
-            public MagnificationEntry(int index, ObjectiveLensMode objectiveLensMode, OpticalSubMode opticalSubMode, double displayValue)
+            public MagnificationEntry(uint index, ObjectiveLensMode objectiveLensMode, OpticalSubMode opticalSubMode, double displayValue)
             {
                 Index = index;
                 ObjectiveLensMode = objectiveLensMode;
@@ -107,13 +113,22 @@ namespace Rendario.Applications.Common.Omp.Offline
                 DisplayValue = displayValue;
             }
 
-            public int Index { get; }
+            public uint Index { get; }
 
             public ObjectiveLensMode ObjectiveLensMode { get; }
 
             public OpticalSubMode OpticalSubMode { get; }
 
             public double DisplayValue { get; }
+
+            public double NominalMagnification => DisplayValue;
+
+            /// <summary>
+            /// The offline magnifications are not calibrated, so the calibrated value is the nominal one.
+            /// </summary>
+            public double CalibratedMagnification => DisplayValue;
+
+            public double ImageRotation => 0;
         }
     }
 

@@ -103,6 +103,11 @@ namespace Rendario.Applications.Common.Omp.Offline
 
         public ISpecimenHolderLoading SpecimenHolderLoading { get; }
 
+        /// <summary>
+        /// The offline instrument has no piezo stage (its configuration says NotAvailable).
+        /// </summary>
+        public IPiezoStage PiezoStage => null;
+
         public void Dispose()
         {
             Dispose(true);

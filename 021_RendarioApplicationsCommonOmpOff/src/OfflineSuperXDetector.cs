@@ -52,6 +52,12 @@ namespace Rendario.Applications.Common.Omp.Offline
             _insertionState = DetectorInsertionState.Inserted;
         }
 
+        public void Retract()
+        {
+            CheckIfDisposed();
+            _insertionState = DetectorInsertionState.Retracted;
+        }
+
         /// <summary>
         /// In s.
         /// </summary>
@@ -94,9 +100,11 @@ namespace Rendario.Applications.Common.Omp.Offline
 
         public int SegmentId { get; }
 
-        public double InputCountRate => OfflineSuperXDetector.SegmentInputCountRate;
+        public int InputCountRate => (int)OfflineSuperXDetector.SegmentInputCountRate;
 
-        public double OutputCountRate => OfflineSuperXDetector.SegmentInputCountRate * OfflineSuperXDetector.LiveFraction;
+        public int OutputCountRate => (int)(OfflineSuperXDetector.SegmentInputCountRate * OfflineSuperXDetector.LiveFraction);
+
+        public double DeadTimeFraction => 1 - (double)OutputCountRate / InputCountRate;
     }
 
     internal class OfflineSuperXSegmentContext : ISuperXSegmentContext

@@ -9,6 +9,7 @@ using System.Windows.Input;
 using BrimeTor.Common.CSharp;
 using BrimeTor.Common.CSharp.CrashHandler;
 using BrimeTor.Common.CSharp.ServiceGraph;
+using BrimeTor.Common.CSharp.Utilities;
 using BrimeTor.ServerHost.Utilities;
 using BrimeTor.ServerHost.ViewModels;
 using BrimeTor.Servers.Implementation.Services;

@@ -43,8 +43,8 @@ namespace BrimeTor.ServerHost
 
             // Inserts a separator at position 5 and an Exit item at position 6 in the window's
             // system menu.
-            Win32.InsertMenu(systemMenuHandle, 5, Win32.MfByPosition | Win32.MfSeparator, 0, string.Empty); // <-- Add a menu separator
-            Win32.InsertMenu(systemMenuHandle, 6, Win32.MfByPosition, MenuItemExitId, "Exit"); // <-- Add a menu item
+            Win32.InsertMenu(systemMenuHandle, 5, Win32.MF_BYPOSITION | Win32.MF_SEPARATOR, 0, string.Empty); // <-- Add a menu separator
+            Win32.InsertMenu(systemMenuHandle, 6, Win32.MF_BYPOSITION, MenuItemExitId, "Exit"); // <-- Add a menu item
 
             windowSource.AddHook(WndProc);
         }
@@ -53,7 +53,7 @@ namespace BrimeTor.ServerHost
         {
             // Only the custom Exit item is acted on; other system commands fall through with
             // handled left false.
-            if ((msg == Win32.WmSysCommand) && ((int)wParam == MenuItemExitId))
+            if ((msg == Win32.SM_SYSCOMMAND) && ((int)wParam == MenuItemExitId))
             {
                 controlPanelViewModel.ExitApplicationCommand.Execute(null);
             }

@@ -12,8 +12,9 @@ using BrimeTor.Libraries.TemMicroscope.Structures;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Tasks;
 using Rendario.SharedObjects;
+using BrimeTor.Servers.TemMicroscope;
 
-namespace BrimeTor.Servers.TemMicroscope
+namespace BrimeTor.Servers._TemMicroscope
 {
     /// <summary>
     /// Server-side acquisition entry points for camera and STEM images. Each public acquisition

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using BrimeTor.Servers.Implementation.Files.Emd;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
+using BrimeTor.Servers.TemMicroscope;
 
-namespace BrimeTor.Servers.TemMicroscope
+namespace BrimeTor.Servers._TemMicroscope
 {
     internal class AnalysisImplementation : ImplementationBase, IAnalysisImplementation
     {

@@ -1,5 +1,4 @@
 using BrimeTor.Orc.Interfaces.CSharp;
-using BrimeTor.Orc.Interfaces.CSharp.Faults;
 using BrimeTor.Presentation.CSharp;
 
 namespace BrimeTor.Servers.TemMicroscope
@@ -45,6 +44,14 @@ namespace BrimeTor.Servers.TemMicroscope
             IApplicationServerObject callTarget = objectRegistrar.LookupCallTarget(callRequest.ObjectId);
             CallResponse callResponse = callTarget.PerformCall(callRequest);
             return callResponse;
+        }
+
+        /// <summary>
+        /// Asynchronous calls are dispatched as synchronous ones, through PerformCallImplementation.
+        /// </summary>
+        protected virtual CallResponse PerformAsyncCallImplementation(CallRequest callRequest)
+        {
+            return PerformCallImplementation(callRequest);
         }
 
         protected virtual StreamOpenResponse OpenStreamImplementation(StreamOpenRequest streamOpenRequest)

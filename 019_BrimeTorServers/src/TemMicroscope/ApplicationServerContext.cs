@@ -9,7 +9,6 @@ using Rendario.Applications.Common.Omp.Interface;
 using BrimeTor.Upc.Interface;
 
 
-using BrimeTor.Servers.Implementation.Utilities;
 
 namespace BrimeTor.Servers.TemMicroscope 
 {

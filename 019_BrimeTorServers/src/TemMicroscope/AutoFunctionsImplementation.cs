@@ -5,8 +5,9 @@ using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutostarUtilities;
+using BrimeTor.Servers.TemMicroscope;
 
-namespace BrimeTor.Servers.TemMicroscope
+namespace BrimeTor.Servers._TemMicroscope
 {
     /// <summary>
     /// Each auto function is gated differently: some clear diagnostic data first, some need an

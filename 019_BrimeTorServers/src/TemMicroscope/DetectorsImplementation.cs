@@ -3,8 +3,9 @@ using BrimeTor.Servers.Implementation.Detectors;
 using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
+using BrimeTor.Servers.TemMicroscope;
 
-namespace BrimeTor.Servers.TemMicroscope
+namespace BrimeTor.Servers._TemMicroscope
 {
     /// <summary>
     /// Lists detectors and hands out name-based handles; EDS access requires the Analytical

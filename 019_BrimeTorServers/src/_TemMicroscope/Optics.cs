@@ -357,7 +357,7 @@ namespace BrimeTor.Servers._TemMicroscope
         /// </summary>
         private CallResult OpticalMode_SET(CallParameters parameters) {
             implementation.OpticalMode = (string) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -369,7 +369,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult IsEftemOn_SET(CallParameters parameters) {
             implementation.IsEftemOn = (bool) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -381,7 +381,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult ProjectorMode_SET(CallParameters parameters) {
             implementation.ProjectorMode = (string) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -393,7 +393,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult ObjectiveLensMode_SET(CallParameters parameters) {
             implementation.ObjectiveLensMode = (string) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -405,7 +405,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult IsXlModeOn_SET(CallParameters parameters) {
             implementation.IsXlModeOn = (bool) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -417,7 +417,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult ScanFieldOfView_SET(CallParameters parameters) {
             implementation.ScanFieldOfView = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -429,7 +429,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult ScanRotation_SET(CallParameters parameters) {
             implementation.ScanRotation = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -453,7 +453,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult IlluminationMode_SET(CallParameters parameters) {
             implementation.IlluminationMode = (string) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -465,7 +465,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult ConvergenceAngle_SET(CallParameters parameters) {
             implementation.ConvergenceAngle = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -477,7 +477,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult ProbeMode_SET(CallParameters parameters) {
             implementation.ProbeMode = (string) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -489,7 +489,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult BeamDiameter_SET(CallParameters parameters) {
             implementation.BeamDiameter = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -501,7 +501,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult Focus_SET(CallParameters parameters) {
             implementation.Focus = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -513,7 +513,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult Defocus_SET(CallParameters parameters) {
             implementation.Defocus = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -532,7 +532,7 @@ namespace BrimeTor.Servers._TemMicroscope
             // type, so the value produced from the "Point" structure must be exactly that type for
             // the cast to succeed.
             implementation.PausedScanBeamPosition = (Libraries.TemMicroscope.Structures.Point) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -544,7 +544,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult Intensity_SET(CallParameters parameters) {
             implementation.Intensity = (double) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
 
@@ -556,7 +556,7 @@ namespace BrimeTor.Servers._TemMicroscope
 
         private CallResult SpotSizeIndex_SET(CallParameters parameters) {
             implementation.SpotSizeIndex = (int) parameters[0];
-            var result = new CallResult(DataType.Void);
+            var result = new CallResult(DataType.Void, null);
             return result;
         }
         #endregion

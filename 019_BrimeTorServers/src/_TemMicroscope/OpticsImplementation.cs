@@ -5,10 +5,8 @@ using BrimeTor.Servers.Implementation.Converters;
 using BrimeTor.Servers.Implementation.Optics;
 using BrimeTor.Servers.Implementation.Validation;
 using Rendario.Applications.AutoFunctions.BusinessLogic;
-using Rendario.Applications.AutoFunctions.BusinessLogic.MeasurementTasks;
 using Rendario.Applications.AutoFunctions.BusinessLogic.PrepareTasks;
 using Rendario.Applications.Common.CalibrationsAccess;
-using Rendario.Applications.Common.CalibrationsAccess.CalibrationModes;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Tasks;
 using Rendario.Applications.Common.Types;
@@ -151,7 +149,7 @@ namespace BrimeTor.Servers._TemMicroscope
         /// </summary>
         private string GetIlluminationMode()
         {
-            return BrimeTor.Servers.Implementation.Converters.EnumConverter.FromIlluminationMode(Column.Mode.IlluminationMode, Column.Mode.IlluminationProbeSubMode);
+            return BrimeTor.Servers.Implementation.Converters.EnumConverter.FromIlluminationMode((Column.Mode.IlluminationMode, Column.Mode.IlluminationProbeSubMode));
         }
 
         public string IlluminationMode
@@ -311,13 +309,13 @@ namespace BrimeTor.Servers._TemMicroscope
         {
             get
             {
-                CheckOpticalMode("Intensity", ColumnOperatingMode.Normal);
+                CheckOpticalMode("Intensity", ColumnOperatingMode.Tem);
                 return Optics.Illumination.Intensity;
             }
 
             set
             {
-                CheckOpticalMode("Intensity", ColumnOperatingMode.Normal);
+                CheckOpticalMode("Intensity", ColumnOperatingMode.Tem);
                 Optics.Illumination.Intensity = value;
             }
         }

@@ -19,7 +19,7 @@ namespace BrimeTor.Servers._TemMicroscope._Analysis
 	{
 		private readonly EdsImplementation implementation;
 
-		public Eds(BrimeTor.Servers.TemMicroscope.TemMicroscopeServer applicationServer)
+		public Eds(BrimeTor.Servers.TemMicroscopeServer applicationServer)
 		{
 			this.Id = "TemMicroscope.Analysis.Eds";
 			this.applicationServer = applicationServer;

@@ -17,7 +17,7 @@ namespace BrimeTor.Servers._TemMicroscope._Analysis
 	{
 		private readonly EelsImplementation implementation;
 
-		public Eels(BrimeTor.Servers.TemMicroscope.TemMicroscopeServer applicationServer)
+		public Eels(BrimeTor.Servers.TemMicroscopeServer applicationServer)
 		{
 			this.Id = "TemMicroscope.Analysis.Eels";
 			this.applicationServer = applicationServer;

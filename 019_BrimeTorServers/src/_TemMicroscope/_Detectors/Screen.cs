@@ -20,7 +20,7 @@ namespace BrimeTor.Servers._TemMicroscope._Detectors
 		/// The id must match what scripts address; it is registered before methods so the object
 		/// exists in the registrar first.
 		/// </summary>
-		public Screen(BrimeTor.Servers.TemMicroscope.TemMicroscopeServer applicationServer)
+		public Screen(BrimeTor.Servers.TemMicroscopeServer applicationServer)
 		{
 			this.Id = "TemMicroscope.Detectors.Screen";
 			this.applicationServer = applicationServer;

@@ -2,10 +2,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
-using BrimeTor.Common.CSharp.Serialization;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Orc.Execution;
 using BrimeTor.Servers.TemMicroscope;
 using Rendario.Applications.Common.Omp.Interface;
 using BrimeTorModels = BrimeTor.Libraries.TemMicroscope.Structures;
@@ -290,6 +288,14 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
             {
                 manualResetEvent.Reset();
                 apertureMechanism.ApertureMechanismStateChanged -= ApertureMechanismStateEnabled;
+            }
+        }
+
+        private void ApertureMechanismStateEnabled(object sender, ApertureMechanismStateChangedEventArgs e)
+        {
+            if (e.State != Rendario.Applications.Common.Omp.Interface.ApertureMechanismState.Disabled)
+            {
+                manualResetEvent.Set();
             }
         }
 

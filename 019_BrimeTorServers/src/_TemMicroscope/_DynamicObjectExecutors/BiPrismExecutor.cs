@@ -8,16 +8,9 @@ using BrimeTor.Servers.TemMicroscope;
 using BrimeTor.Libraries.TemMicroscope;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
-using BrimeTor.Libraries.TemMicroscope.Settings;
-using BrimeTor.Libraries.TemMicroscope.Camera;
-using BrimeTor.Libraries.TemMicroscope.Camera.Handles;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Libraries.TemMicroscope.Enumerations;
 using BrimeTor.Libraries.Spectroscopy;
-using BrimeTor.Libraries.Spectroscopy.DynamicObjects;
-using BrimeTor.Libraries.Spectroscopy.DynamicObjects.Handles;
-using BrimeTor.Libraries.Spectroscopy.Structures;
-using BrimeTor.Libraries.Spectroscopy.Enumerations;
 
 namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
 {

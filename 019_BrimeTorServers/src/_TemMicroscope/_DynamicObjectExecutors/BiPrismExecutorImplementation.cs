@@ -1,6 +1,4 @@
-using BrimeTor.Common.CSharp.Serialization;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
-using BrimeTor.Orc.Execution;
 using BrimeTor.Servers.Implementation.Optics.BiPrisms;
 using BrimeTor.Servers.TemMicroscope;
 

@@ -1,7 +1,5 @@
-using BrimeTor.Common.CSharp.Serialization;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Orc.Execution;
 using BrimeTor.Servers.Implementation.Converters;
 using BrimeTor.Servers.Implementation.Detectors;
 using BrimeTor.Servers.TemMicroscope;

@@ -30,21 +30,21 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
             // The first data type of every signature is the handle type tagged
             // "EdsDetectorSegment"; each handler casts argument 0 to EdsDetectorSegmentHandle, so
             // the tag and the cast must stay in step.
-            var methodSignature = new MethodSignature(name: "Name_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
+            var methodSignature = new MethodSignature(methodName: "Name_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Name_GET(p));
-            methodSignature = new MethodSignature(name: "DetectorName_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
+            methodSignature = new MethodSignature(methodName: "DetectorName_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => DetectorName_GET(p));
-            methodSignature = new MethodSignature(name: "IsEnabled_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
+            methodSignature = new MethodSignature(methodName: "IsEnabled_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => IsEnabled_GET(p));
             // The setter signature adds a Bool after the handle, matching the cast of argument 1
             // in IsEnabled_SET.
-            methodSignature = new MethodSignature(name: "IsEnabled_SET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment"), DataType.Bool });
+            methodSignature = new MethodSignature(methodName: "IsEnabled_SET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment"), DataType.Bool });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => IsEnabled_SET(p));
-            methodSignature = new MethodSignature(name: "DeadTimeFraction_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
+            methodSignature = new MethodSignature(methodName: "DeadTimeFraction_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => DeadTimeFraction_GET(p));
-            methodSignature = new MethodSignature(name: "InputCountRate_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
+            methodSignature = new MethodSignature(methodName: "InputCountRate_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => InputCountRate_GET(p));
-            methodSignature = new MethodSignature(name: "OutputCountRate_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
+            methodSignature = new MethodSignature(methodName: "OutputCountRate_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "EdsDetectorSegment") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => OutputCountRate_GET(p));
         }
 

@@ -3,8 +3,8 @@ using System.IO;
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files;
-using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Files.Emd;
+using BrimeTor.Servers.Implementation.Files;
+using BrimeTor.Servers.Implementation.Files.Emd;
 
 namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
 {

@@ -24,21 +24,21 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
             applicationServer.ObjectRegistrar.RegisterObject(Id, this);
             implementation = new LensExecutorImplementation { ServerContext = applicationServer.Context };
 
-            var methodSignature = new MethodSignature(name: "Name_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
+            var methodSignature = new MethodSignature(methodName: "Name_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Name_GET(p));
-            methodSignature = new MethodSignature(name: "Value_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
+            methodSignature = new MethodSignature(methodName: "Value_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Value_GET(p));
             // Both setters take a Double after the handle; argument 1 is cast to double in the
             // handler.
-            methodSignature = new MethodSignature(name: "Value_SET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens"), DataType.Double });
+            methodSignature = new MethodSignature(methodName: "Value_SET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens"), DataType.Double });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Value_SET(p));
-            methodSignature = new MethodSignature(name: "ValueRaw_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
+            methodSignature = new MethodSignature(methodName: "ValueRaw_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => ValueRaw_GET(p));
-            methodSignature = new MethodSignature(name: "ValueRaw_SET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens"), DataType.Double });
+            methodSignature = new MethodSignature(methodName: "ValueRaw_SET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens"), DataType.Double });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => ValueRaw_SET(p));
             // Only raw limits are registered for lenses; no limits method is offered for the
             // non-raw value.
-            methodSignature = new MethodSignature(name: "LimitsRaw_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
+            methodSignature = new MethodSignature(methodName: "LimitsRaw_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "Lens") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => LimitsRaw_GET(p));
         }
 

@@ -23,13 +23,13 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
             applicationServer.ObjectRegistrar.RegisterObject(Id, this);
             implementation = new PresetRawExecutorImplementation { ServerContext = applicationServer.Context };
 
-            var methodSignature = new MethodSignature(name: "Value_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "PresetRaw") });
+            var methodSignature = new MethodSignature(methodName: "Value_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "PresetRaw") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Value_GET(p));
             // The value is passed as Double after the handle, matching the cast of argument 1 in
             // Value_SET.
-            methodSignature = new MethodSignature(name: "Value_SET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "PresetRaw"), DataType.Double });
+            methodSignature = new MethodSignature(methodName: "Value_SET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "PresetRaw"), DataType.Double });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Value_SET(p));
-            methodSignature = new MethodSignature(name: "Limits_GET", dataTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "PresetRaw") });
+            methodSignature = new MethodSignature(methodName: "Limits_GET", parameterTypes: new[] { new DataTypeDefinition(DataType.DynamicObjectHandlePrimaryId, "PresetRaw") });
             methodRegistrar.RegisterMethod(methodSignature, (CallParameters p) => Limits_GET(p));
         }
 

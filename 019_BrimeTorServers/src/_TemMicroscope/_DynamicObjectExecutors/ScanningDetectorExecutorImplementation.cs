@@ -10,6 +10,7 @@ using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using Rendario.Applications.Common.Omp.Interface;
+using Rendario.Applications.Common.Types;
 using IScanningDetectorProvider = BrimeTor.Servers.Implementation.Detectors.IScanningDetectorProvider;
 
 namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
@@ -58,7 +59,7 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
         {
             IStemDetector detector = GetScanningDetector(handle);
 
-            RendarioRange<double> ompRange = ((IScanningDetector)detector).GetGainRange();
+            RangeData<double> ompRange = ((IScanningDetector)detector).GetGainRange();
             Limits limits = PhysicalConverter.ToLimits(ompRange);
 
             return limits;
@@ -105,7 +106,7 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
         public Limits OffsetLimits_GET(ScanningDetectorHandle handle)
         {
             IStemDetector detector = GetScanningDetector(handle);
-            RendarioRange<double> ompRange = ((IScanningDetector)detector).GetOffsetRange();
+            RangeData<double> ompRange = ((IScanningDetector)detector).GetOffsetRange();
             Limits limits = PhysicalConverter.ToLimits(ompRange);
 
             return limits;
@@ -157,7 +158,7 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
         public Limits CollectionAngleLimits_GET(ScanningDetectorHandle handle)
         {
             IStemDetector detector = GetScanningDetector(handle);
-            RendarioRange<double> ompRange = ((IScanningDetector)detector).CollectionAngleRange;
+            RangeData<double> ompRange = ((IScanningDetector)detector).CollectionAngleRange;
             Limits limits = PhysicalConverter.ToLimits(ompRange);
 
             return limits;

@@ -24,7 +24,7 @@ namespace BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors
 		/// Registers itself under a fixed id so calls addressed to that id are routed here, then
 		/// binds the implementation to the server context.
 		/// </summary>
-		public XLensAlignmentExecutor(BrimeTor.Servers.TemMicroscope.TemMicroscopeServer applicationServer)
+		public XLensAlignmentExecutor(BrimeTor.Servers.TemMicroscopeServer applicationServer)
 		{
 			this.Id = "TemMicroscope.DynamicObjects.XLensAlignment";
 			applicationServer.ObjectRegistrar.RegisterObject(this.Id, this);

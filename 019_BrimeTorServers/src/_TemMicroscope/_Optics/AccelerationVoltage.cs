@@ -3,10 +3,8 @@ using System.Collections.Generic;
 using BrimeTor.Common.CSharp;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp;
-using BrimeTor.Orc.Interfaces.CSharp.DataAdapters;
 using BrimeTor.Serialization.CSharp;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.DataAdapters.Libraries.TemMicroscope._StructuresShellDataAdapter;
 
 namespace BrimeTor.Servers._TemMicroscope._Optics
 {

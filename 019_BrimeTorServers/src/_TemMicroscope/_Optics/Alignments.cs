@@ -4,10 +4,8 @@ using BrimeTor.Common.CSharp;
 using BrimeTor.Libraries.TemMicroscope;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp;
-using BrimeTor.Orc.Interfaces.CSharp.DataAdapters;
 using BrimeTor.Serialization.CSharp;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.DataAdapters.Libraries.TemMicroscope.StructuresDataAdapter;
 
 namespace BrimeTor.Servers._TemMicroscope._Optics
 {

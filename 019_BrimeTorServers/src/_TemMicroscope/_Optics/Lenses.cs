@@ -33,10 +33,10 @@ namespace BrimeTor.Servers._TemMicroscope._Optics
          methodSignature = new MethodSignature("GetLens", new List<DataTypeDefinition> { DataType.String });
          methodRegistrar.RegisterMethod(methodSignature, p => GetLens_1(p));
 
-         this.Alignments = new Alignments(applicationServer);
+         this.Alignments = new _Lenses.Alignments(applicationServer);
       }
 
-      internal Alignments Alignments { get; private set; }
+      internal _Lenses.Alignments Alignments { get; private set; }
       /// <summary>
       /// Wraps the implementation's list so it is sent as a list of strings rather than a plain
       /// object.

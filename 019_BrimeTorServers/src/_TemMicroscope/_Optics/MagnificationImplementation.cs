@@ -53,7 +53,7 @@ namespace BrimeTor.Servers._TemMicroscope._Optics
         {
             // An entry without an optical sub mode is accepted only when the objective lens is off
             // (LM); otherwise building the data throws.
-            if (ompMagnification.OpticalSubMode == OpticalSubMode.NotAvailable && ObjectiveLensMode != ObjectiveLensMode.OffLM)
+            if (ompMagnification.OpticalSubMode == OpticalSubMode.NotAvailable && ObjectiveLensMode != ObjectiveLensMode.LowMagnification)
             {
                 throw new ApplicationServerException("Objective lens needs to be off (LM) when there is not magnification sub mode.");
             }

@@ -2,16 +2,11 @@ using System;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Servers.Implementation.Converters;
-using BrimeTor.Servers.Implementation.OmpProxies;
 using BrimeTor.Servers.Implementation.Validation;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.ApplicationHelper.Extensions;
-using BrimeTor.Servers.TemMicroscope.Implementation.State;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
-using BrimeTor.Servers._TemMicroscope._Optics._VariablesShell;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.SharedObjects;
-using Exceptions = Rendario.Applications.Common.Omp.Interface.Exceptions;
 
 namespace BrimeTor.Servers._TemMicroscope._Optics
 {

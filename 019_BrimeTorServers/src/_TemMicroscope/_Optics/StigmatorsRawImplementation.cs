@@ -1,11 +1,8 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Servers.Implementation.Converters;
-using BrimeTor.Servers.Implementation.Utilities;
 using BrimeTor.Servers.Implementation.Validation;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.State;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
-using BrimeTor.Servers._TemMicroscope._Optics._VariablesShell;
 
 namespace BrimeTor.Servers._TemMicroscope._Optics
 {

@@ -3,7 +3,6 @@ using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Presentation.CSharp;
 using BrimeTor.Servers._TemMicroscope._Service._BrimeTor;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope._Service._BrimeTor;
 
 namespace BrimeTor.Servers._TemMicroscope._Service
 {

@@ -1,5 +1,4 @@
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope._Service._Internal;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Presentation.CSharp;
 using BrimeTor.Common.CSharp;

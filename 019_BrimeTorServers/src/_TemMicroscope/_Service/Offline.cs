@@ -1,7 +1,6 @@
 using BrimeTor.Common.CSharp;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Presentation.CSharp;
-using BrimeTor.Servers._TemMicroscope._Service._Offline;
 using BrimeTor.Servers.TemMicroscope;
 using System.Collections.Generic;
 

@@ -2,7 +2,6 @@ using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Servers.Implementation.Imaging.Offline;
 using BrimeTor.Servers.Implementation.Offline;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope._Service._Offline;
 
 namespace BrimeTor.Servers._TemMicroscope._Service
 {

@@ -5,7 +5,6 @@ using BrimeTor.Presentation.CSharp;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Serialization.CSharp;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.Deposition;
 
 namespace BrimeTor.Servers._TemMicroscope._Service
 {

@@ -250,7 +250,7 @@ namespace BrimeTor.Servers._TemMicroscope._Service
             // restarted after high voltage comes on, after a configured stabilisation pause.
             if (!(Feg is FieldEmissionSource) && Feg.TipType == FegType.ConductronCFE)
             {
-                System.Threading.Thread.Sleep(ConfigurationService.CFegStabilizationSleepTime);
+                global::System.Threading.Thread.Sleep(ConfigurationService.CFegStabilizationSleepTime);
                 StartFegAndWait();
             }
         }
@@ -281,7 +281,7 @@ namespace BrimeTor.Servers._TemMicroscope._Service
             }
         }
 
-        private void HighVoltageStateChanged(object sender, System.EventArgs e)
+        private void HighVoltageStateChanged(object sender, global::System.EventArgs e)
         {
             manualResetEvent.Set();
         }

@@ -5,7 +5,6 @@ using System;
 using System.Collections.Generic;
 using BrimeTor.Serialization.CSharp;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.SpecimenExchange;
 
 namespace BrimeTor.Servers._TemMicroscope._Service
 {

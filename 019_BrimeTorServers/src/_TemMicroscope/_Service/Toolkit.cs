@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using BrimeTor.Serialization.CSharp;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.Imaging.Toolkit;
 
 namespace BrimeTor.Servers._TemMicroscope._Service
 {

@@ -200,11 +200,11 @@ namespace BrimeTor.Servers._TemMicroscope._Specimen
         }
 
         /// <summary>
-        /// A None configuration means no piezo stage; every public member checks this first.
+        /// A NotAvailable configuration means no piezo stage; every public member checks this first.
         /// </summary>
         private void CheckPiezoStageSupported()
         {
-            if (PiezoConfiguration == CompuStagePiezoConfiguration.None)
+            if (PiezoConfiguration == CompuStagePiezoConfiguration.NotAvailable)
             {
                 throw new ApplicationServerException("Piezo stage is not supported.");
             }
@@ -250,7 +250,7 @@ namespace BrimeTor.Servers._TemMicroscope._Specimen
                     yield return "A";
                     yield return "B";
                     break;
-                case CompuStagePiezoConfiguration.XYZ:
+                case CompuStagePiezoConfiguration.ThreeAxis:
                     yield return "A";
                     yield return "B";
                     break;

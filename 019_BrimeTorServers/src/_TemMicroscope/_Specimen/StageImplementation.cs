@@ -10,6 +10,7 @@ using BrimeTor.Servers.Implementation.Specimen.Stage;
 using BrimeTor.Servers.TemMicroscope;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.SharedObjects;
+using StagePosition = BrimeTor.Libraries.TemMicroscope.Structures.StagePosition;
 
 namespace BrimeTor.Servers._TemMicroscope._Specimen
 {

@@ -1,4 +1,3 @@
-using BrimeTor.Servers.Implementation.Specimen.TemperatureControl;
 using BrimeTor.Servers.TemMicroscope;
 
 namespace BrimeTor.Servers._TemMicroscope._Specimen

@@ -5,7 +5,6 @@ using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Presentation.CSharp;
 using BrimeTor.Servers.Implementation.Converters;
 using BrimeTor.Servers.TemMicroscope;
-using BrimeTor.Servers.TemMicroscope.Implementation.TemMicroscopeOmp;
 using Rendario.Applications.Common.Omp.Interface;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,6 @@
 namespace BrimeTor.Servers.Implementation.Analysis.Storage
 {
-    public interface ISpectrumImageStorage
+    public interface ISpectrumImageStorage : System.IDisposable
     {
         /// <summary>
         /// Saves everything received and returns the id of the stored file.

@@ -26,7 +26,11 @@ namespace BrimeTor.Servers.Implementation.Optics.Lenses
         /// <summary>
         /// The read is delegated to ILenses on each access, so the value is never cached here.
         /// </summary>
-        public double Value => upcLenses.GetValue(upcType);
+        public double Value
+        {
+            get => upcLenses.GetValue(upcType);
+            set => upcLenses.SetValue(upcType, value);
+        }
 
         public double ValueRaw
         {

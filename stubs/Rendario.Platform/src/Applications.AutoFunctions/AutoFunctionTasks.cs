@@ -65,10 +65,15 @@ namespace Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutostarUtilit
 		void Execute();
 	}
 
+	/// <summary>
+	/// As the vendor's, ToString gives AutoComa and AutoStigmate for the first two.
+	/// </summary>
 	public enum AutostarFunction
 	{
-		AutoComaCorrection = 0,
-		ObjectiveAutoStigmator = 1,
+		AutoComa = 0,
+		AutoComaCorrection = AutoComa,
+		AutoStigmate = 1,
+		ObjectiveAutoStigmator = AutoStigmate,
 		FilamentPrepare = 2,
 		VacuumPrepare = 3
 	}

@@ -4,9 +4,10 @@ using System;
 namespace Rendario.Applications.Common.Types
 {
 	/// <summary>
-	/// Closed range [Minimum, Maximum].
+	/// Closed range [Minimum, Maximum]; a value type, so a substituted device (NSubstitute) reports an empty
+	/// range rather than null.
 	/// </summary>
-	public class RangeData<T> where T : IComparable<T>
+	public struct RangeData<T> where T : IComparable<T>
 	{
 		public RangeData(T minimum, T maximum)
 		{

@@ -7,15 +7,22 @@ using Rendario.Applications.Common.Types;
 
 namespace Rendario.Applications.Common.Omp.Interface
 {
+	/// <summary>
+	/// As the vendor's, the names that ToString gives are C1, C2, C3, Obj, Sa and Tl (the order of
+	/// the aliases below makes Mono's name lookup pick them).
+	/// </summary>
 	public enum ApertureMechanismId
 	{
 		[Description("C1")] C1 = 0,
 		[Description("C2")] C2 = 1,
 		[Description("C3")] C3 = 2,
 		[Description("Objective")] Objective = 3,
-		OBJ = Objective,
+		[Description("Objective")] Obj = Objective,
+		[Description("Objective")] OBJ = Objective,
 		[Description("SA")] SA = 4,
-		[Description("Transfer lens")] TransferLens = 5
+		[Description("SA")] Sa = SA,
+		[Description("Transfer lens")] Tl = 5,
+		[Description("Transfer lens")] TransferLens = Tl
 	}
 
 	public enum ApertureMechanismType
@@ -35,6 +42,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		Centering = 2,
 		Removed = 3,
 		Inserted = 4,
+		Operative = Inserted,
 		Inserting = 5,
 		Retracting = 6,
 		Moving = 7,

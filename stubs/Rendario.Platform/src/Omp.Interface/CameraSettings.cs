@@ -39,7 +39,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		IExposureParams Exposure { get; }
 	}
 
-	public interface IFluCamCameraDetector : ICameraDetector
+	public partial interface IFluCamCameraDetector : ICameraDetector
 	{
 		IFlucamAcqParams GetDefaultFluCamAcqParams();
 	}

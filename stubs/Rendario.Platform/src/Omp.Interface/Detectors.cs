@@ -37,7 +37,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		string CommercialName { get; }
 	}
 
-	public interface ICameraDetector : IDetector
+	public partial interface ICameraDetector : IDetector
 	{
 		CameraState State { get; }
 
@@ -57,7 +57,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		bool Operational { get; }
 	}
 
-	public interface IScanningDetector : IDetector
+	public partial interface IScanningDetector : IDetector
 	{
 		double Gain { get; set; }
 
@@ -76,7 +76,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		void Retract();
 	}
 
-	public interface IStemDetector : IScanningDetector
+	public partial interface IStemDetector : IScanningDetector
 	{
 		IStemDetectorContext CreateContext();
 	}

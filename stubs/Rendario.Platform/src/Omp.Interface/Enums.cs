@@ -6,6 +6,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 	{
 		NotAvailable = 0,
 		CSP = 1,
+		XY = CSP,
 		CSP3 = 2,
 		FullRange = CSP3,
 		ThreeAxis = CSP3

@@ -7,7 +7,7 @@ using Rendario.SharedObjects;
 
 namespace Rendario.Applications.Common.Omp.Interface
 {
-	public interface IInstrument : IDisposable
+	public partial interface IInstrument : IDisposable
 	{
 		IColumn Column { get; }
 
@@ -24,7 +24,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		ICmosProtector CmosProtector { get; }
 	}
 
-	public interface IColumn
+	public partial interface IColumn
 	{
 		/// <summary>
 		/// Gets a copy of the column's modes; setting writes all modes at once.
@@ -44,7 +44,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		bool IsXLModeAvailable { get; }
 	}
 
-	public interface IConfiguration
+	public partial interface IConfiguration
 	{
 		bool StemAvailable { get; }
 
@@ -57,7 +57,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		CompuStagePiezoConfiguration CompuStagePiezoConfiguration { get; }
 	}
 
-	public interface IVacuum
+	public partial interface IVacuum
 	{
 	}
 }

@@ -6,7 +6,7 @@ using Rendario.SharedObjects;
 
 namespace Rendario.Applications.Common.Omp.Interface
 {
-	public interface IOptics
+	public partial interface IOptics
 	{
 		IProjection Projection { get; }
 
@@ -19,7 +19,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		void UnblankBeam();
 	}
 
-	public interface IProjection
+	public partial interface IProjection
 	{
 		/// <summary>
 		/// Gets or sets the magnification of the imaging mode.
@@ -29,7 +29,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		/// <summary>
 		/// Imaging magnification table of the objective lens mode, by index.
 		/// </summary>
-		IDictionary<int, IMagnification> GetTemMagnificationsFull(ObjectiveLensMode objectiveLensMode);
+		IReadOnlyDictionary<uint, IMagnification> GetTemMagnificationsFull(ObjectiveLensMode objectiveLensMode);
 
 		/// <summary>
 		/// Diffraction camera length table of the objective lens mode.
@@ -39,7 +39,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		/// <summary>
 		/// Index into the magnification table of the current objective lens mode.
 		/// </summary>
-		int MagnificationIndex { get; set; }
+		uint MagnificationIndex { get; set; }
 
 		/// <summary>
 		/// Index into the camera length table of the current objective lens mode.
@@ -47,7 +47,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		int CameraLengthIndex { get; set; }
 	}
 
-	public interface IIllumination
+	public partial interface IIllumination
 	{
 		ProbeMode ProbeMode { get; set; }
 	}

@@ -11,7 +11,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		uint Y { get; }
 	}
 
-	public interface IScan
+	public partial interface IScan
 	{
 		IEnumerable<IResolution> GetSupportedScanningResolutions();
 

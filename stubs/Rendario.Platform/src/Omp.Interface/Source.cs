@@ -2,7 +2,7 @@
 // (outside code, not here).
 namespace Rendario.Applications.Common.Omp.Interface
 {
-	public interface ISource
+	public partial interface ISource
 	{
 		/// <summary>
 		/// Gets or sets the high voltage in V.
@@ -17,7 +17,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		IFieldEmissionSource FieldEmissionSource { get; }
 	}
 
-	public interface IFieldEmissionSource
+	public partial interface IFieldEmissionSource
 	{
 		bool IsBeamCurrentSupported { get; }
 

@@ -66,16 +66,16 @@ namespace Rendario.Applications.Common.Omp.Interface
 		IMultiSegmentStemDetectorContext CreateMultiSegmentContext();
 	}
 
-	public interface ISuperXSegment
+	public partial interface ISuperXSegment
 	{
 		int SegmentId { get; }
 
 		/// <summary>
 		/// Counts per second reaching and leaving the segment's pulse processor.
 		/// </summary>
-		double InputCountRate { get; }
+		int InputCountRate { get; }
 
-		double OutputCountRate { get; }
+		int OutputCountRate { get; }
 	}
 
 	public interface ISuperXSegmentContext
@@ -150,7 +150,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		void Wait();
 	}
 
-	public interface ISuperXDetector : IDetector
+	public partial interface ISuperXDetector : IDetector
 	{
 		SuperXType SuperXType { get; }
 

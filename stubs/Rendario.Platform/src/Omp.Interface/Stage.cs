@@ -13,6 +13,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		Initialised = 0,
 		Disabled = 1,
 		Ready = 2,
+		StageStateEucentric = Ready,
 		Moving = 3,
 		Jogging = 4
 	}
@@ -33,7 +34,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		B = AxisB
 	}
 
-	public interface IStage
+	public partial interface IStage
 	{
 		StageState State { get; }
 

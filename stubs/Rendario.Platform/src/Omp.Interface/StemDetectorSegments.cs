@@ -13,7 +13,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		Falcon = 3
 	}
 
-	public interface IStemDetectorSegment
+	public partial interface IStemDetectorSegment
 	{
 		/// <summary>
 		/// Hardware name of the segment, e.g. "SegmentInner1".

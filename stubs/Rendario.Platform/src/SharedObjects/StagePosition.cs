@@ -2,21 +2,22 @@
 namespace Rendario.SharedObjects
 {
 	/// <summary>
-	/// Stage position: X, Y, Z in meters, A (alpha) and B (beta) tilt in radians.
+	/// Stage position: X, Y, Z in meters, A (alpha) and B (beta) tilt in radians. The members are
+	/// virtual, so a substituted stage (NSubstitute) reports a position rather than null.
 	/// </summary>
 	public class StagePosition
 	{
-		public double X { get; set; }
+		public virtual double X { get; set; }
 
-		public double Y { get; set; }
+		public virtual double Y { get; set; }
 
-		public double Z { get; set; }
+		public virtual double Z { get; set; }
 
-		public double A { get; set; }
+		public virtual double A { get; set; }
 
-		public double B { get; set; }
+		public virtual double B { get; set; }
 
-		public StagePosition Clone()
+		public virtual StagePosition Clone()
 		{
 			return (StagePosition)MemberwiseClone();
 		}

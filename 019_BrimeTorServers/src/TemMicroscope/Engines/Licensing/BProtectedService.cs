@@ -119,6 +119,65 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Licensing
         }
 
         /// <summary>
+        /// See <see cref="IBProtectedService.RegisterProduct"/>.
+        /// </summary>
+        public void RegisterProduct(string licenseProductId, string productName)
+        {
+            lock (operationLock)
+            {
+                using (var controlService = new LicenceServiceControl())
+                using (var licenceAdministrator = controlService.CreateLicenceAdministrator(true))
+                {
+                    var productAlreadyPresent = false;
+                    while (!productAlreadyPresent && licenceAdministrator.GetNextProduct(out LicenceAdministrator.Product productInfo))
+                    {
+                        productAlreadyPresent = productInfo.m_ProductID == licenseProductId;
+                    }
+
+                    if (productAlreadyPresent)
+                    {
+                        licenceAdministrator.SetProductKey(licenseProductId, "<PRODUCT_KEY>");
+                    }
+                    else
+                    {
+                        licenceAdministrator.RegisterProduct(licenseProductId, productName, "<PRODUCT_KEY>", "automatic.bprotected.nl",
+                            "www.vendor.example/software/licensing");
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// See <see cref="IBProtectedService.ActivateLicense"/>.
+        /// </summary>
+        public void ActivateLicense(string licenseProductId)
+        {
+            lock (operationLock)
+            {
+                using (var controlService = new LicenceServiceControl())
+                using (var licenceActivator = controlService.CreateLicenceActivator(licenseProductId))
+                {
+                    licenceActivator.Activate();
+                }
+            }
+        }
+
+        /// <summary>
+        /// See <see cref="IBProtectedService.DeactivateLicense"/>.
+        /// </summary>
+        public void DeactivateLicense(string licenseProductId)
+        {
+            lock (operationLock)
+            {
+                using (var controlService = new LicenceServiceControl())
+                using (var licenceActivator = controlService.CreateLicenceActivator(licenseProductId))
+                {
+                    licenceActivator.Deactivate();
+                }
+            }
+        }
+
+        /// <summary>
         /// The same flag value means different types for base and feature licences, e.g. 1 is
         /// academic for a base licence but analytical for a feature licence; unknown flags throw.
         /// </summary>

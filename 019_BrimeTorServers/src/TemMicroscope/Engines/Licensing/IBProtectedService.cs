@@ -13,5 +13,14 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Licensing
         /// With isFeatureLicense left false, the product id is looked up as a base license.
         /// </summary>
         License RetrieveLicense(string licenseProductId, bool isFeatureLicense = false);
+
+        /// <summary>
+        /// Registers the product with the licensing framework, or renews its key if it is registered.
+        /// </summary>
+        void RegisterProduct(string licenseProductId, string productName);
+
+        void ActivateLicense(string licenseProductId);
+
+        void DeactivateLicense(string licenseProductId);
     }
 }

@@ -40,5 +40,21 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Licensing
         void StartTrial();
 
         void RevisitTrialLicense();
+
+        /// <summary>
+        /// Register, set (activate) and remove act on the licensing framework and then resolve
+        /// the licenses again.
+        /// </summary>
+        void RegisterLicense(StandardLicenseTypes licenseType);
+
+        void RegisterLicense(FeatureLicenseType licenseType);
+
+        void SetLicense(StandardLicenseTypes licenseType);
+
+        void SetLicense(FeatureLicenseType licenseType);
+
+        void RemoveLicense(StandardLicenseTypes licenseType);
+
+        void RemoveLicense(FeatureLicenseType licenseType);
     }
 }

@@ -4,6 +4,34 @@ using BrimeTor.Common.CSharp.ServiceGraph;
 namespace BrimeTor.Servers.TemMicroscope.Engines.Licensing
 {
     /// <summary>
+    /// A resolved license: its type, whether it is valid and, when not, why.
+    /// </summary>
+    public class License
+    {
+        public License(bool isValid, LicenseType type, System.DateTime? expirationDate, LicenseInvalidityReason invalidityReason, string message = "")
+        {
+            IsValid = isValid;
+            Type = type;
+            ExpirationDate = expirationDate;
+            InvalidityReason = invalidityReason;
+            Message = message;
+        }
+
+        public bool IsValid { get; }
+
+        public LicenseType Type { get; }
+
+        /// <summary>
+        /// Null for licenses that do not expire.
+        /// </summary>
+        public System.DateTime? ExpirationDate { get; }
+
+        public LicenseInvalidityReason InvalidityReason { get; }
+
+        public string Message { get; }
+    }
+
+    /// <summary>
     /// Kinds of license; each Description attribute gives the display name.
     /// </summary>
     public enum LicenseType

@@ -18,7 +18,17 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Utilities
         {
             // Takes a fresh snapshot of all services on each call; a service that exists but is
             // stopped or starting also yields false.
-            var serviceControllers = ServiceController.GetServices();
+            ServiceController[] serviceControllers;
+            try
+            {
+                serviceControllers = ServiceController.GetServices();
+            }
+            catch (System.NotImplementedException)
+            {
+                // A platform without a Windows service manager (Mono) has no services at all.
+                return false;
+            }
+
             return serviceControllers.Any(s => s.ServiceName == serviceName && s.Status == ServiceControllerStatus.Running);
         }
     }

@@ -38,6 +38,8 @@ using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Offline;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Tasks;
 using BrimeTor.Upc.Interface;
+using IApertureCentering = BrimeTor.Upc.Interface.IApertureCentering;
+using IBeamCentering = BrimeTor.Upc.Interface.IBeamCentering;
 
 namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities
 {

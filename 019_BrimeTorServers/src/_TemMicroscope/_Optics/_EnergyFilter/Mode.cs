@@ -3,7 +3,6 @@ using BrimeTor.Libraries.TemMicroscope;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Presentation.CSharp;
-using BrimeTor.Servers.Implementation.Optics.EnergyFilter;
 using BrimeTor.Servers.TemMicroscope;
 using Rendario.Applications.Common.Omp.Interface;
 using System;

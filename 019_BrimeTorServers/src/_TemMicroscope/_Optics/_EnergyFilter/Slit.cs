@@ -1,7 +1,6 @@
 using BrimeTor.Common.CSharp;
 using BrimeTor.Orc.Interfaces.CSharp;
 using BrimeTor.Presentation.CSharp;
-using BrimeTor.Servers.Implementation.Optics.EnergyFilter;
 using BrimeTor.Servers.TemMicroscope;
 using System;
 using System.Collections.Generic;

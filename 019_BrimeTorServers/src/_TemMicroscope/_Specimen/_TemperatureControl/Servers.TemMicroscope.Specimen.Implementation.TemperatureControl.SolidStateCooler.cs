@@ -1,5 +1,4 @@
 using System;
-using Rendario.Applications.Common.Types.Exceptions;
 using BrimeTor.Upc.Interface;
 using BrimeTor.Servers.Implementation.Converters;
 using BrimeTor.Servers.TemMicroscope;

@@ -18,12 +18,12 @@ namespace Rendario.Applications.Common.Omp.Interface.Interface
 		MicroDiffractionMode = 5
 	}
 
-	public interface IMagnification
+	public partial interface IMagnification
 	{
 		/// <summary>
 		/// Index of the entry in its objective lens mode's table.
 		/// </summary>
-		int Index { get; }
+		uint Index { get; }
 
 		ObjectiveLensMode ObjectiveLensMode { get; }
 

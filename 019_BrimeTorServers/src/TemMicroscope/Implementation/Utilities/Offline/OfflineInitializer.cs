@@ -1,7 +1,9 @@
 using BrimeTor.Servers.Implementation.Offline;
 using Rendario.Applications.Common.CalibrationsAccess;
 using Rendario.Applications.Common.CalibrationsAccess.Offline;
+using Rendario.Applications.Common.Omp.Base;
 using Rendario.Applications.Common.Omp.Interface;
+using Rendario.SharedObjects;
 
 namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Offline
 {

@@ -11,6 +11,9 @@ using BrimeTor.Upc.Interface;
 using Rendario.Applications.AutoFunctions.BusinessLogic.Tasks.AutostarUtilities;
 using Rendario.Applications.Common.Omp.Interface;
 using TemApp.OneOmp.Generic.Pillar;
+using IApertureCentering = BrimeTor.Upc.Interface.IApertureCentering;
+using IBeamCentering = BrimeTor.Upc.Interface.IBeamCentering;
+using EnergyFilterMode = Rendario.Applications.Common.Omp.Interface.EnergyFilterMode;
 
 namespace BrimeTor.Servers._TemMicroscope._Service._BrimeTor._Server
 {
@@ -51,7 +54,7 @@ namespace BrimeTor.Servers._TemMicroscope._Service._BrimeTor._Server
         {
             // Each loop variable is captured by its own lambda. A foreach variable is fresh per
             // iteration in C# 5 and later, so each lambda keeps its own mechanism id.
-            foreach (var apertureMechanismId in BrimeTor.Libraries.TemMicroscope.Enumerations.ApertureMechanismType.GetAllItems())
+            foreach (var apertureMechanismId in global::BrimeTor.Libraries.TemMicroscope.Enumerations.ApertureMechanismType.GetAllItems())
             {
                 functionDictionary.Add("ApertureMechanism." + apertureMechanismId + ".Available", () =>
                 {

@@ -1,0 +1,11 @@
+namespace BrimeTor.Servers._TemMicroscope
+{
+    /// <summary>
+    /// Contract for the specimen calls.
+    /// </summary>
+    internal interface ISpecimenImplementation
+    {
+        #region Public interface
+        #endregion
+    }
+}

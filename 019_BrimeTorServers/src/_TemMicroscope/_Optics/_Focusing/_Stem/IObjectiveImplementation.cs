@@ -1,0 +1,16 @@
+namespace BrimeTor.Servers._TemMicroscope._Optics._Focusing._Stem
+{
+    /// <summary>
+    /// Contract for the objective calls.
+    /// </summary>
+    internal interface IObjectiveImplementation
+    {
+        #region Public interface
+        double Focus { get; set; }
+
+        double Defocus { get; set; }
+
+        void ResetDefocus();
+        #endregion
+    }
+}
