@@ -23,8 +23,8 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Implementation
 
             // Only 1024 x 1024 is reported as supported, so the sizes 1023 and 1025 used below are
             // outside the supported set.
-            supportedScanningResolution.X.Returns(1024);
-            supportedScanningResolution.Y.Returns(1024);
+            supportedScanningResolution.X.Returns(1024u);
+            supportedScanningResolution.Y.Returns(1024u);
             serverContext.MicroscopeOmp.Scan.GetSupportedScanningResolutions()
                 .Returns(new []{ supportedScanningResolution });
             acquisitionImplementation = new AcquisitionImplementation

@@ -1,4 +1,3 @@
-using BrimeTor.Libraries.TemMicroscope.Enums;
 using BrimeTor.Servers._TemMicroscope;
 using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
@@ -38,7 +37,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Implementation
             _serverContext
                 .GetDependency<ILicenseChecker>()
                 .Received(1)
-                .ThrowIfNotValidLicense(LicenseType.Internal);
+                .ThrowIfNotValidLicense(LicenseType.Analytical);
         }
 
         [Test]
@@ -50,7 +49,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Implementation
             _serverContext
                 .GetDependency<ILicenseChecker>()
                 .Received(1)
-                .ThrowIfNotValidLicense(LicenseType.Internal);
+                .ThrowIfNotValidLicense(LicenseType.Analytical);
         }
     }
 }

@@ -23,10 +23,10 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         /// is never reset in Setup, so entries added by earlier tests remain visible to later ones.
         /// </summary>
         private readonly List<License> licensesList = [
-            new License(true, LicenseType.Professional, null, LicenseInvalidityReason.NoReason, ""),
-            new License(false, LicenseType.Standard, null, LicenseInvalidityReason.NoReason, ""),
-            new License(true, LicenseType.Additional, null, LicenseInvalidityReason.NoReason, ""),
-            new License(false, LicenseType.Offline, null, LicenseInvalidityReason.NoReason, "")
+            new License(true, LicenseType.TemCommercial, null, LicenseInvalidityReason.None, ""),
+            new License(false, LicenseType.TemAcademic, null, LicenseInvalidityReason.None, ""),
+            new License(true, LicenseType.Trial, null, LicenseInvalidityReason.None, ""),
+            new License(false, LicenseType.Offline, null, LicenseInvalidityReason.None, "")
         ];
 
         [SetUp]
@@ -41,7 +41,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         {
             // An internal-type license that is present but invalid must still cause a throw, so
             // only validity, not mere presence, counts.
-            licensesList.Add(new License(false, LicenseType.PolishLithuanianInternal, null, LicenseInvalidityReason.NoReason, ""));
+            licensesList.Add(new License(false, LicenseType.InternalN, null, LicenseInvalidityReason.None, ""));
 
             var exception = Assert.Throws<NotSupportedException>(licenseChecker.ThrowIfNotValidInternalLicense);
             Assert.AreEqual("This functionality is not available.", exception?.Message);
@@ -50,11 +50,11 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         /// <summary>
         /// Both internal license types are expected to unlock the feature when valid.
         /// </summary>
-        [TestCase(LicenseType.Internal)]
-        [TestCase(LicenseType.PolishLithuanianInternal)]
+        [TestCase(LicenseType.InternalD)]
+        [TestCase(LicenseType.InternalN)]
         public void ThrowIfNotValidInternalLicense_WhenCalledWithValidInternalLicense_DoesNotThrow(LicenseType validLicenseType)
         {
-            licensesList.Add(new License(true, validLicenseType, null, LicenseInvalidityReason.NoReason, ""));
+            licensesList.Add(new License(true, validLicenseType, null, LicenseInvalidityReason.None, ""));
             Assert.DoesNotThrow(licenseChecker.ThrowIfNotValidInternalLicense);
         }
     }

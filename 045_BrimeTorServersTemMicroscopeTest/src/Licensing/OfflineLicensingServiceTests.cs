@@ -57,7 +57,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
             // The retrieved license is valid and of Offline type; validity in the result therefore
             // depends only on the offline mode flag.
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, LicenseType.Offline, null,
-                LicenseInvalidityReason.NoReason, ""));
+                LicenseInvalidityReason.None, ""));
             fakeMicroscopeService.InOfflineMode.Returns(true);
 
             licensingService.ResolveLicenses();
@@ -69,46 +69,46 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         public void Licenses_WhenOfflineLicenseIsRetrievedFromBProtectedServiceAndApplicationDoesNotRunInOfflineMode_ContainInvalidOfflineLicense()
         {
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, LicenseType.Offline, null,
-                LicenseInvalidityReason.NoReason, ""));
+                LicenseInvalidityReason.None, ""));
             // An Offline license outside offline mode is expected to become invalid with reason
             // Disallowed, not merely be dropped.
             fakeMicroscopeService.InOfflineMode.Returns(false);
 
             licensingService.ResolveLicenses();
 
-            Assert.True(licensingService.Licenses.Any(l => !l.IsValid && l.Type == LicenseType.Offline && l.InvalidityReason == LicenseInvalidityReason.Disallowed));
+            Assert.True(licensingService.Licenses.Any(l => !l.IsValid && l.Type == LicenseType.Offline && l.InvalidityReason == LicenseInvalidityReason.OfflineModeMismatch));
         }
 
         /// <summary>
         /// Standard and Professional licenses are rejected in offline mode even when retrieved as
         /// valid.
         /// </summary>
-        [TestCase(LicenseType.Standard)]
-        [TestCase(LicenseType.Professional)]
+        [TestCase(LicenseType.TemAcademic)]
+        [TestCase(LicenseType.TemCommercial)]
         public void Licenses_WhenNonOfflineLicenseIsRetrievedFromBProtectedServiceAndApplicationRunsInOfflineMode_ContainsInvalidLicenseOfTheSameType(
             LicenseType licenseType)
         {
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, licenseType, null,
-                LicenseInvalidityReason.NoReason, ""));
+                LicenseInvalidityReason.None, ""));
             fakeMicroscopeService.InOfflineMode.Returns(true);
 
             licensingService.ResolveLicenses();
 
-            Assert.True(licensingService.Licenses.Any(l => !l.IsValid && l.Type == licenseType && l.InvalidityReason == LicenseInvalidityReason.Disallowed));
+            Assert.True(licensingService.Licenses.Any(l => !l.IsValid && l.Type == licenseType && l.InvalidityReason == LicenseInvalidityReason.OfflineModeMismatch));
         }
 
         /// <summary>
         /// These types stay valid in offline mode; the expiry one day ahead keeps the date check
         /// from invalidating them.
         /// </summary>
-        [TestCase(LicenseType.Additional)]
-        [TestCase(LicenseType.PolishLithuanianInternal)]
-        [TestCase(LicenseType.Internal)]
+        [TestCase(LicenseType.Trial)]
+        [TestCase(LicenseType.InternalN)]
+        [TestCase(LicenseType.InternalD)]
         public void Licenses_WhenOfflineAllowedLicenseIsRetrievedFromBProtectedServiceAndApplicationRunsInOfflineMode_ContainsValidLicenseOfTheSameType(
             LicenseType licenseType)
         {
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, licenseType, 
-                DateTime.Today.AddDays(1), LicenseInvalidityReason.NoReason, ""));
+                DateTime.Today.AddDays(1), LicenseInvalidityReason.None, ""));
             fakeMicroscopeService.InOfflineMode.Returns(true);
 
             licensingService.ResolveLicenses();

@@ -46,8 +46,8 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         /// The Offline case also needs offline mode on, otherwise it would fail as Disallowed
         /// rather than test the expiry date.
         /// </summary>
-        [TestCase(LicenseType.Standard)]
-        [TestCase(LicenseType.Professional)]
+        [TestCase(LicenseType.TemAcademic)]
+        [TestCase(LicenseType.TemCommercial)]
         [TestCase(LicenseType.Offline)]
         public void Licenses_WhenStandardLicenseWithExpiryDateInFutureIsRetrievedFromBProtectedService_ContainThatLicense(LicenseType licenseType)
         {
@@ -55,7 +55,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
             DateTime licenseExpirationDate = new(2100,1,1);
 
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, licenseType, licenseExpirationDate,
-                LicenseInvalidityReason.NoReason, ""));
+                LicenseInvalidityReason.None, ""));
             if (licenseType == LicenseType.Offline)
             {
                 fakeMicroscopeService.InOfflineMode.Returns(true);
@@ -67,8 +67,8 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
             Assert.True(licensingService.Licenses.Any(l => l.IsValid && l.Type == licenseType && l.ExpirationDate == licenseExpirationDate));
         }
 
-        [TestCase(LicenseType.Standard)]
-        [TestCase(LicenseType.Professional)]
+        [TestCase(LicenseType.TemAcademic)]
+        [TestCase(LicenseType.TemCommercial)]
         [TestCase(LicenseType.Offline)]
         public void Licenses_WhenStandardLicenseWithExpiryDateInPastIsRetrievedFromBProtectedService_ContainInvalidLicense(LicenseType licenseType)
         {
@@ -77,7 +77,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
             DateTime licenseExpirationDate = new(2000, 1, 1);
 
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, licenseType, licenseExpirationDate,
-                LicenseInvalidityReason.NoReason, ""));
+                LicenseInvalidityReason.None, ""));
             if (licenseType == LicenseType.Offline)
             {
                 fakeMicroscopeService.InOfflineMode.Returns(true);

@@ -1,7 +1,7 @@
 using BrimeTor.Libraries.TemMicroscope.DynamicObjects.Handles;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Servers.Implementation.Detectors;
-using BrimeTor.Servers.TemMicroscope._DynamicObjectExecutors;
+using BrimeTor.Servers._TemMicroscope._DynamicObjectExecutors;
 using Rendario.Applications.Common.Omp.Interface;
 using NSubstitute;
 using NUnit.Framework;

@@ -1,5 +1,4 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Orc.Interfaces.CSharp.Implementation;
 using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
 using BrimeTor.Upc.Interface;

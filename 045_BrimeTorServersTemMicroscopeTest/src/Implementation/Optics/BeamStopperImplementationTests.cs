@@ -1,4 +1,3 @@
-using BrimeTor.Orc.Interfaces.CSharp.Implementation;
 using NSubstitute;
 using NUnit.Framework;
 using System;

@@ -1,6 +1,5 @@
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
-using BrimeTor.Orc.Interfaces.CSharp.Implementation;
 using NSubstitute;
 using NUnit.Framework;
 using System;

@@ -1,4 +1,3 @@
-using BrimeTor.Orc.Interfaces.CSharp.Implementation;
 using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
 using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Licensing;
 using NSubstitute;
@@ -31,7 +30,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Implementation.Optics
             // Act
             lensesImplementation.GetAvailable();
             // Assert
-            serverContext.GetDependency<ILicenseChecker>().Received().ThrowIfNotValidLicense(LicenseType.MinimumAccessory);
+            serverContext.GetDependency<ILicenseChecker>().Received().ThrowIfNotValidLicense(LicenseType.FreeControl);
         }
 
         /// <summary>
@@ -44,7 +43,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Implementation.Optics
             // Act
             lensesImplementation.GetLens("detector");
             // Assert
-            serverContext.GetDependency<ILicenseChecker>().Received().ThrowIfNotValidLicense(LicenseType.MinimumAccessory);
+            serverContext.GetDependency<ILicenseChecker>().Received().ThrowIfNotValidLicense(LicenseType.FreeControl);
         }
     }
 }

@@ -4,6 +4,7 @@ using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Servers._TemMicroscope._Optics;
 using BrimeTor.Upc.Interface;
 using Rendario.Applications.Common.Omp.Interface;
+using Rendario.SharedObjects;
 using NSubstitute;
 using NUnit.Framework;
 
