@@ -2,6 +2,7 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services.DataServices
 {
     using System;
     using System.Collections.Generic;
+    using System.Configuration;
     using BrimeTor.Common.CSharp;
     using BrimeTor.Common.CSharp.ServiceGraph;
     using BrimeTor.Servers.TemMicroscope.Engines.Utilities;
@@ -115,7 +116,10 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services.DataServices
 
             Logger.LogNotification($"{nameof(DataServicesTrackerService)}: Initialization started");
 
-            if (!WindowsServiceTools.IsServiceRunning("RendarioDataServices$V1"))
+            // A Data Services client settings file named in the configuration (DSConfigFilePath, read by
+            // the Data Services client) says where the service is; only without it is the local Windows
+            // service looked for.
+            if (string.IsNullOrEmpty(ConfigurationManager.AppSettings["DSConfigFilePath"]) && !WindowsServiceTools.IsServiceRunning("RendarioDataServices$V1"))
             {
                 Logger.LogNotification($"{nameof(DataServicesTrackerService)}: DS service is not running, connection will not be attempted");
                 return;
@@ -133,8 +137,6 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services.DataServices
 
             try
             {
-                // Runs while state is still Offline, so the guard inside returns immediately and
-                // no session is started here.
                 StartSessionIfRequired();
                 ConfigureLogging();
 
@@ -175,8 +177,8 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services.DataServices
 
         private void StartSessionIfRequired()
         {
-            // Only starts a session when online and none is already open on the shared instance.
-            if (state != DataServicesTrackerServiceState.Online || DSInstance.SessionHandle != null)
+            // Only starts a session when none is already open on the shared instance.
+            if (DSInstance.SessionHandle != null)
             {
                 return;
             }
