@@ -229,23 +229,12 @@ namespace Evbera.AutoStar.TuneSecondOrderAberrations
       GenericStructureMatter genericStructureMatter = new GenericStructureMatter();
       GenericStructureMember member_DwellTime = new GenericStructureMember(1, "DwellTime", GeneralizeDouble(specificStructure.DwellTime));
       genericStructureMatter.AddMember(member_DwellTime);
-
       return new GenericValue(new Type(TypeKind.Structure, "Evbera.AutoStar.TuneSecondOrderAberrations.Settings"), genericStructureMatter);
-    }
-
-    private GenericValue GeneralizeBool(bool specificValue)
-    {
-      return new GenericValue(new Type(TypeKind.Boolean), specificValue);
     }
 
     private GenericValue GeneralizeDouble(Double specificValue)
     {
       return new GenericValue(new Type(TypeKind.Double), specificValue);
-    }
-
-    private GenericValue GeneralizeInt32(Int32 specificValue)
-    {
-      return new GenericValue(new Type(TypeKind.Int), specificValue);
     }
 
     private GenericValue GeneralizeString(string specificValue)

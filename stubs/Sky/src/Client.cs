@@ -52,7 +52,7 @@ namespace Sky.Rpc
 		public CallResponse PerformCall(CallRequest callRequest)
 		{
 			ObjectReference executingObject = callRequest.ExecutingObject;
-			string what = $"{executingObject.ObjectType}.{callRequest.MethodName}({string.Join(", ", callRequest.Parameters.Select(p => p.Name + " = " + Format(p.Value)))})";
+			string what = $"{executingObject.ObjectType}.{callRequest.MethodName}({string.Join(", ", callRequest.Parameters.Select(p => p.Name + " = " + Wire.Format(p.Value, enumerationToStringMethods)))})";
 			long remoteId = RemoteHandle.Find(executingObject).RemoteId;
 			long callId = Channel.NextId();
 			byte[] message = Wire.Build(writer =>
@@ -159,17 +159,6 @@ namespace Sky.Rpc
 			{
 				throw new UnknownException(response.ErrorData.Message);
 			}
-		}
-
-		string Format(GenericValue value)
-		{
-			EnumerationToStringMethod method;
-			if (value.Type.Kind == TypeKind.Enumeration && value.Type.Name != null
-				&& enumerationToStringMethods.TryGetValue(value.Type.Name, out method))
-			{
-				return method(value);
-			}
-			return value.Matter is string || value.Matter is ValueType ? Convert.ToString(value.Matter, System.Globalization.CultureInfo.InvariantCulture) : value.Type.ToString();
 		}
 
 		void IReferenceCodec.Write(BinaryWriter writer, ObjectReference reference)

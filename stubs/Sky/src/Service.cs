@@ -82,13 +82,7 @@ namespace Sky.Rpc
 
 		internal string Format(GenericValue value)
 		{
-			EnumerationToStringMethod method;
-			if (value.Type.Kind == TypeKind.Enumeration && value.Type.Name != null
-				&& enumerationToStringMethods.TryGetValue(value.Type.Name, out method))
-			{
-				return method(value);
-			}
-			return value.Matter is string || value.Matter is ValueType ? Convert.ToString(value.Matter, System.Globalization.CultureInfo.InvariantCulture) : value.Type.ToString();
+			return Wire.Format(value, enumerationToStringMethods);
 		}
 	}
 
@@ -187,7 +181,6 @@ namespace Sky.Rpc
 		sealed class HandedOutObject
 		{
 			public object Accessor;
-			public string ObjectType;
 			public int Count;
 		}
 
@@ -308,10 +301,7 @@ namespace Sky.Rpc
 			{
 				// An exception the adapter does not turn into ErrorData still reaches the client,
 				// by the name of its type.
-				response = new CallResponse
-				{
-					ErrorData = new ErrorData { ExceptionType = exception.GetType().FullName, Message = exception.Message }
-				};
+				response = Failure(exception);
 			}
 			Respond(callId, response);
 		}
@@ -339,10 +329,7 @@ namespace Sky.Rpc
 			}
 			catch (Exception exception)
 			{
-				response = new CallResponse
-				{
-					ErrorData = new ErrorData { ExceptionType = exception.GetType().FullName, Message = exception.Message }
-				};
+				response = Failure(exception);
 			}
 			Respond(callId, response);
 		}
@@ -380,12 +367,17 @@ namespace Sky.Rpc
 			}
 			catch (Exception exception)
 			{
-				message = Wire.Build(writer => Wire.WriteResponse(writer, callId, new CallResponse
-				{
-					ErrorData = new ErrorData { ExceptionType = exception.GetType().FullName, Message = exception.Message }
-				}, this));
+				message = Wire.Build(writer => Wire.WriteResponse(writer, callId, Failure(exception), this));
 			}
 			Send(message);
+		}
+
+		static CallResponse Failure(Exception exception)
+		{
+			return new CallResponse
+			{
+				ErrorData = new ErrorData { ExceptionType = exception.GetType().FullName, Message = exception.Message }
+			};
 		}
 
 		void Send(byte[] message)
@@ -445,7 +437,7 @@ namespace Sky.Rpc
 				{
 					objectId = ++lastObjectId;
 					objectIds[accessor] = objectId;
-					objects[objectId] = new HandedOutObject { Accessor = accessor, ObjectType = reference.ObjectType };
+					objects[objectId] = new HandedOutObject { Accessor = accessor };
 				}
 				objects[objectId].Count++;
 			}

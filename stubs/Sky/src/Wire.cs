@@ -2,6 +2,7 @@
 // Each message is a frame: a 4-byte little-endian length, then a kind byte and the fields
 // below, written with BinaryWriter (strings length-prefixed UTF-8).
 using System;
+using System.Collections.Concurrent;
 using System.IO;
 using Sky.Exceptions.Infrastructure;
 
@@ -60,6 +61,21 @@ namespace Sky.Rpc
 		public static string ReadString(BinaryReader reader)
 		{
 			return reader.ReadBoolean() ? reader.ReadString() : null;
+		}
+
+		/// <summary>
+		/// A value as text for messages and logs: an enumeration through its registered method,
+		/// a plain value as itself, anything else by its type.
+		/// </summary>
+		public static string Format(GenericValue value, ConcurrentDictionary<string, EnumerationToStringMethod> enumerationToStringMethods)
+		{
+			EnumerationToStringMethod method;
+			if (value.Type.Kind == TypeKind.Enumeration && value.Type.Name != null
+				&& enumerationToStringMethods.TryGetValue(value.Type.Name, out method))
+			{
+				return method(value);
+			}
+			return value.Matter is string || value.Matter is ValueType ? Convert.ToString(value.Matter, System.Globalization.CultureInfo.InvariantCulture) : value.Type.ToString();
 		}
 
 		public static void WriteValue(BinaryWriter writer, GenericValue value, IReferenceCodec references)
