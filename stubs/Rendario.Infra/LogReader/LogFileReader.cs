@@ -13,7 +13,6 @@ namespace Rendario.Infra.LogReader
 {
 	public class LogFileReader : IDisposable
 	{
-		private const string DateTimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
 		private readonly List<LogFile> files = new List<LogFile>();
 		private FilterSpec filter = new FilterSpec();
 		private List<LogMessage> messages = new List<LogMessage>();
@@ -99,7 +98,7 @@ namespace Rendario.Infra.LogReader
 			{
 				string[] fields = line.Split('\t');
 				if (fields.Length != 8 || !ulong.TryParse(fields[0], out ulong sequence) ||
-				    !DateTime.TryParseExact(fields[1], DateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTime))
+				    !DateTime.TryParseExact(fields[1], LogWriter.CircularFileLogWriter.DateTimeFormat, CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTime dateTime))
 				{
 					continue;
 				}

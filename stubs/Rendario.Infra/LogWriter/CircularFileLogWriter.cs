@@ -14,6 +14,7 @@ namespace Rendario.Infra.LogWriter
 	public class CircularFileLogWriter
 	{
 		public const string DateTimeFormat = "yyyy-MM-dd HH:mm:ss.fff";
+		private static readonly string ProcessId = Process.GetCurrentProcess().Id.ToString();
 		private readonly string filePath;
 		private readonly long maximalSize;
 		private readonly object fileLock = new object();
@@ -34,7 +35,7 @@ namespace Rendario.Infra.LogWriter
 			{
 				sequence++;
 				string line = string.Join("\t", sequence.ToString(), DateTime.Now.ToString(DateTimeFormat), severity.ToString(),
-					category.ToString(), originator, Process.GetCurrentProcess().Id.ToString(),
+					category.ToString(), originator, ProcessId,
 					Thread.CurrentThread.ManagedThreadId.ToString(), text) + "\n";
 				byte[] bytes = Encoding.UTF8.GetBytes(line);
 				FileInfo info = new FileInfo(filePath);
