@@ -16,7 +16,6 @@ namespace Rendario.EmdFileStorage
 		public const int S_SELECT_SET = 0;
 		public const ulong S_UNLIMITED = ulong.MaxValue;
 		public const long P_DEFAULT = 0;
-		public const long S_ALL = 0;
 
 		public static readonly long NativeUInt8;
 		public static readonly long NativeUInt16;
