@@ -117,7 +117,7 @@ namespace Rendario.DataServices.StandIn
 
         public SystemConfig GetSystemConfig(DateTimeOffset asOfDate, MethodArgs args)
         {
-            var filter = args is GetSystemConfigMethodArgs && ((GetSystemConfigMethodArgs)args).Instrument != null ? ((GetSystemConfigMethodArgs)args).Instrument.InstrumentID : null;
+            var filter = (args as GetSystemConfigMethodArgs)?.Instrument?.InstrumentID;
             var config = new SystemConfig();
             // The latest configuration saved on or before asOfDate, per instrument.
             config.Instruments.AddRange(systemConfigs.Where(c => c.Item1 <= asOfDate && (filter == null || string.Equals(c.Item2.InstrumentID, filter, StringComparison.OrdinalIgnoreCase)))
