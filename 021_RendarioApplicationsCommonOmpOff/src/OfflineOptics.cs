@@ -11,7 +11,6 @@ namespace Rendario.Applications.Common.Omp.Offline
     {
         private readonly Biprisms _biprisms = new Biprisms();
         private double _magnification = 50e3;
-        private ProbeMode _probeMode = ProbeMode.MicroProbe;
 
         public IProjection Projection
         {
@@ -59,12 +58,14 @@ namespace Rendario.Applications.Common.Omp.Offline
             get
             {
                 CheckIfDisposed();
-                return _probeMode;
+                return _column.Mode.ProbeMode ?? ProbeMode.MicroProbe;
             }
             set
             {
                 CheckIfDisposed();
-                _probeMode = value;
+                var mode = _column.Mode;
+                mode.ProbeMode = value;
+                _column.Mode = mode;
             }
         }
 

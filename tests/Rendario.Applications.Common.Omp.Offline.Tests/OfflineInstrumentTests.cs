@@ -40,6 +40,7 @@ namespace Rendario.Applications.Common.Omp.Offline.Tests
 
 			Assert.That(instrument.Column.Mode.ColumnOperatingMode, Is.EqualTo(ColumnOperatingMode.Stem));
 			Assert.That(instrument.Column.Mode.ProbeMode, Is.EqualTo(ProbeMode.NanoProbe));
+			Assert.That(instrument.Column.Optics.Illumination.ProbeMode, Is.EqualTo(ProbeMode.NanoProbe));
 		}
 
 		[Test]
