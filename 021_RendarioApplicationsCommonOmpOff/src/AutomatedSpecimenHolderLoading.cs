@@ -1,4 +1,3 @@
-using BrimeTor.Common.CSharp;
 using System;
 using System.Threading.Tasks;
 using Rendario.Applications.Common.Omp.Interface;

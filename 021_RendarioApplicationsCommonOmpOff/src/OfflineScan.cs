@@ -10,37 +10,25 @@ namespace Rendario.Applications.Common.Omp.Offline
     /// </summary>
     internal partial class OfflineScan : OmpBaseOffline, IScan, IDisposable
     {
-        private static readonly uint[] SupportedSizes = { 512, 1024, 2048, 4096 };
+        private static readonly int[] SupportedSizes = { 512, 1024, 2048, 4096 };
 
         public IResolution GetMaximumScanningResolution()
         {
             CheckIfDisposed();
-            return new Resolution(SupportedSizes.Max());
+            int maximum = SupportedSizes.Max();
+            return new Resolution(maximum, maximum);
         }
 
         public IEnumerable<IResolution> GetSupportedScanningResolutions()
         {
             CheckIfDisposed();
-            return SupportedSizes.Select(size => (IResolution)new Resolution(size)).ToList();
+            return SupportedSizes.Select(size => (IResolution)new Resolution(size, size)).ToList();
         }
 
         public void Dispose()
         {
             Dispose(true);
             GC.SuppressFinalize(this);
-        }
-
-        private class Resolution : IResolution
-        {
-            public Resolution(uint size)
-            {
-                X = size;
-                Y = size;
-            }
-
-            public uint X { get; }
-
-            public uint Y { get; }
         }
     }
 }

@@ -1,5 +1,4 @@
 using System;
-using BrimeTor.Common.CSharp;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Types;
 using Rendario.SharedObjects;

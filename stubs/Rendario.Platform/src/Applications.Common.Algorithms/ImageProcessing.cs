@@ -1,6 +1,5 @@
 // Stand-in for the vendor's Rendario.Applications.Common.Algorithms.ImageProcessing (outside code,
 // not here): image helpers the parts call.
-using System;
 using System.Drawing;
 using Rendario.Imaging;
 using Rendario.Imaging.Pipeline;
@@ -14,11 +13,7 @@ namespace Rendario.Applications.Common.Algorithms
 		/// </summary>
 		public static RawImage CutSelectedArea(RawImage rawImage, RectangleF selectedArea)
 		{
-			var size = rawImage.Size;
-			var area = Rectangle.FromLTRB((int)Math.Floor(selectedArea.Left * size.Width), (int)Math.Floor(selectedArea.Top * size.Height),
-				(int)Math.Floor(selectedArea.Right * size.Width), (int)Math.Floor(selectedArea.Bottom * size.Height));
-			area.Intersect(new Rectangle(Point.Empty, size));
-			return PipelineSource.Copy(rawImage, area);
+			return PipelineSource.Cut(rawImage, selectedArea.Left, selectedArea.Top, selectedArea.Right, selectedArea.Bottom);
 		}
 	}
 }

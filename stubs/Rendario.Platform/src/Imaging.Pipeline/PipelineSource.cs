@@ -80,6 +80,19 @@ namespace Rendario.Imaging.Pipeline
 			}
 		}
 
+		/// <summary>
+		/// A new image of the part of the image inside the area given relative (0..1), clipped to
+		/// the image.
+		/// </summary>
+		internal static RawImage Cut(RawImage image, float left, float top, float right, float bottom)
+		{
+			var size = image.Size;
+			var area = Rectangle.FromLTRB((int)Math.Floor(left * size.Width), (int)Math.Floor(top * size.Height),
+				(int)Math.Floor(right * size.Width), (int)Math.Floor(bottom * size.Height));
+			area.Intersect(new Rectangle(Point.Empty, size));
+			return Copy(image, area);
+		}
+
 		internal static RawImage Copy(RawImage image, Rectangle area)
 		{
 			var copy = new RawImage(new RawImage.DescriptorData(area.Size, image.Descriptor.Bits, image.Descriptor.Encoding), RawImage.Access.ReadWrite);

@@ -155,11 +155,7 @@ namespace Rendario.Imaging.gen.Pipeline
 				output.Publish(data);
 				return;
 			}
-			var size = data.Image.Size;
-			var area = Rectangle.FromLTRB((int)Math.Floor(CutRelative.left * size.Width), (int)Math.Floor(CutRelative.top * size.Height),
-				(int)Math.Floor(CutRelative.right * size.Width), (int)Math.Floor(CutRelative.bottom * size.Height));
-			area.Intersect(new Rectangle(Point.Empty, size));
-			using (var cut = PipelineSource.Copy(data.Image, area))
+			using (var cut = PipelineSource.Cut(data.Image, CutRelative.left, CutRelative.top, CutRelative.right, CutRelative.bottom))
 				output.Publish(new PipelineData(data.FrameIndex, data.Metadata) { Image = cut });
 		}
 	}

@@ -1,6 +1,5 @@
 // Stand-in for the vendor's Rendario.Imaging.RawImage (outside code, not here): the managed image
 // is also a generated IRawImage of one channel.
-using System;
 using Rendario.Imaging.gen;
 
 namespace Rendario.Imaging
@@ -19,22 +18,6 @@ namespace Rendario.Imaging
 			}
 		}
 
-		IRawImageDataAccess IRawImage.GetReadAccess()
-		{
-			CheckNotDisposed();
-			return new RowAccess(this);
-		}
-
-		private class RowAccess : IRawImageDataAccess
-		{
-			private readonly RawImage image;
-
-			public RowAccess(RawImage image)
-			{
-				this.image = image;
-			}
-
-			public IntPtr Ptr(int row) => image.buffer + row * image.Stride;
-		}
+		IRawImageDataAccess IRawImage.GetReadAccess() => GetReadAccess<byte>();
 	}
 }

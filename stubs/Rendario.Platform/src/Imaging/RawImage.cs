@@ -54,7 +54,7 @@ namespace Rendario.Imaging
 		/// <summary>
 		/// Accessor over the pixel buffer; Ptr(row) points at the first pixel of that row.
 		/// </summary>
-		public class DataAccess<T> : IDisposable
+		public class DataAccess<T> : IDisposable, Rendario.Imaging.gen.IRawImageDataAccess
 		{
 			private readonly RawImage image;
 

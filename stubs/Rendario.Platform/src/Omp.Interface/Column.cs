@@ -1,7 +1,6 @@
 // Stand-in for the vendor's OMP column devices (beam stopper, CMOS protector, dewar),
 // Rendario.Applications.Common.Omp.Interface (outside code, not here).
 using System;
-using BrimeTor.Common.CSharp;
 
 namespace Rendario.Applications.Common.Omp.Interface
 {

@@ -2,7 +2,6 @@
 // Rendario.Applications.Common.Omp.Interface (outside code, not here).
 using System;
 using System.Collections.Generic;
-using BrimeTor.Common.CSharp;
 using Rendario.Applications.Common.Types;
 using Rendario.SharedObjects;
 
