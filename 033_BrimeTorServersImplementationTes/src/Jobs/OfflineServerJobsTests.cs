@@ -2,40 +2,31 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using BrimeTor.ComUtilities;
 using BrimeTor.Libraries.Spectroscopy.DataAccess;
 using BrimeTor.Libraries.Spectroscopy.DataAccess.Structures;
-using BrimeTor.Libraries.Spectroscopy.Metadata;
 using BrimeTor.Libraries.Spectroscopy.Primitives;
-using BrimeTor.Libraries.Spectroscopy.Serialization;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Servers.Implementation.Acquisition;
 using BrimeTor.Servers.Implementation.Analysis.Storage;
 using BrimeTor.Servers.Implementation.AutoFunctions;
-using BrimeTor.Servers.Implementation.AutoFunctions.DiagnosticData;
-using BrimeTor.Servers.Implementation.AutoFunctions.Tasks;
-using BrimeTor.Servers.Implementation.Detectors;
-using BrimeTor.Servers.Implementation.Detectors.MultiSegment;
 using BrimeTor.Servers.Implementation.Files;
 using BrimeTor.Servers.Implementation.Files.Emd;
 using BrimeTor.Servers.Implementation.Imaging;
-using BrimeTor.Servers.Implementation.Imaging.Offline;
-using BrimeTor.Servers.Implementation.Logging;
-using BrimeTor.Servers.Implementation.Metadata;
-using BrimeTor.Servers.Implementation.Offline;
 using BrimeTor.Servers.Implementation.Optics;
 using BrimeTor.Servers.Implementation.Services;
+using BrimeTor.Servers.TemMicroscope;
+using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
+using BrimeTor.Servers.TemMicroscope.Implementation.Utilities;
+using BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Offline;
+using BrimeTor.TemCommon.DependencyInjection;
 using BrimeTor.Upc.Interface;
 using BrimeTor.Upc.Offline;
 using NSubstitute;
 using NUnit.Framework;
-using Rendario.Applications.Common.CalibrationsAccess;
-using Rendario.Applications.Common.CalibrationsAccess.Offline;
 using Rendario.Applications.Common.Omp.Base;
 using Rendario.Applications.Common.Omp.Interface;
 using Rendario.Applications.Common.Omp.Offline;
-using Rendario.Applications.Common.Tasks;
 using Rendario.Common.gen.Metadata;
 using Rendario.Imaging.gen;
 using Rendario.SharedObjects;
@@ -44,39 +35,32 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
 {
     /// <summary>
     /// The server's jobs on the offline instrument and the offline UPC microscope, with the objects
-    /// built the way the server's DependencyTreeBuilder builds them.
+    /// the server's DependencyTreeBuilder builds.
     /// </summary>
     [TestFixture]
     public class OfflineServerJobsTests
     {
         private IInstrument instrument;
         private IUpcMicroscope upc;
-        private IOfflineProvider offlineProvider;
-        private IConfigurationService configurationService;
-        private IScanningDetectorProvider scanningDetectorProvider;
-        private ICameraProvider cameraProvider;
-        private IMetadataInjector metadataInjector;
-        private IColumnModeController columnModeController;
+        private string emdFilesDirectory;
+        private DependencyDictionary dependencies;
 
         [SetUp]
         public void SetUp()
         {
             // As the server's offline initialization does.
             instrument = OfflineInstrumentFactory.CreateOfflineInstrument("BrimeTorOfflineOmp.config");
-            OmpFactory.SetInstrument(instrument);
-            CalibrationService.SetCalibrationService(new OfflineCalibrations());
+            OfflineInitializer.InitializeOfflineMode(instrument);
             upc = OfflineUpcFactory.CreateOfflineUpc();
 
-            offlineProvider = Substitute.For<IOfflineProvider>();
-            offlineProvider.InOfflineMode.Returns(true);
-            configurationService = Substitute.For<IConfigurationService>();
+            var microscopeService = Substitute.For<IMicroscopeService>();
+            microscopeService.InOfflineMode.Returns(true);
+            var configurationService = Substitute.For<IConfigurationService>();
             configurationService.DiagnosticDataImageFormat.Returns("tiff");
+            emdFilesDirectory = Path.Combine(Path.GetTempPath(), "EmdFiles-" + Guid.NewGuid());
+            configurationService.EmdFilesDirectoryPath.Returns(emdFilesDirectory);
 
-            var detectorNameConverter = new DetectorNameConverter();
-            cameraProvider = new CameraProvider(instrument.Detectors, detectorNameConverter);
-            scanningDetectorProvider = new ScanningDetectorProvider(instrument.Detectors);
-            metadataInjector = new MetadataInjector(upc.GetInterface<IDeflectors>(), instrument.Column.Source, instrument.Column.Stage, detectorNameConverter);
-            columnModeController = new ColumnModeController(instrument.Column, instrument.Configuration);
+            dependencies = new DependencyTreeBuilder(instrument, upc, configurationService, microscopeService, Substitute.For<ILicensingService>()).Build();
         }
 
         [TearDown]
@@ -84,19 +68,14 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
         {
             OmpFactory.SetInstrument(null);
             instrument.Dispose();
+            Directory.Delete(emdFilesDirectory, true);
         }
 
         [Test]
         public void StoreSpectrumImage_WritesEmdFile_ThatSplitsForDownload()
         {
-            var directory = Path.Combine(Path.GetTempPath(), "EmdFiles-" + Guid.NewGuid());
-            configurationService.EmdFilesDirectoryPath.Returns(directory);
-            var fileSystem = new FileSystem();
-            var emdFileCache = new EmdFileCache(configurationService, fileSystem);
-            var metadataConverter = new MetadataConverter(Substitute.For<IMetadataConverterHelper>(), new ComReleaser());
-            var storageFactory = new SpectrumImageStorageFactory(emdFileCache,
-                new EmdFileFactory(new SpectrumReader(), new ScanningSegmentIndexConverter()),
-                new DataBufferFactory(metadataInjector, metadataConverter, new ScanningSegmentNameConverter()));
+            var emdFileCache = dependencies.GetDependency<IEmdFileCache>();
+            var storageFactory = dependencies.GetDependency<ISpectrumImageStorageFactory>();
             var stemImageAccessor = Substitute.For<IDataAccessor>();
             var edsStreamAccessor = Substitute.For<IEdsStreamAccessor>();
             edsStreamAccessor.EdsStreamType.Returns(EdsStreamType.Summed);
@@ -109,38 +88,29 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
             var events = new byte[] { 10, 0, 20, 0, 0xFF, 0xFF };
 
             string path;
-            try
+            using (var rawImage = new RawImageClass(descriptor))
+            using (var storage = (SpectrumImageStorage)storageFactory.CreateSpectrumImageStorage(
+                new IDataAccessor[] { stemImageAccessor, edsStreamAccessor }, new SpectrumImageStorageSettings(new System.Drawing.Rectangle(0, 0, 8, 8), 1)))
             {
-                using (var rawImage = new RawImageClass(descriptor))
-                using (var storage = (SpectrumImageStorage)storageFactory.CreateSpectrumImageStorage(
-                    new IDataAccessor[] { stemImageAccessor, edsStreamAccessor }, new SpectrumImageStorageSettings(new System.Drawing.Rectangle(0, 0, 8, 8), 1)))
-                {
-                    stemImageAccessor.OnDataReceived += Raise.Event<DataReceivedEventHandler>(new StemImageAccess(rawImage, metadata, null));
-                    edsStreamAccessor.OnDataReceived += Raise.Event<DataReceivedEventHandler>(new EdsStreamAccess(events, EdsStreamType.Summed, new MetadataClass()));
-                    path = emdFileCache.GetFilePath(storage.FinalizeStorage());
-                }
+                stemImageAccessor.OnDataReceived += Raise.Event<DataReceivedEventHandler>(new StemImageAccess(rawImage, metadata, null));
+                edsStreamAccessor.OnDataReceived += Raise.Event<DataReceivedEventHandler>(new EdsStreamAccess(events, EdsStreamType.Summed, new MetadataClass()));
+                path = emdFileCache.GetFilePath(storage.FinalizeStorage());
+            }
 
-                var fileSplitter = new FileSplitter(fileSystem);
-                var parts = Enumerable.Range(0, fileSplitter.GetNumberOfParts(path, 1000)).Select(i => fileSplitter.GetFilePart(path, 1000, i));
-                var bytes = File.ReadAllBytes(path);
-                CollectionAssert.AreEqual(bytes, parts.SelectMany(part => part));
-                // An EMD file is an HDF5 file.
-                CollectionAssert.AreEqual(new byte[] { 0x89, (byte)'H', (byte)'D', (byte)'F' }, bytes.Take(4));
-            }
-            finally
-            {
-                Directory.Delete(directory, true);
-            }
+            var fileSplitter = dependencies.GetDependency<IFileSplitter>();
+            var parts = Enumerable.Range(0, fileSplitter.GetNumberOfParts(path, 1000)).Select(i => fileSplitter.GetFilePart(path, 1000, i));
+            var bytes = File.ReadAllBytes(path);
+            CollectionAssert.AreEqual(bytes, parts.SelectMany(part => part));
+            // An EMD file is an HDF5 file.
+            CollectionAssert.AreEqual(new byte[] { 0x89, (byte)'H', (byte)'D', (byte)'F' }, bytes.Take(4));
         }
 
         [Test]
         public void AcquireStemImage_InjectsMetadata()
         {
-            var stemAcquisitionFactory = new StemAcquisitionFactory(scanningDetectorProvider, new AcquireImageTaskFactory(null, null),
-                new PixelatingScanFactory(offlineProvider, cameraProvider), instrument.Scan);
-            var stemSettingsConverter = new StemSettingsConverter(scanningDetectorProvider, new ScanningSegmentNameConverter(), instrument.Scan);
-            var adornedImageFactory = new AdornedImageFactory(offlineProvider, new MetadataFactory(metadataInjector), new AdornedImageOverrider(),
-                new PerformanceLogger(configurationService));
+            var stemAcquisitionFactory = dependencies.GetDependency<IStemAcquisitionFactory>();
+            var stemSettingsConverter = dependencies.GetDependency<IStemSettingsConverter>();
+            var adornedImageFactory = dependencies.GetDependency<IAdornedImageFactory>();
 
             var stemSettings = stemSettingsConverter.ConvertStemSettings(new StemAcquisitionSettings(1e-6, new List<string> { "HAADF" }, null, null, 512, false));
             var task = stemAcquisitionFactory.CreateStemImagesTask(stemSettings);
@@ -160,7 +130,7 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
         [Test]
         public void SetOpticalMode_SwitchesColumnToStemDiffraction()
         {
-            columnModeController.SetOpticalMode(ColumnOperatingMode.Stem);
+            dependencies.GetDependency<IColumnModeController>().SetOpticalMode(ColumnOperatingMode.Stem);
 
             Assert.AreEqual(ColumnOperatingMode.Stem, instrument.Column.Mode.ColumnOperatingMode);
             Assert.AreEqual(ProjectorMode.Diffraction, instrument.Column.Mode.ProjectorMode);
@@ -169,22 +139,13 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
         [Test]
         public void OfflineStemAutoFocus_RefusesTemMode_AndRunsInStemMode()
         {
-            var stemAcquisitionFactory = new StemAcquisitionFactory(scanningDetectorProvider, new AcquireImageTaskFactory(null, null),
-                new PixelatingScanFactory(offlineProvider, cameraProvider), instrument.Scan);
-            var diagnosticDataSettingsFactory = new DiagnosticDataSettingsFactory(configurationService);
-            var autoFunctionsTaskFactory = new AutoFunctionsTaskFactory(
-                new TemAcquisitionFactory(new CameraSettingsFactory(instrument.Acquisition, cameraProvider, new CameraSizeModeProvider()), new AcquireImageTaskFactory(null, null)),
-                stemAcquisitionFactory, diagnosticDataSettingsFactory);
-            var autoFunctionsFactory = new AutoFunctionsFactory(instrument.Column, instrument.Configuration, upc.GetInterface<ICorrectAberrations>(),
-                offlineProvider, autoFunctionsTaskFactory, cameraProvider, scanningDetectorProvider,
-                upc.GetInterface<IImageCorrectorTuning>(), upc.GetInterface<IProbeCorrectorTuning>(),
-                upc.GetInterface<BrimeTor.Upc.Interface.IBeamCentering>(), upc.GetInterface<BrimeTor.Upc.Interface.IApertureCentering>());
+            var autoFunctionsFactory = dependencies.GetDependency<IAutoFunctionsFactory>();
             var settings = new RunStemAutoFocusSettings { ScanningDetector = "HAADF" };
 
             var exception = Assert.Throws<ApplicationServerException>(() => autoFunctionsFactory.CreateStemAutoFocus().Run(settings));
             StringAssert.Contains("System is not in STEM mode or projection is not Diffraction mode", exception.Message);
 
-            columnModeController.SetOpticalMode(ColumnOperatingMode.Stem);
+            dependencies.GetDependency<IColumnModeController>().SetOpticalMode(ColumnOperatingMode.Stem);
             var results = autoFunctionsFactory.CreateStemAutoFocus().Run(settings);
 
             Assert.IsNotNull(results);

@@ -6,11 +6,7 @@ using System.Linq;
 using System.Threading;
 using System.Xml.Linq;
 using BrimeTor.Common.CSharp.ServiceGraph;
-using BrimeTor.Servers.Implementation.Services;
-using BrimeTor.Servers.TemMicroscope.Engines.Licensing;
-using BrimeTor.Servers.TemMicroscope.Engines.Preferences;
 using BrimeTor.Servers.TemMicroscope.Engines.Services;
-using BrimeTor.Servers.TemMicroscope.Engines.Services.DataServices;
 using NUnit.Framework;
 using Rendario.DataServices;
 using Rendario.DataServices.StandIn;
@@ -58,22 +54,11 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Jobs
 			int dsPort = (int)AppDomain.CurrentDomain.GetData("DataServicesPort");
 			var dsHost = Program.Open($"http://127.0.0.1:{dsPort}/DataServices/Service/v1/Service.svc");
 			string preferencesFile = Path.Combine(Path.GetTempPath(), $"ServerConfiguration-{Guid.NewGuid():N}.xml");
-			var preferencesStorage = new XmlPreferencesStorage(preferencesFile, "ServerConfiguration");
-			preferencesStorage.Open();
-			preferencesStorage.WriteInt("Networking.ListeningPort", ServerHostServiceGraphTests.FreeLoopbackPort());
-			preferencesStorage.Close();
 
 			var serviceGraph = new ServiceGraph();
 			try
 			{
-				serviceGraph.Attach<IConfigurationService>(new ConfigurationService(), false);
-				serviceGraph.Attach<IPreferencesService>(new PreferencesService(preferencesStorage), false);
-				serviceGraph.Attach<IInternalLicensingService>(new InternalLicensingService(), false);
-				serviceGraph.Attach<IBProtectedService>(new BProtectedService(), false);
-				serviceGraph.Attach<IMicroscopeService>(new MicroscopeService(), false);
-				serviceGraph.Attach<ILicensingService>(new LicensingService(), false);
-				serviceGraph.Attach<IDataServicesTrackerService>(new DataServicesTrackerService(), false);
-				serviceGraph.Attach<IApiService>(new ApiService(), false);
+				ServerHostServiceGraphTests.AttachServerHostServices(serviceGraph, preferencesFile, ServerHostServiceGraphTests.FreeLoopbackPort());
 				Assert.True(serviceGraph.Connect<IApiService>().IsApiServerRunning);
 				string productId = serviceGraph.Connect<IMicroscopeService>().Omp.Configuration.ProductId;
 

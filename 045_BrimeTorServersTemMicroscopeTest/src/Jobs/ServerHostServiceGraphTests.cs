@@ -31,27 +31,37 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Jobs
             return port;
         }
 
+        /// <summary>
+        /// Attaches the services as App.StartServices does, with the preferences (the API server's listening port)
+        /// written to the given file.
+        /// </summary>
+        internal static void AttachServerHostServices(ServiceGraph serviceGraph, string preferencesFile, int listeningPort)
+        {
+            var preferencesStorage = new XmlPreferencesStorage(preferencesFile, "ServerConfiguration");
+            preferencesStorage.Open();
+            preferencesStorage.WriteInt("Networking.ListeningPort", listeningPort);
+            preferencesStorage.Close();
+
+            serviceGraph.Attach<IConfigurationService>(new ConfigurationService(), false);
+            serviceGraph.Attach<IPreferencesService>(new PreferencesService(preferencesStorage), false);
+            serviceGraph.Attach<IInternalLicensingService>(new InternalLicensingService(), false);
+            serviceGraph.Attach<IBProtectedService>(new BProtectedService(), false);
+            serviceGraph.Attach<IMicroscopeService>(new MicroscopeService(), false);
+            serviceGraph.Attach<ILicensingService>(new LicensingService(), false);
+            serviceGraph.Attach<IDataServicesTrackerService>(new DataServicesTrackerService(), false);
+            serviceGraph.Attach<IApiService>(new ApiService(), false);
+        }
+
         [Test, Timeout(60000)]
         public void ClientCall_WithoutLicence_IsRefused()
         {
             int port = FreeLoopbackPort();
             string preferencesFile = Path.Combine(Path.GetTempPath(), $"ServerConfiguration-{Guid.NewGuid():N}.xml");
-            var preferencesStorage = new XmlPreferencesStorage(preferencesFile, "ServerConfiguration");
-            preferencesStorage.Open();
-            preferencesStorage.WriteInt("Networking.ListeningPort", port);
-            preferencesStorage.Close();
 
             var serviceGraph = new ServiceGraph();
             try
             {
-                serviceGraph.Attach<IConfigurationService>(new ConfigurationService(), false);
-                serviceGraph.Attach<IPreferencesService>(new PreferencesService(preferencesStorage), false);
-                serviceGraph.Attach<IInternalLicensingService>(new InternalLicensingService(), false);
-                serviceGraph.Attach<IBProtectedService>(new BProtectedService(), false);
-                serviceGraph.Attach<IMicroscopeService>(new MicroscopeService(), false);
-                serviceGraph.Attach<ILicensingService>(new LicensingService(), false);
-                serviceGraph.Attach<IDataServicesTrackerService>(new DataServicesTrackerService(), false);
-                serviceGraph.Attach<IApiService>(new ApiService(), false);
+                AttachServerHostServices(serviceGraph, preferencesFile, port);
                 var apiService = serviceGraph.Connect<IApiService>();
                 Assert.True(apiService.IsApiServerRunning, apiService.ApiServerErrorDescription);
                 Assert.AreEqual(port, apiService.ApiServerPort);
