@@ -59,13 +59,26 @@ namespace BrimeTor.Libraries.Spectroscopy.Tests.Scan.DriftCompensation.Task
         [Test]
         public void Run_WhenDriftEnabledWithSeparateArea_Throws()
         {
-            var settings = CreateSimpleSettings(driftCompensationSettings: new DriftCompensationSettings(new RectangleF(0, 0, 1, 1)));
+            var settings = CreateSimpleSettings(driftCompensationSettings: new DriftCompensationSettings(new RectangleF(0, 0, 0.5f, 0.5f)));
             var simpleScanTask = CreateSimpleScanTask(settings);
 
             // Drift compensation with its own area is rejected by the simple scan task, which
             // covers one area only.
             Assert.That(() => simpleScanTask.Run(null, Substitute.For<IDisposableStack>()),
                 Throws.Exception.TypeOf<System.InvalidOperationException>());
+        }
+
+        [Test]
+        public void Run_WhenDriftAreaEqualsScanArea_RunsWithDriftOnTheImage()
+        {
+            // A full-frame drift area on the full-frame scan is the scan area itself.
+            var settings = CreateSimpleSettings(driftCompensationSettings: new DriftCompensationSettings(new RectangleF(0, 0, 1, 1)));
+            var simpleScanTask = CreateSimpleScanTask(settings);
+
+            simpleScanTask.Run(null, Substitute.For<IDisposableStack>());
+
+            scanTaskFactory.Received(1).CreateRasterScanTask(Arg.Any<int>(), Arg.Any<RectangleF?>(), Arg.Any<double>(),
+                Arg.Any<int>(), true, Arg.Any<IDisposableStack>());
         }
 
         [TestCase(true)]

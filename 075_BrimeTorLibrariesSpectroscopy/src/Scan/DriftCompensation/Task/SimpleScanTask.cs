@@ -30,8 +30,9 @@ namespace BrimeTor.Libraries.Spectroscopy.Scan.DriftCompensation.Task
         public void Run(IDriftCompensator driftCompensator, IDisposableStack disposableStack)
         {
             var useDrift = settings.DriftCompensationSettings != null;
-            // A separate drift rectangle cannot be scanned by one task, so it is rejected.
-            if (useDrift && settings.DriftCompensationSettings.RectangleScanArea != null)
+            // A drift rectangle other than the scan area cannot be scanned by one task, so it is
+            // rejected; one equal to the scan area is drift on the image, as a null one is.
+            if (useDrift && settings.DriftCompensationSettings.RectangleScanArea != null && settings.IsDriftAreaDifferent())
             {
                 throw new InvalidOperationException("Separate drift region is not supported.");
             }
