@@ -1,4 +1,5 @@
 using BrimeTor.ServerHost.ViewModels;
+using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -17,6 +18,12 @@ namespace BrimeTor.ServerHost
         /// </summary>
         private void OkButton_Click(object sender, RoutedEventArgs e)
         {
+            Hide();
+        }
+
+        protected override void OnClosing(CancelEventArgs e)
+        {
+            e.Cancel = true;
             Hide();
         }
     }

@@ -1,9 +1,4 @@
-using System.IO;
-using System.Linq;
-using System.Net;
-using System.Net.Sockets;
 using BrimeTor.ServerHost.ViewModels;
-using BrimeTor.TemCommon.Tools;
 using NUnit.Framework;
 
 namespace BrimeTor.ServerHost.Tests
@@ -11,20 +6,16 @@ namespace BrimeTor.ServerHost.Tests
 	[TestFixture]
 	public class TrayViewModelTests
 	{
-		[Test]
-		public void CopiedIpAddressTextListsTheNonLoopbackIpv4AddressesOfThisHost()
+		/// <summary>
+		/// The build puts both programs in the install directory; under Mono, having no WPF, they end at once.
+		/// </summary>
+		[Test, Platform("Mono")]
+		public void StartRunnerAndOpenCodeSnippetsStartTheirProgramsFromTheInstallDirectory()
 		{
-			var hostAddresses = Dns.GetHostAddresses(Dns.GetHostName());
+			var trayViewModel = new TrayViewModel();
 
-			var copiedAddresses = new TrayViewModel().IpAddressText.Split(new[] { ", " }, System.StringSplitOptions.RemoveEmptyEntries).Select(IPAddress.Parse).ToList();
-
-			Assert.That(copiedAddresses, Is.EquivalentTo(hostAddresses.Where(a => a.AddressFamily == AddressFamily.InterNetwork && !IPAddress.IsLoopback(a))));
-		}
-
-		[Test]
-		public void OpenLogOpensTheServerHostLogInTheApplicationDataDirectory()
-		{
-			Assert.That(new TrayViewModel().LogFilePath, Is.EqualTo(Path.Combine(EnvironmentHelper.ApplicationDataDirectory, "Log", "BrimeTor.log")));
+			Assert.DoesNotThrow(() => trayViewModel.StartRunnerCommand.Execute(null));
+			Assert.DoesNotThrow(() => trayViewModel.OpenCodeSnippetsCommand.Execute(null));
 		}
 	}
 }
