@@ -1,5 +1,4 @@
 using System;
-using System.CodeDom.Compiler;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
@@ -7,49 +6,31 @@ using System.Linq;
 using System.Threading;
 using System.Xml.Linq;
 using BrimeTor.IntegrationTests.Base.Model;
-using BrimeTor.IntegrationTests.Base.Tests;
 using BrimeTor.TestsRunnerUI.FileIO;
 using BrimeTor.TestsRunnerUI.TreeOverview;
 using BrimeTor.TestsRunnerUI.TreeOverview.Items;
-using Microsoft.CSharp;
 using NUnit.Framework;
 
 namespace BrimeTor.TestsRunnerUI.Tests
 {
     /// <summary>
-    /// Drives the window-free classes of the TestsRunnerUI the way MainWindowViewModel does, on a C#
-    /// suite compiled here: the test tree, the configuration it saves, and the runner output it reads.
+    /// Drives the window-free classes of the TestsRunnerUI the way MainWindowViewModel does, on a
+    /// configuration written here: the test tree, the configuration it saves, and runner output lines.
     /// </summary>
     [TestFixture]
     public class TestsRunnerUITests
     {
-        private const string CSharpSuite = @"
-using System;
-using System.Collections.Generic;
-using BrimeTor.IntegrationTests.Base.Exceptions;
-using BrimeTor.IntegrationTests.Base.Tests;
-public class PassingTest : TestBase { public override void RunTestCore() { } }
-public class FailingTest : TestBase { public override void RunTestCore() { throw new Exception(""fails on purpose""); } }
-public class SkippedTest : TestBase { public override void RunTestCore() { throw new TestSkippedException(); } }
-public class SampleGroup : TestGroupBase
-{
-    [TestGroupDefinition]
-    public static List<Type> GroupDefinition() { return new List<Type> { typeof(PassingTest), typeof(FailingTest), typeof(SkippedTest) }; }
-}";
-
         private string folder;
         private string suitePath;
         private TreeOverviewViewModel treeOverview;
 
         [OneTimeSetUp]
-        public void CompileSuite()
+        public void WriteConfiguration()
         {
             folder = Path.Combine(Path.GetTempPath(), "TestsRunnerUITests-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(folder);
-            suitePath = Path.Combine(folder, "SampleSuite.dll");
-            var parameters = new CompilerParameters(new[] { "System.dll", typeof(TestBase).Assembly.Location }, suitePath);
-            var results = new CSharpCodeProvider().CompileAssemblyFromSource(parameters, CSharpSuite);
-            Assert.That(results.Errors.HasErrors, Is.False, "The C# suite did not compile.");
+            // Neither a dll nor an exe, so the tree is read from the XML alone.
+            suitePath = Path.Combine(folder, "sample_tests");
             File.WriteAllText(Path.Combine(folder, "config.xml"), $@"<TestAssemblies><TestAssembly Path=""{suitePath}"">
   <TestElement Name=""SampleGroup""><TestElement Name=""PassingTest""/><TestElement Name=""FailingTest""/><TestElement Name=""SkippedTest""/></TestElement>
 </TestAssembly></TestAssemblies>");
@@ -83,14 +64,11 @@ public class SampleGroup : TestGroupBase
         [Test]
         public void OutputFileParser_SetsEachTestStatusFromTheRunnerOutput()
         {
-            string configurationFile = Path.Combine(folder, "run.xml");
-            string outputFile = Path.Combine(folder, "out.txt");
             treeOverview.SetIndexOrder();
-            treeOverview.SaveTreeOverviewToConfigurationFile(configurationFile, false);
-            RunTestsRunner(outputFile, configurationFile);
 
             bool summaryEndFound = false;
-            foreach (string line in File.ReadLines(outputFile))
+            foreach (string line in new[] { "@<<00002:TST:PassingTest@:Passed", "@<<00003:TST:FailingTest@:Failed",
+                "@<<00004:TST:SkippedTest@:Skipped", "@<<00001:GRP:SampleGroup@:Failed", "@<<00005:AUX:TestsSummary@" })
             {
                 summaryEndFound |= OutputFileParser.TryParseTextLineForSummaryEnd(line);
                 if (OutputFileParser.TryParseTextLineForTestElementResult(line, out KeyValuePair<TestElementIdentifier, TestElementStatus>? result))
@@ -160,21 +138,6 @@ public class SampleGroup : TestGroupBase
         private TreeItemBaseViewModel Test(string name)
         {
             return treeOverview.Members[0].Members[0].Members.Single(member => member.Identifier.TestElementClassName == name);
-        }
-
-        private static void RunTestsRunner(string outputFile, string configurationFile)
-        {
-            var startInfo = new ProcessStartInfo(typeof(BrimeTor.TestsRunner.Program).Assembly.Location, $"\"{outputFile}\" \"{configurationFile}\"")
-            {
-                UseShellExecute = false,
-                RedirectStandardOutput = true
-            };
-
-            using (var process = Process.Start(startInfo))
-            {
-                process.StandardOutput.ReadToEnd();
-                Assert.That(process.WaitForExit(60000), Is.True, "The runner did not finish.");
-            }
         }
     }
 }

@@ -94,7 +94,7 @@ namespace BrimeTor.Runner.Services
         {
             // The browse entry opens a file dialog instead of becoming the selection; the actual
             // choice is applied later through this method again.
-            if (value is null) return;
+            if (value is null || value is SeparatorPythonEnvironment) return;
 
             if (value is BrowsePythonEnvironment _)
             {
