@@ -110,11 +110,11 @@ namespace Rendario.Applications.Common.Omp.Offline
             // Diameters in m.
             _apertureMechanisms = new[]
             {
-                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.C1, ApertureFactory.CreateApertures(new[] { 2000e-6 })),
-                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.C2, ApertureFactory.CreateApertures(new[] { 150e-6, 70e-6, 50e-6 })),
-                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.C3, ApertureFactory.CreateApertures(new[] { 1000e-6, 50e-6 })),
-                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.Objective, ApertureFactory.CreateApertures(new[] { 100e-6, 40e-6 })),
-                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.SA, ApertureFactory.CreateApertures(new[] { 200e-6, 40e-6, 10e-6 }))
+                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.C1, ApertureFactory.CreateApertures(new[] { 2000e-6 }, ApertureType.Circular)),
+                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.C2, ApertureFactory.CreateApertures(new[] { 150e-6, 70e-6, 50e-6 }, ApertureType.Circular)),
+                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.C3, ApertureFactory.CreateApertures(new[] { 1000e-6, 50e-6 }, ApertureType.Circular)),
+                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.Objective, ApertureFactory.CreateApertures(new[] { 100e-6, 40e-6 }, ApertureType.Circular)),
+                ApertureFactory.CreateApertureMechanism(ApertureMechanismId.SA, ApertureFactory.CreateApertures(new[] { 200e-6, 40e-6, 10e-6 }, ApertureType.Circular))
             }.ToList();
             foreach (var apertureMechanism in _apertureMechanisms)
                 apertureMechanism.Enable();

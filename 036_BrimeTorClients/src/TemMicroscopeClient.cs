@@ -466,10 +466,10 @@ namespace BrimeTor.Clients
 			deserializer.RegisterStructureConstructor("EdsStreamSettings", () => new EdsStreamSettings());
 			deserializer.RegisterStructureConstructor("RunOptiStemSettings", () => new RunOptiStemSettings());
 			deserializer.RegisterStructureConstructor("RunOptiStemResults", () => new RunOptiStemResults());
-			deserializer.RegisterStructureConstructor("TuneImageCorrectorSettings", () => new TuneImageCorrectorSettings());
-			deserializer.RegisterStructureConstructor("TuneImageCorrectorResults", () => new TuneImageCorrectorResults());
-			deserializer.RegisterStructureConstructor("TuneProbeCorrectorSettings", () => new TuneProbeCorrectorSettings());
-			deserializer.RegisterStructureConstructor("TuneProbeCorrectorResults", () => new TuneProbeCorrectorResults());
+			deserializer.RegisterStructureConstructor("RunImageCorrectorSettings", () => new RunImageCorrectorSettings());
+			deserializer.RegisterStructureConstructor("RunImageCorrectorResults", () => new RunImageCorrectorResults());
+			deserializer.RegisterStructureConstructor("RunProbeCorrectorSettings", () => new RunProbeCorrectorSettings());
+			deserializer.RegisterStructureConstructor("RunProbeCorrectorResults", () => new RunProbeCorrectorResults());
 		
 			// List constructors are keyed by element type; structure and handle element types need
 			// the DataTypeDefinition form carrying the type name, while plain primitives use the

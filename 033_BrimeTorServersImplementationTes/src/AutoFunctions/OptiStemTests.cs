@@ -104,7 +104,7 @@ namespace BrimeTor.Servers.Implementation.Tests.AutoFunctions
         public void Run_ApertureIsDisabled_Throws(ApertureMechanismId id)
         {
             // Changes the state of the same substitute already in the column's aperture list, so
-            // the retracted state shows through ApertureMechanisms as well as the dictionary.
+            // the disabled state shows through ApertureMechanisms as well as the dictionary.
             apertureDictionary[id].State.Returns(ApertureMechanismState.Disabled);
 
             var exception = Assert.Throws<ApplicationServerException>(() => { optiStem.Run(new RunOptiStemSettings()); });
@@ -135,7 +135,7 @@ namespace BrimeTor.Servers.Implementation.Tests.AutoFunctions
             apertureDictionary[id].State.Returns(ApertureMechanismState.Disabled);
 
             // With Method set to B2A2, all five apertures must be enabled, not just C1 and C2, so
-            // retracting C3, Objective or SA also fails here.
+            // disabling C3, Objective or SA also fails here.
             var exception = Assert.Throws<ApplicationServerException>(() => { optiStem.Run(new RunOptiStemSettings { Method = "B2A2" }); });
             Assert.AreEqual(exception?.Message, ApertureB2A2Error);
         }

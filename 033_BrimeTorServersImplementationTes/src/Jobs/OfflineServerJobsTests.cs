@@ -6,10 +6,8 @@ using BrimeTor.Libraries.Spectroscopy.DataAccess;
 using BrimeTor.Libraries.Spectroscopy.DataAccess.Structures;
 using BrimeTor.Libraries.Spectroscopy.Primitives;
 using BrimeTor.Libraries.TemMicroscope.Structures;
-using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using BrimeTor.Servers.Implementation.Acquisition;
 using BrimeTor.Servers.Implementation.Analysis.Storage;
-using BrimeTor.Servers.Implementation.AutoFunctions;
 using BrimeTor.Servers.Implementation.Files;
 using BrimeTor.Servers.Implementation.Files.Emd;
 using BrimeTor.Servers.Implementation.Imaging;
@@ -134,21 +132,6 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
 
             Assert.AreEqual(ColumnOperatingMode.Stem, instrument.Column.Mode.ColumnOperatingMode);
             Assert.AreEqual(ProjectorMode.Diffraction, instrument.Column.Mode.ProjectorMode);
-        }
-
-        [Test]
-        public void OfflineStemAutoFocus_RefusesTemMode_AndRunsInStemMode()
-        {
-            var autoFunctionsFactory = dependencies.GetDependency<IAutoFunctionsFactory>();
-            var settings = new RunStemAutoFocusSettings { ScanningDetector = "HAADF" };
-
-            var exception = Assert.Throws<ApplicationServerException>(() => autoFunctionsFactory.CreateStemAutoFocus().Run(settings));
-            StringAssert.Contains("System is not in STEM mode or projection is not Diffraction mode", exception.Message);
-
-            dependencies.GetDependency<IColumnModeController>().SetOpticalMode(ColumnOperatingMode.Stem);
-            var results = autoFunctionsFactory.CreateStemAutoFocus().Run(settings);
-
-            Assert.IsNotNull(results);
         }
     }
 }

@@ -15,8 +15,8 @@ namespace BrimeTor.Clients._TemMicroscope
     {
         internal Analysis(TemMicroscopeClient applicationClient)
         {
-            // Must match the ObjectId used in the requests below so calls reach this object on the
-            // server.
+            // Must match the ObjectId of the stream request below so its calls reach this object on
+            // the server; a single spectrum is asked of the server's Analysis.Eds object.
             this.Id = "TemMicroscope.Analysis";
             this.applicationClient = applicationClient;
             this.applicationClient.ObjectRegistrar.RegisterObject(this.Id, this);
@@ -24,8 +24,8 @@ namespace BrimeTor.Clients._TemMicroscope
         public AdornedSpectrum AcquireEdsSpectrum(EdsAcquisitionSettings settings)
         {
             CallRequest request = new CallRequest();
-            request.ObjectId = "TemMicroscope.Analysis";
-            request.MethodName = "AcquireEdsSpectrum";
+            request.ObjectId = "TemMicroscope.Analysis.Eds";
+            request.MethodName = "AcquireSpectrum";
             CallParameters parameters = new CallParameters();
             parameters.AddParameter(new DataTypeDefinition(DataType.StructurePrimaryId, "EdsAcquisitionSettings"), settings);
             request.Parameters = parameters;

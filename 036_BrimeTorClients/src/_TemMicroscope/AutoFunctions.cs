@@ -99,7 +99,7 @@ namespace BrimeTor.Clients._TemMicroscope
         /// Calls the server method without a settings structure, relying on the server's own
         /// defaults.
         /// </summary>
-        public TuneImageCorrectorResults RunImageCorrectorAutoTuning()
+        public RunImageCorrectorResults RunImageCorrectorAutoTuning()
         {
             CallRequest request = new CallRequest();
             request.ObjectId = "TemMicroscope.AutoFunctions";
@@ -107,39 +107,39 @@ namespace BrimeTor.Clients._TemMicroscope
             CallParameters parameters = new CallParameters();
             request.Parameters = parameters;
             CallResponse response = this.applicationClient.PerformCall(request);
-            return (TuneImageCorrectorResults)response.Result.Value;
+            return (RunImageCorrectorResults)response.Result.Value;
         }
         /// <summary>
         /// Same method name as the overload without settings, distinguished on the server by the
         /// presence of the settings structure.
         /// </summary>
-        public TuneImageCorrectorResults RunImageCorrectorAutoTuning(TuneImageCorrectorSettings settings)
+        public RunImageCorrectorResults RunImageCorrectorAutoTuning(RunImageCorrectorSettings settings)
         {
             CallRequest request = new CallRequest();
             request.ObjectId = "TemMicroscope.AutoFunctions";
             request.MethodName = "RunImageCorrectorAutoTuning";
             CallParameters parameters = new CallParameters();
-            parameters.AddParameter(new DataTypeDefinition(DataType.StructurePrimaryId, "TuneImageCorrectorSettings"), settings);
+            parameters.AddParameter(new DataTypeDefinition(DataType.StructurePrimaryId, "RunImageCorrectorSettings"), settings);
             request.Parameters = parameters;
             CallResponse response = this.applicationClient.PerformCall(request);
-            return (TuneImageCorrectorResults)response.Result.Value;
+            return (RunImageCorrectorResults)response.Result.Value;
         }
-        public TuneProbeCorrectorResults RunProbeCorrectorAutoTuning(TuneProbeCorrectorSettings settings)
+        public RunProbeCorrectorResults RunProbeCorrectorAutoTuning(RunProbeCorrectorSettings settings)
         {
             CallRequest request = new CallRequest();
             request.ObjectId = "TemMicroscope.AutoFunctions";
             request.MethodName = "RunProbeCorrectorAutoTuning";
             CallParameters parameters = new CallParameters();
-            parameters.AddParameter(new DataTypeDefinition(DataType.StructurePrimaryId, "TuneProbeCorrectorSettings"), settings);
+            parameters.AddParameter(new DataTypeDefinition(DataType.StructurePrimaryId, "RunProbeCorrectorSettings"), settings);
             request.Parameters = parameters;
             CallResponse response = this.applicationClient.PerformCall(request);
-            return (TuneProbeCorrectorResults)response.Result.Value;
+            return (RunProbeCorrectorResults)response.Result.Value;
         }
         /// <summary>
         /// Counterpart to the overload above that takes settings, sending no parameters so the
         /// server's defaults apply.
         /// </summary>
-        public TuneProbeCorrectorResults RunProbeCorrectorAutoTuning()
+        public RunProbeCorrectorResults RunProbeCorrectorAutoTuning()
         {
             CallRequest request = new CallRequest();
             request.ObjectId = "TemMicroscope.AutoFunctions";
@@ -147,7 +147,7 @@ namespace BrimeTor.Clients._TemMicroscope
             CallParameters parameters = new CallParameters();
             request.Parameters = parameters;
             CallResponse response = this.applicationClient.PerformCall(request);
-            return (TuneProbeCorrectorResults)response.Result.Value;
+            return (RunProbeCorrectorResults)response.Result.Value;
         }
     } // class AutoFunctions
 } // namespace BrimeTor.Clients._TemMicroscope

@@ -18,9 +18,9 @@ namespace BrimeTor.Clients._TemMicroscope
         RunAutoComaCorrectionResults RunAutoComaCorrection(RunAutoComaCorrectionSettings settings);
         RunOptiStemResults RunOptiStem();
         RunOptiStemResults RunOptiStem(RunOptiStemSettings settings);
-        TuneImageCorrectorResults RunImageCorrectorAutoTuning();
-        TuneImageCorrectorResults RunImageCorrectorAutoTuning(TuneImageCorrectorSettings settings);
-        TuneProbeCorrectorResults RunProbeCorrectorAutoTuning(TuneProbeCorrectorSettings settings);
-        TuneProbeCorrectorResults RunProbeCorrectorAutoTuning();
+        RunImageCorrectorResults RunImageCorrectorAutoTuning();
+        RunImageCorrectorResults RunImageCorrectorAutoTuning(RunImageCorrectorSettings settings);
+        RunProbeCorrectorResults RunProbeCorrectorAutoTuning(RunProbeCorrectorSettings settings);
+        RunProbeCorrectorResults RunProbeCorrectorAutoTuning();
     }
 }

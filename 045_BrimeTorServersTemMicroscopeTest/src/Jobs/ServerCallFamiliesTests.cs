@@ -90,6 +90,9 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Jobs
             {
                 var stemImage = client.Acquisition.AcquireStemImage("HAADF", 512, 1e-6);
                 Assert.AreEqual(512, stemImage.Width);
+                var region = new Region("Pixels", new Rectangle(128, 64, 256, 128));
+                var regionImage = client.Acquisition.AcquireStemImagesAdvanced(new StemAcquisitionSettings(1e-6, new List<string> { "HAADF" }, null, region, 512, false)).Single();
+                Assert.AreEqual((256, 128), (regionImage.Width, regionImage.Height));
             }
             finally
             {
@@ -110,20 +113,45 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Jobs
         public void AutoFunctions_OfflineStemAutoFocus_RefusesOutsideStemDiffractionAndRunsInIt()
         {
             var settings = new RunStemAutoFocusSettings("HAADF", 512, 1e-6, null, null, null);
-            Assert.Throws<ApplicationServerException>(() => client.AutoFunctions.RunStemAutoFocus(settings));
+            var exception = Assert.Throws<ApplicationServerException>(() => client.AutoFunctions.RunStemAutoFocus(settings));
+            StringAssert.Contains("System is not in STEM mode or projection is not Diffraction mode", exception.Message);
 
             client.Optics.OpticalMode = "Stem";
             client.Optics.ProjectorMode = "Diffraction";
             try
             {
                 var results = client.AutoFunctions.RunStemAutoFocus(settings);
-                Assert.NotNull(results);
+                // The offline focus task measures no astigmatism and no defocus.
+                Assert.AreEqual((0.0, 0.0), (results.Astigmatism, results.Defocus));
             }
             finally
             {
                 client.Optics.ProjectorMode = "Imaging";
                 client.Optics.OpticalMode = "Tem";
             }
+        }
+
+        [Test, Timeout(30000)]
+        public void AutoFunctions_CorrectorAutoTunings_ReachTheOfflineCorrectors()
+        {
+            Assert.AreEqual("Good", client.AutoFunctions.RunImageCorrectorAutoTuning().Quality);
+            var exception = Assert.Throws<ApplicationServerException>(() => client.AutoFunctions.RunImageCorrectorAutoTuning(new RunImageCorrectorSettings(null, "Sideways")));
+            Assert.AreEqual("Phase sign 'Sideways' is not supported.", exception.OriginalErrorDescription);
+            Assert.AreEqual("Good", client.AutoFunctions.RunProbeCorrectorAutoTuning().Quality);
+            Assert.AreEqual("Good", client.AutoFunctions.RunProbeCorrectorAutoTuning(new RunProbeCorrectorSettings(1e-2, null)).Quality);
+        }
+
+        [Test, Timeout(30000)]
+        public void Optics_C2Apertures_AreListedInsertedAndRetracted()
+        {
+            var c2 = client.Optics.ApertureMechanisms.C2;
+            CollectionAssert.AreEqual(new[] { "Circular", "Circular", "Circular" }, c2.Apertures.Select(aperture => aperture.Type));
+            Assert.AreEqual("Retracted", c2.InsertionState);
+            c2.Insert();
+            Assert.AreEqual("Inserted", c2.InsertionState);
+            Assert.AreEqual(c2.Apertures[0].Name, c2.Aperture.Name);
+            c2.Retract();
+            Assert.AreEqual("Retracted", c2.InsertionState);
         }
 
         [Test, Timeout(30000)]
@@ -160,16 +188,14 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Jobs
         }
 
         /// <summary>
-        /// The 036 client has no proxy of the newer Analysis.Eds server object, so the calls are made
-        /// through its call engine. Offline, a single spectrum is acquired; a spectrum image is
-        /// refused by 044's task factory, as the code sets out.
+        /// Offline, a single spectrum is acquired; a spectrum image, which the 036 client has no proxy
+        /// of (it is called through its call engine), is refused by 044's task factory.
         /// </summary>
         [Test, Timeout(60000)]
         public void Analysis_EdsSpectrumAcquiredAndSpectrumImageRefusedOffline()
         {
             var edsDetector = client.Detectors.EdsDetectors.First();
-            var spectrum = (AdornedSpectrum)Call("TemMicroscope.Analysis.Eds", "AcquireSpectrum",
-                (new DataTypeDefinition(DataType.StructurePrimaryId, "EdsAcquisitionSettings"), new EdsAcquisitionSettings(edsDetector, 10, 1e-6, 0.1, "LiveTime", null)));
+            var spectrum = client.Analysis.AcquireEdsSpectrum(new EdsAcquisitionSettings(edsDetector, 10, 1e-6, 0.1, "LiveTime", null));
             Assert.True(spectrum.HasEncoding() && spectrum.HasMetadata());
 
             var spectrumImageSettings = new EdsSpectrumImageSettings(edsDetector, 10, 1e-6, 1e-6, 1, 512, null, new List<string> { "HAADF" }, null, null, null, null, null);

@@ -71,7 +71,7 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
             fakeBProtectedService.RetrieveLicense("XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX-XXXXX", false).Returns(new License(true, LicenseType.Offline, null,
                 LicenseInvalidityReason.None, ""));
             // An Offline license outside offline mode is expected to become invalid with reason
-            // Disallowed, not merely be dropped.
+            // OfflineModeMismatch, not merely be dropped.
             fakeMicroscopeService.InOfflineMode.Returns(false);
 
             licensingService.ResolveLicenses();
@@ -80,8 +80,8 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         }
 
         /// <summary>
-        /// Standard and Professional licenses are rejected in offline mode even when retrieved as
-        /// valid.
+        /// TEM Academic and TEM Commercial licenses are rejected in offline mode even when
+        /// retrieved as valid.
         /// </summary>
         [TestCase(LicenseType.TemAcademic)]
         [TestCase(LicenseType.TemCommercial)]

@@ -43,8 +43,8 @@ namespace BrimeTor.Servers.TemMicroscope.Tests.Licensing
         }
 
         /// <summary>
-        /// The Offline case also needs offline mode on, otherwise it would fail as Disallowed
-        /// rather than test the expiry date.
+        /// The Offline case also needs offline mode on, otherwise it would fail as
+        /// OfflineModeMismatch rather than test the expiry date.
         /// </summary>
         [TestCase(LicenseType.TemAcademic)]
         [TestCase(LicenseType.TemCommercial)]

@@ -174,6 +174,18 @@ namespace Rendario.Applications.Common.Tasks
 		}
 
 		/// <summary>
+		/// A size x size STEM frame, cut to the area to scan (relative) when one is given.
+		/// </summary>
+		protected RawImage AcquireStemImage(ScanningDetector detector, int size, IRasterScanParams rasterScanParams)
+		{
+			var image = Instrument.Acquisition.AcquireStemImage(detector, new Size(size, size), rasterScanParams.DwellTime);
+			if (rasterScanParams.AreaToScan == null)
+				return image;
+			using (image)
+				return Algorithms.ImageProcessing.CutSelectedArea(image, rasterScanParams.AreaToScan.Value);
+		}
+
+		/// <summary>
 		/// Edge of a square STEM image: the given size, or the largest scan resolution divided by
 		/// the binning.
 		/// </summary>
@@ -237,7 +249,7 @@ namespace Rendario.Applications.Common.Tasks
 	}
 
 	/// <summary>
-	/// Scans one square STEM image with one scanning detector.
+	/// Scans one STEM image, square or of the area to scan, with one scanning detector.
 	/// </summary>
 	public class AcquireStemImageTask : AcquisitionTaskBase, IAcquireStemImageTask
 	{
@@ -256,7 +268,7 @@ namespace Rendario.Applications.Common.Tasks
 			var detector = ScanningDetector ?? throw new InvalidOperationException("Scanning detector is not set.");
 			var scanParams = RasterScanParams ?? throw new InvalidOperationException("Raster scan parameters are not set.");
 			int size = GetStemImageSize(scanParams);
-			Image = CreateImage(Instrument.Acquisition.AcquireStemImage(detector, new Size(size, size), scanParams.DwellTime), detector.Name);
+			Image = CreateImage(AcquireStemImage(detector, size, scanParams), detector.Name);
 		}
 	}
 
@@ -292,12 +304,12 @@ namespace Rendario.Applications.Common.Tasks
 					foreach (var segment in segments)
 					{
 						var key = detector.Name + "." + segment;
-						images[key] = CreateImage(Instrument.Acquisition.AcquireStemImage(detector, new Size(size, size), scanParams.DwellTime), detector.Name);
+						images[key] = CreateImage(AcquireStemImage(detector, size, scanParams), detector.Name);
 					}
 				}
 				else
 				{
-					images[detector.Name] = CreateImage(Instrument.Acquisition.AcquireStemImage(detector, new Size(size, size), scanParams.DwellTime), detector.Name);
+					images[detector.Name] = CreateImage(AcquireStemImage(detector, size, scanParams), detector.Name);
 				}
 			}
 			foreach (var pixelatingDetector in PixelatingDetectors ?? Enumerable.Empty<IPixelatingDetector>())

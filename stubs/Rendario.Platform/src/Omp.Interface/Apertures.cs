@@ -40,7 +40,7 @@ namespace Rendario.Applications.Common.Omp.Interface
 		Disabled = 0,
 		Retracted = 1,
 		Centering = 2,
-		Removed = 3,
+		Removed = Retracted,
 		Inserted = 4,
 		Operative = Inserted,
 		Inserting = 5,
