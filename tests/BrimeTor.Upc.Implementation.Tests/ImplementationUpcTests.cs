@@ -5,7 +5,11 @@ using BrimeTor.TemCommon.Primitives;
 using BrimeTor.Upc.Interface;
 using BrimeTor.Upc.Interface.Enumerations;
 using BrimeTor.Upc.Interface.Structures;
+using IomBeamMaskRCW;
+using IomCoreRCW;
+using NSubstitute;
 using NUnit.Framework;
+using Rendario.Common.gen.Metadata;
 
 namespace BrimeTor.Upc.Implementation.Tests
 {
@@ -92,19 +96,58 @@ namespace BrimeTor.Upc.Implementation.Tests
 			Assert.Throws<InvalidOperationException>(() => parameters.WriteParameter(element, parameter, "half"));
 		}
 
+		/// <summary>
+		/// A connection to a substitute instrument, on which the calls of a part can be checked: the
+		/// stand-in instrument is one per process, and shows neither a disable nor a second removal.
+		/// </summary>
+		internal static Instrument4Connection Connect(object instrument)
+		{
+			var connection = Substitute.For<Instrument4Connection>();
+			connection.Instrument.Returns(instrument);
+			return connection;
+		}
+
+		internal static Instrument4Connection WithBeamMask(IBeamMask mask)
+		{
+			var column = Substitute.For<IColumn3_1>();
+			column.BeamMask.Returns(mask);
+			var instrument = Substitute.For<IInstrument4>();
+			instrument.Column.Returns(column);
+			return Connect(instrument);
+		}
+
+		internal static void CycledThenRemoved(IBeamMask mask) => Received.InOrder(() =>
+		{
+			mask.StartDisable();
+			mask.WaitForDisable();
+			mask.StartEnable();
+			mask.WaitForEnable();
+			mask.StartRemove();
+			mask.WaitForRemove();
+		});
+
 		[Test]
 		public void Apertures_RetractBeamMask_CyclesTheMaskThenRemovesIt()
 		{
-			var apertures = upc.GetInterface<IApertures>();
+			var mask = Substitute.For<IBeamMask>();
 
-			Assert.IsTrue(apertures.IsBeamMaskAvailable);
-			Assert.DoesNotThrow(() => apertures.RetractBeamMask());
+			new Apertures(WithBeamMask(mask)).RetractBeamMask();
+
+			CycledThenRemoved(mask);
 		}
 
 		[Test]
-		public void SystemState_IsMetadata()
+		public void SystemState_IsTheAcquisitionsMetadataAndAnythingElseIsRefused()
 		{
-			Assert.IsNotNull(upc.GetInterface<ISystemState>().GetSystemState());
+			var metadata = Substitute.For<IMetadata>();
+			var acquisition = Substitute.For<Iom4AcquisitionRCW.ISystemState>();
+			acquisition.SystemState.Returns(metadata, "no metadata");
+			var instrument = Substitute.For<IInstrument4_4>();
+			instrument.Acquisition.Returns(acquisition);
+			var state = new SystemState(Connect(instrument));
+
+			Assert.AreSame(metadata, state.GetSystemState());
+			Assert.Throws<InvalidOperationException>(() => state.GetSystemState());
 		}
 
 		[Test]
@@ -160,16 +203,19 @@ namespace BrimeTor.Upc.Implementation.Tests
 		}
 
 		[Test]
-		public void CorrectorTuning_RunsOnTheServiceAndReturnsItsResult()
+		public void CorrectorTuning_RunsOnTheServiceAndReturnsItsResultOrItsRefusal()
 		{
 			var probe = upc.GetInterface<IProbeCorrectorTuning>();
-			var image = upc.GetInterface<IImageCorrectorTuning>();
 
 			ProbeCorrectorTuningResult result = probe.TuneProbeCorrector(new ProbeCorrectorParameters { ProbeSemiApertureAngle = 0.02 });
 
 			Assert.IsTrue(probe.Available);
-			Assert.AreEqual(1e-10, result.ProbeOptimumD50, 1e-20);
-			Assert.AreEqual(ResultQuality.Good, image.TuneImageCorrector(new ImageCorrectorParameters { TargetPhaseSign = ImageCorrectorPhaseSign.Negative }));
+			Assert.AreEqual(ResultQuality.Good, result.Quality);
+			// A probe carrying current is larger than the optimum: each D50 of the answer in its place.
+			Assert.Greater(result.ProbeTotalD50, result.ProbeOptimumD50);
+			// The caller's angle reaches the corrector, whose refusal comes back as InvalidOperationException.
+			Assert.Throws<InvalidOperationException>(() => probe.TuneProbeCorrector(new ProbeCorrectorParameters { ProbeSemiApertureAngle = 0 }));
+			Assert.AreEqual(ResultQuality.Good, upc.GetInterface<IImageCorrectorTuning>().TuneImageCorrector(new ImageCorrectorParameters { TargetPhaseSign = ImageCorrectorPhaseSign.Negative }));
 		}
 
 		[Test]

@@ -2,6 +2,8 @@ using System;
 using BrimeTor.Upc.Interfaces;
 using BrimeTor.Upc.Interfaces.Enumerations;
 using BrimeTor.Upc.Interfaces.Structures;
+using IomBeamMaskRCW;
+using NSubstitute;
 using NUnit.Framework;
 
 namespace BrimeTor.Upc.Implementation.Tests
@@ -57,8 +59,11 @@ namespace BrimeTor.Upc.Implementation.Tests
 		[Test]
 		public void Apertures_RetractBeamMask_CyclesTheMaskThenRemovesIt()
 		{
-			Assert.IsTrue(upc.Apertures.IsBeamMaskAvailable);
-			Assert.DoesNotThrow(() => upc.Apertures.RetractBeamMask());
+			var mask = Substitute.For<IBeamMask>();
+
+			new Upc.Apertures(ImplementationUpcTests.WithBeamMask(mask)).RetractBeamMask();
+
+			ImplementationUpcTests.CycledThenRemoved(mask);
 		}
 
 		[Test]
