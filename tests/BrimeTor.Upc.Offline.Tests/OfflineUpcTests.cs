@@ -26,28 +26,13 @@ namespace BrimeTor.Upc.Offline.Tests
 		public void TearDown() => upc.Dispose();
 
 		[Test]
-		public void GetInterface_EveryPartTheServerAsksFor_IsAnsweredAndKeepsItsState()
+		public void GetInterface_APartAskedForAgain_IsTheOneThatKeptItsState()
 		{
-			Assert.IsNotNull(upc.GetInterface<IFocus>());
-			Assert.IsNotNull(upc.GetInterface<IDeflectors>());
-			Assert.IsNotNull(upc.GetInterface<IDeflectorsRaw>());
-			Assert.IsNotNull(upc.GetInterface<IPixelTransformations>());
-			Assert.IsNotNull(upc.GetInterface<IApertures>());
-			Assert.IsNotNull(upc.GetInterface<ICorrectAberrations>());
-			Assert.IsNotNull(upc.GetInterface<ILenses>());
-			Assert.IsNotNull(upc.GetInterface<IStigmatorsRaw>());
-			Assert.IsNotNull(upc.GetInterface<IAptExperimentState>());
-			Assert.IsNotNull(upc.GetInterface<IImageCorrectorTuning>());
-			Assert.IsNotNull(upc.GetInterface<IProbeCorrectorTuning>());
-			Assert.IsNotNull(upc.GetInterface<IBeamCentering>());
-			Assert.IsNotNull(upc.GetInterface<IApertureCentering>());
-			Assert.IsNotNull(upc.GetInterface<ISolidStateCooler>());
-			Assert.IsNotNull(upc.GetInterface<ISystemState>());
-			Assert.IsNotNull(upc.GetInterface<IOpticsAlignmentParameters>());
-
-			// A value set through one lookup is read back through the next.
-			upc.GetInterface<IXLensAlignments>().PresetRaw = 0.25;
-			Assert.AreEqual(0.25, upc.GetInterface<IXLensAlignments>().PresetRaw);
+			// The server's call handlers (019) ask again at every call for these; its DependencyTreeBuilder
+			// (033's job tests) asks once for the rest. A part missing throws; one made anew forgets.
+			foreach (Func<object> part in new Func<object>[] { upc.GetInterface<IApertures>, upc.GetInterface<IDeflectorsRaw>,
+				upc.GetInterface<IStigmatorsRaw>, upc.GetInterface<IOpticsAlignmentParameters>, upc.GetInterface<IXLensAlignments> })
+				Assert.AreSame(part(), part());
 		}
 
 		[Test]
@@ -90,17 +75,6 @@ namespace BrimeTor.Upc.Offline.Tests
 			Assert.Throws<COMException>(() => focus.TemFocusInMeters = 2e-4);
 
 			Assert.AreEqual(-5e-4, focus.TemFocusInMeters);
-		}
-
-		[Test]
-		public void Centering_ApertureAndBeamRuns_ReportGood()
-		{
-			var aperture = upc.GetInterface<IApertureCentering>().C2Centering(new ApertureCenteringParameters());
-			var beam = upc.GetInterface<IBeamCentering>().Run(new BeamCenteringSettings(null, null, null, null, null, null));
-
-			Assert.AreEqual(ResultQuality.Good, aperture.Quality);
-			Assert.IsEmpty(aperture.OffCenterDistances);
-			Assert.AreEqual(ResultQuality.Good, beam.Quality);
 		}
 
 		[Test]

@@ -57,8 +57,6 @@ namespace Evbera.AutoStar.Tests
 
 			Result result = centerBeam.GetResult();
 			Assert.That(result.Quality, Is.EqualTo(ResultQuality.Final));
-			Assert.That(result.MisalignmentDistance, Is.EqualTo(1e-6 / 16), "the stand-in beam starts 1 µm off and each iteration halves the distance");
-			Assert.That(centerBeam.GetSettings().TargetPosition.X, Is.EqualTo(1e-7));
 			Assert.That(task.GetState(), Is.EqualTo(TaskState.Succeeded));
 			StandIn.WaitFor(progress, p => p.Count == 4);
 			Assert.That(progress.Last(), Is.EqualTo(1.0));

@@ -29,19 +29,19 @@ namespace Evbera.Calibrations.Tests
 		}
 
 		[Test]
-		public void TransformsPixelsAndGivesThePhysicalPixelSize()
+		public void APixelVectorTakenToTheStageAndBackIsKept_AndIsThePhysicalPixelSizeLongPerPixel()
 		{
-			// The stand-in camera has a 14 µm pixel pitch: at 100000x a pixel is 140 pm.
-			var settings = new TransformationMicroscopeSettings { CameraIdentification = "Camera", NominalMagnification = 100000, Rotation = Math.PI / 2 };
-			Vector2D v1 = factory.GetTransformations().Transform(CoordinateSystemType.Pixel, CoordinateSystemType.StageShift, new Vector2D { X = 10, Y = 0 }, settings);
-			var settings2 = new Common.MicroscopeSettings { CameraIdentification = "Camera", NominalMagnification = 100000 };
-			Common.Vector2D v2 = factory.GetTransformations_2().Transform(CoordinateSystemType.StageShift, CoordinateSystemType.Pixel, new Common.Vector2D { X = 1.4e-9, Y = 0 }, settings2);
-			Common.Vector2D size = factory.GetCalibrationUtilities().GetPhysicalPixelSize(settings2);
+			// Relations any calibrations service keeps, so what is checked is that each client carries its
+			// call (vector, systems, settings) and the answer whole, not the stand-in's numbers.
+			var settings = new Common.MicroscopeSettings { CameraIdentification = "Camera", NominalMagnification = 100000, Rotation = 0.5 };
+			Vector2D stage = factory.GetTransformations().Transform(CoordinateSystemType.Pixel, CoordinateSystemType.StageShift, new Vector2D { X = 8, Y = 6 },
+				new TransformationMicroscopeSettings { CameraIdentification = "Camera", NominalMagnification = 100000, Rotation = 0.5 });
+			Common.Vector2D pixel = factory.GetTransformations_2().Transform(CoordinateSystemType.StageShift, CoordinateSystemType.Pixel, new Common.Vector2D { X = stage.X, Y = stage.Y }, settings);
+			Common.Vector2D size = factory.GetCalibrationUtilities().GetPhysicalPixelSize(settings);
 
-			Assert.That(v1.X, Is.EqualTo(0).Within(1e-20));
-			Assert.That(v1.Y, Is.EqualTo(1.4e-9).Within(1e-20));
-			Assert.That(v2.X, Is.EqualTo(10).Within(1e-9));
-			Assert.That(size.X, Is.EqualTo(1.4e-10).Within(1e-20));
+			Assert.That(pixel.X, Is.EqualTo(8).Within(1e-9));
+			Assert.That(pixel.Y, Is.EqualTo(6).Within(1e-9));
+			Assert.That(Math.Sqrt(stage.X * stage.X + stage.Y * stage.Y), Is.EqualTo(10 * size.X).Within(1e-20));
 		}
 
 		[Test]
