@@ -8,6 +8,7 @@ using BrimeTor.Libraries.Spectroscopy.Primitives;
 using BrimeTor.Libraries.TemMicroscope.Structures;
 using BrimeTor.Servers.Implementation.Acquisition;
 using BrimeTor.Servers.Implementation.Analysis.Storage;
+using BrimeTor.Servers.Implementation.AutoFunctions;
 using BrimeTor.Servers.Implementation.Files;
 using BrimeTor.Servers.Implementation.Files.Emd;
 using BrimeTor.Servers.Implementation.Imaging;
@@ -132,6 +133,15 @@ namespace BrimeTor.Servers.Implementation.Tests.Jobs
 
             Assert.AreEqual(ColumnOperatingMode.Stem, instrument.Column.Mode.ColumnOperatingMode);
             Assert.AreEqual(ProjectorMode.Diffraction, instrument.Column.Mode.ProjectorMode);
+        }
+
+        [Test]
+        public void OfflineBeamAndC2ApertureCentering_ReportGood()
+        {
+            var autoFunctionsFactory = dependencies.GetDependency<IAutoFunctionsFactory>();
+
+            Assert.AreEqual("Good", autoFunctionsFactory.CreateBeamCentering().Run(null).Quality);
+            Assert.AreEqual("Good", autoFunctionsFactory.CreateApertureCentering().Run(new RunApertureCenteringSettings { ApertureMechanismType = "C2" }).Quality);
         }
     }
 }
