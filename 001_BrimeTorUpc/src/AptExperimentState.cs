@@ -30,10 +30,24 @@ namespace BrimeTor.Upc
             this.logger = logger ?? throw new ArgumentNullException(nameof(logger));
         }
 
+        private static readonly object channelLock = new object();
+
+        private static IChannel channel;
+
         /// <summary>
-        /// Every access opens and connects a new channel; nothing here caches or closes it.
+        /// The first access opens and connects a channel, which later accesses reuse while it stays
+        /// connected.
         /// </summary>
-        private static IChannel Channel => ChannelFactory.CreateAndConnectChannel(Host);
+        private static IChannel Channel
+        {
+            get
+            {
+                lock (channelLock)
+                {
+                    return channel != null && channel.IsConnected ? channel : (channel = ChannelFactory.CreateAndConnectChannel(Host));
+                }
+            }
+        }
 
         /// <summary>
         /// Checks service discovery first so an absent service gives a clear error instead of a
@@ -66,7 +80,7 @@ namespace BrimeTor.Upc
             get { return StateControl.GetActiveMode().ToUpcAptExperimentState(); }
             // Success returns normally and ActionFailed means the switch was attempted and failed.
             // Any other result is reported as a disallowed transition, and building that message
-            // reads Value, which opens one more connection to the service.
+            // reads Value, which makes one more call to the service.
             set
             {
                 var result = StateControl.SwitchMode(value.ToTamsMode());
