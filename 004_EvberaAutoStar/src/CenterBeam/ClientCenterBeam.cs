@@ -60,6 +60,7 @@ namespace Evbera.AutoStar.CenterBeam
 		void SR.IClientObject.Destroy()
 		{
 			genericClient.DestroyObject(localReference);
+			System.GC.SuppressFinalize(this);
 		}
 		// > SetSettings
 		public void SetSettings(Settings settings)
