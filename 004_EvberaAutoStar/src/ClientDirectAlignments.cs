@@ -108,12 +108,13 @@ namespace Evbera.AutoStar
         public ObjectReference LocalReference => localReference;
 
         /// <summary>
-        /// Releases this proxy's reference through the generic client. An explicit call followed
-        /// later by the finalizer would ask the client to destroy the same reference twice.
+        /// Releases this proxy's reference through the generic client. An explicit call also
+        /// keeps the finalizer from running, so the reference is destroyed only once.
         /// </summary>
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         /// <summary>
