@@ -60,6 +60,7 @@ namespace Evbera.AutoStar.ParallelIllumination {
     /// </summary>
     void IClientObject.Destroy() {
       genericClient.DestroyObject(localReference);
+      System.GC.SuppressFinalize(this);
     }
 
     /// <summary>
