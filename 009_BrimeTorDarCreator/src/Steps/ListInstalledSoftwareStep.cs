@@ -41,8 +41,8 @@ namespace BrimeTor.DarCreator.Steps
 			List<string> installedApps = new List<string>();
 			string uninstallRootKey = "SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Uninstall";
 			// A 32-bit process on 64-bit Windows is redirected to the 32-bit view, so the plain
-			// key path means the 32-bit node there and the Wow6432Node path is labelled as the
-			// other view.
+			// key path means the 32-bit node there and the 64-bit view is opened explicitly
+			// for the other view.
 			if (Environment.Is64BitOperatingSystem)
 			{
 				if (Environment.Is64BitProcess)
@@ -59,7 +59,7 @@ namespace BrimeTor.DarCreator.Steps
 					installedApps.AddRange(this.GetInstalledAppsFromRegistry(uninstallRootKey, false));
 
 					// Look in 64-bit node
-					installedApps.AddRange(this.GetInstalledAppsFromRegistry(uninstallRootKey.Replace("SOFTWARE", "SOFTWARE\\Wow6432Node"), true));
+					installedApps.AddRange(this.GetInstalledAppsFromRegistry(uninstallRootKey, true));
 				}
 			}
 			else
@@ -95,7 +95,8 @@ namespace BrimeTor.DarCreator.Steps
 			// than stopping the step.
 			try
 			{
-				using (RegistryKey key = Registry.LocalMachine.OpenSubKey(registryKey))
+				using (RegistryKey baseKey = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, is64Bit ? RegistryView.Registry64 : RegistryView.Default))
+				using (RegistryKey key = baseKey.OpenSubKey(registryKey))
 				{
 					string[] keyNames = key.GetSubKeyNames();
 					foreach (string keyName in keyNames)
