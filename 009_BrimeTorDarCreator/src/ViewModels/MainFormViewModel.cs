@@ -108,10 +108,15 @@ namespace BrimeTor.DarCreator.ViewModels
 
         private void BackgroundWorker_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs runWorkerCompletedEventArgs)
         {
-            // The zip's existence is the only success signal used here.
-            if (!File.Exists(pathZipFile))
+            // A worker error or a missing zip means the run failed.
+            if (runWorkerCompletedEventArgs.Error != null || !File.Exists(pathZipFile))
             {
                 view.UpdateState(State.Ready);
+                if (exitWhenCompleted)
+                {
+                    view.Close();
+                    return;
+                }
                 MessageBox.Show("An error occurred when creating the report.", Program.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 return;
             }
