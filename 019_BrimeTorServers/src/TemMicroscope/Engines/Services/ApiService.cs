@@ -105,7 +105,7 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services
         /// </summary>
         public int NumberOfActiveClients => apiServer.Endpoint.NumberOfActiveClients;
 
-        private readonly ManualResetEvent sessionEndedEvent = new ManualResetEvent(false);
+        private ManualResetEvent sessionEndedEvent = new ManualResetEvent(false);
 
         /// <summary>
         /// See <see cref="IService.ConnectServices"/>
@@ -231,7 +231,7 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services
         /// </summary>
         private void Endpoint_ClientSessionStopped(object sender, EventArgs e)
         {
-            sessionEndedEvent.Set();
+            Interlocked.Exchange(ref sessionEndedEvent, new ManualResetEvent(false)).Set();
             NumberOfExecutedScripts++;
         }
 
@@ -306,9 +306,8 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services
             var waitStart = DateTime.Now;
             for (;;)
             {
-                // Reset before each wait so a set left over from an earlier session end does not
-                // make WaitAny return straight away.
-                sessionEndedEvent.Reset();
+                // Each session end sets and replaces the shared event, so a set left over from an
+                // earlier session end does not make WaitAny return straight away.
                 var result = WaitHandle.WaitAny(eventsToWait, timeout);
 
                 // if the reason we got out of WaitAny is correct one, remove that from the overall timeout
@@ -317,6 +316,7 @@ namespace BrimeTor.Servers.TemMicroscope.Engines.Services
                     case 0: // the waited for event occurred
                         return true;
                     case 1: // session ended event occurred
+                        eventsToWait[1] = Volatile.Read(ref sessionEndedEvent);
                         if (!IsSessionAlive(sessionId))
                         {
                             // the session we are waiting for has ended, there is no sense in waiting
