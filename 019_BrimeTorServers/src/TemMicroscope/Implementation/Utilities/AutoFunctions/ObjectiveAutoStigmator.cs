@@ -38,7 +38,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
         {
             // Stigmation is only allowed in TEM mode. The mode is checked before any AutoStar task
             // is created.
-            if (ompColumn.Mode.ColumnOperatingMode != ColumnOperatingMode.TemMode)
+            if (ompColumn.Mode.ColumnOperatingMode != ColumnOperatingMode.Tem)
             {
                 throw new ApplicationServerException("Invalid precondition(s): column operating mode is not TEM.");
             }
