@@ -137,10 +137,13 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
 
             defaultSettings.Method = settings.Method ?? Defaults.OptiStemDefaults.Method;
             defaultSettings.DwellTime = settings.DwellTime ?? Defaults.OptiStemDefaults.DwellTime;
-            // Both cutoffs are filled from the same default, so after this step both always have
-            // values; the unit choice is made later in PrepareUpcParameters.
+            // Both cutoffs fall back to the same default, but the spatial frequency stays empty when
+            // the user gave a pixel cutoff; the unit choice is made later in PrepareUpcParameters.
             defaultSettings.CutoffInPixels = settings.CutoffInPixels ?? Defaults.OptiStemDefaults.CutoffRelativeFrequency;
-            defaultSettings.CutoffSpatialFrequency = settings.CutoffSpatialFrequency ?? Defaults.OptiStemDefaults.CutoffRelativeFrequency;
+            if (!settings.CutoffInPixels.HasValue)
+            {
+                defaultSettings.CutoffSpatialFrequency = settings.CutoffSpatialFrequency ?? Defaults.OptiStemDefaults.CutoffRelativeFrequency;
+            }
 
             return defaultSettings;
         }
@@ -151,7 +154,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.AutoFunctions
             {
                 EnableA1 = EnumConverter.FromOptiStemMethod(settings.Method),
                 DwellTime = (double)settings.DwellTime,
-                CutoffFrequencyInMeters = 1.0 / (double)settings.CutoffSpatialFrequency,
+                CutoffFrequencyInMeters = 1.0 / (double)(settings.CutoffSpatialFrequency ?? Defaults.OptiStemDefaults.CutoffRelativeFrequency),
                 CutoffFrequencyInPixels = (int)settings.CutoffInPixels,
                 SpecifyCutoffFrequencyInPixels = !settings.CutoffSpatialFrequency.HasValue,
             };
