@@ -100,8 +100,11 @@ namespace BrimeTor.Servers.TemMicroscope
             {
                 // Getters throw instead of returning null: a missing instance is created on demand
                 // and a failure is raised to the caller.
-                InitializeMicroscopeApis(true);
-                return omp;
+                lock (temServerSynchronizeLock)
+                {
+                    InitializeMicroscopeApis(true);
+                    return omp;
+                }
             }
         }
 
@@ -112,8 +115,11 @@ namespace BrimeTor.Servers.TemMicroscope
         {
             get
             {
-                InitializeMicroscopeApis(true);
-                return upc;
+                lock (temServerSynchronizeLock)
+                {
+                    InitializeMicroscopeApis(true);
+                    return upc;
+                }
             }
         }
 
@@ -138,7 +144,10 @@ namespace BrimeTor.Servers.TemMicroscope
 
         public void Stop()
         {
-            DestroyApiHandlers();
+            lock (temServerSynchronizeLock)
+            {
+                DestroyApiHandlers();
+            }
         }
 
         #endregion
