@@ -49,8 +49,7 @@ namespace BrimeTor.Upc.Implementation
                     .CreateCenterC2Aperture();
 
             Settings defaultSettings = alignment.GetDefaultSettings();
-            // Null parameters fall back to the alignment defaults, except the maximum allowed
-            // distance, which falls back to 0 instead of the default.
+            // Null parameters fall back to the alignment defaults.
             Settings settings = ApplyIncomingSettings(defaultSettings, parameters);
 
             // Set settings of the alignment.
@@ -76,7 +75,7 @@ namespace BrimeTor.Upc.Implementation
             // fields are carried over from the defaults.
             Settings settings = new Settings
             {
-                MaximumAllowedDistance = parameters.MaximumAllowedDistance ?? 0,
+                MaximumAllowedDistance = parameters.MaximumAllowedDistance ?? defaultSettings.MaximumAllowedDistance,
                 ApertureNames = parameters.ApertureNames ?? defaultSettings.ApertureNames,
                 MaximumNumberOfIterations = parameters.MaximumIterations ?? defaultSettings.MaximumNumberOfIterations,
                 BeamDiameterChangeAllowed = parameters.BeamDiameterChangeAllowed ?? defaultSettings.BeamDiameterChangeAllowed,
