@@ -58,6 +58,7 @@ namespace Evbera.Calibrations.CalibrationUtilities
         void IClientObject.Destroy()
         {
             this.genericClient.DestroyObject(this.localReference);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>
