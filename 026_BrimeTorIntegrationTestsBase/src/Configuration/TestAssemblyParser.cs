@@ -22,10 +22,10 @@ public static class TestAssemblyParser
     {
         #pragma warning disable CS8604, CA1416, S1168
 
-        // The folder comes from the full path of the same name, so the combined path below keeps
-        // the file name relative to that folder.
+        // The folder comes from the full path of the same name, so joining it with the bare file
+        // name gives that full path.
         var folderPath = Path.GetDirectoryName(Path.GetFullPath(assemblyFileName)) ?? string.Empty;
-        var assemblyPath = Path.Combine(folderPath, assemblyFileName);
+        var assemblyPath = Path.Combine(folderPath, Path.GetFileName(assemblyFileName));
 
         var assembly = LoadAssembly(assemblyPath);
 
