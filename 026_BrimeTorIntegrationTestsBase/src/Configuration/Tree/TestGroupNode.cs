@@ -55,7 +55,7 @@ namespace BrimeTor.IntegrationTests.Base.Configuration.Tree
 
             foreach (var child in Children)
             {
-                child.Traverse(visitAction);
+                child.Traverse(visitAction, postOrder);
             }
 
             if (postOrder)
