@@ -103,7 +103,14 @@ namespace BrimeTor.IntegrationTests.Base.Engines
         public void Dispose()
         {
             externalProgram.OutputDataReceived -= ExternalProgram_OutputDataReceived;
-            externalProgram.Kill();
+            try
+            {
+                externalProgram.Kill();
+            }
+            catch (InvalidOperationException)
+            {
+                // Already exited or never started; nothing to kill.
+            }
             externalProgram.Dispose();
         }
 
