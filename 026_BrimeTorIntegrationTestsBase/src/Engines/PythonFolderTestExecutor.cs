@@ -407,13 +407,14 @@ namespace BrimeTor.IntegrationTests.Base.Engines
 
             if (File.Exists(filePath))
             {
-                // Non-empty lines are copied until the first line that starts with 'c'. Each one
+                // Non-empty lines that are not comments are copied until the first line that
+                // starts with 'c'. Each one
                 // gets a trailing ";" so the collected import lines fit into the single-line -c
                 // script.
                 string[] eligFileLines = File.ReadAllLines(filePath);
                 foreach (var eligFileLine in eligFileLines)
                 {
-                    if (eligFileLine.Length > 0)
+                    if (eligFileLine.Length > 0 && !eligFileLine.TrimStart().StartsWith("#"))
                     {
                         if (eligFileLine.First() == 'c')
                             break;
