@@ -449,6 +449,7 @@ namespace BrimeTor.IntegrationTests.Base.Engines
                 catch (Exception ex)
                 {
                     IntegrationTestsLoggingHelper.LogError("Initialization of test assembly failed", ex);
+                    return false;
                 }
             }
 
