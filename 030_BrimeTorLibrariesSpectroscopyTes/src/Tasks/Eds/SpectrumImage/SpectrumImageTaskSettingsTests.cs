@@ -20,8 +20,8 @@ public class SpectrumImageTaskSettingsTests
         return new SpectrumImageTaskSettings(
             [new StemDetectorSetting(Substitute.For<IStemDetector>(), ["Segment1", "Segment2"])],
             Substitute.For<ISuperXDetector>(),
-            width: 1,
-            height: 1,
+            width: 100,
+            height: 100,
             dwellTime: 0.1,
             dummySignals: 5,
             stepTime: 100,
