@@ -53,7 +53,8 @@ namespace BrimeTor.IdlProcessing.LanguageConverters {
                 case "double":
                 case "bool":
                 case "string":
-                    // Primitives ignore every namespace decorator.
+                case "numpy.ndarray":
+                    // Primitives and ndarray ignore every namespace decorator.
                     return base.GetTypeName(typeName, isDynamicObject, decorator);
                 case "byte-array":
                     // By default this gives "BrimeTor::Common::ByteArrayPtr". The product
