@@ -100,8 +100,10 @@ namespace BrimeTor.IdlProcessing.LanguageConverters {
 
         public string GetFileName(string name, string extension=null, TypeDecorator decorator=TypeDecorator.None) {
             string result = ConvertDashesToUnderscoresAndRemoveCarets(name);
+            if (extension != null && result.EndsWith(extension))
+                result = result.Substring(0, result.Length - extension.Length);
             result = result.Replace(".", ""); // Python module names cannot contain dots.
-            if (extension != null && !result.EndsWith(extension))
+            if (extension != null)
                 result += extension;
 
             if (decorator.HasFlag(TypeDecorator.ProtectedMember))
