@@ -61,7 +61,7 @@ namespace BrimeTor.IdlProcessing.Preprocessing
                 }
                 else
                 {
-                    result.Append(input[i]);
+                    result.Append(char.ToLower(input[i], _culture));
                 }
 
             }
