@@ -46,11 +46,11 @@ namespace BrimeTor.TestsRunnerUI.Base.Commands
                 {
                     if (textBlock.DataContext is TestTreeItemViewModel model)
                     {
-                        // GetDirectoryName returns the folder without a trailing separator, and
-                        // the interpolation below adds none.
+                        // GetDirectoryName returns the folder without a trailing separator, so
+                        // Path.Combine below adds one.
                         string executionDirectory = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
                         // Name pattern: TestCrash_<class name>_Desktop.png.
-                        string screenshotFilePath = $"{executionDirectory}TestCrash_{model.Identifier.TestElementClassName}_Desktop.png";
+                        string screenshotFilePath = Path.Combine(executionDirectory, $"TestCrash_{model.Identifier.TestElementClassName}_Desktop.png");
 
                         if (File.Exists(screenshotFilePath))
                         {
