@@ -130,12 +130,14 @@ namespace BrimeTor.TestsRunnerUI
             }
             catch (System.ComponentModel.Win32Exception exception)
             {
-                // Only this one Win32 error code is swallowed; any other start failure is
-                // rethrown. ConsoleAppEnded is raised after a swallowed failure too.
+                // Win32 start failures carry this HResult and are swallowed; the wait for the
+                // summary line is then skipped. ConsoleAppEnded is raised after a swallowed failure too.
                 if (exception.HResult != -2147467259)
                 {
                     throw;
                 }
+
+                comeToEndOfFile = true;
             }
 
             OnConsoleAppEnded(this, EventArgs.Empty);
