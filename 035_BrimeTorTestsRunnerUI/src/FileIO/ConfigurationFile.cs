@@ -260,7 +260,7 @@ namespace BrimeTor.TestsRunnerUI.FileIO
                     }
                     else if (treeNode is TestTreeItemViewModel)
                     {
-                        AddPythonTestXmlNode((TestTreeItemViewModel)treeNode, assemblyXmlNode, onlySelectedItems, treeNode.Identifier.TestElementClassName, treeNode.Identifier);
+                        AddPythonTestXmlNode((TestTreeItemViewModel)treeNode, assemblyXmlNode, onlySelectedItems, string.Empty, treeNode.Identifier);
                     }
                 }
             }
