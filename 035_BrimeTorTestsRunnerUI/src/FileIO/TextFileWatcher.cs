@@ -66,16 +66,21 @@ namespace BrimeTor.TestsRunnerUI.FileIO
                     fs.Seek(this.lastPosition, SeekOrigin.Begin);
 
                     string line;
+                    string text = reader.ReadToEnd();
+                    int end = text.LastIndexOf('\n') + 1;
 
-                    while ((line = reader.ReadLine()) != null)
+                    using (var lines = new StringReader(text.Substring(0, end)))
                     {
-                        LineAdded?.Invoke(this, new LineAddedEventArgs(line));
+                        while ((line = lines.ReadLine()) != null)
+                        {
+                            LineAdded?.Invoke(this, new LineAddedEventArgs(line));
+                        }
                     }
 
                     // The stream position follows the reader's buffer, so it ends at end of file.
-                    // A last line without a line break is delivered now, and later text added to
-                    // that line is read as a new line.
-                    this.lastPosition = fs.Position;
+                    // A last line without a line break is held back and read again, whole, once
+                    // its line break has been written.
+                    this.lastPosition = fs.Position - reader.CurrentEncoding.GetByteCount(text.Substring(end));
                 }
             }
         }
