@@ -69,11 +69,11 @@ namespace BrimeTor.TestsRunnerUI.TreeOverview
         public void ClearTestResults()
         {
             ExecutedTestsCount = 0;
-            OnPropertyChanged(nameof(TestResultsTreeItemStatistics));
             foreach (var member in Members)
             {
                 member.ClearHasBeenRun();
             }
+            OnPropertyChanged(nameof(TestResultsTreeItemStatistics));
         }
 
         public void RebuildTreeFromPythonDirectory(string directoryPath)
