@@ -287,7 +287,8 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
                 AppendFormattedText(matchResult.Groups[1].Value, defaultBrush, FontWeights.Normal);
                 Brush testColour = defaultBrush;
                 // An unrecognised status word is still printed in bold, but in the default colour.
-                if (Enum.TryParse(matchResult.Groups[2].Value, out TestElementStatus testResult))
+                if (Enum.TryParse(matchResult.Groups[2].Value, out TestElementStatus testResult) &&
+                    Enum.IsDefined(typeof(TestElementStatus), testResult))
                 {
                     testColour = GetTestColour(testResult);
                 }
