@@ -90,9 +90,9 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
             {
                 ipAddresses.Insert(0, Options.IpAddress);
             }
-            // Index 0 is either the saved address or "localhost", so startup never changes a saved
-            // address that is in the list.
-            IpAddress = ipAddresses[0];
+            // The saved address is always in the list at this point, so startup selects it and
+            // never changes it.
+            IpAddress = ipAddresses[ipAddresses.IndexOf(Options.IpAddress)];
             // Loading is queued on the dispatcher so it runs after construction and window setup
             // have finished, letting the load and its message boxes see a built window.
             Dispatcher.CurrentDispatcher.BeginInvoke(new Action(() => { InitializationDeferred(); }));
@@ -104,24 +104,33 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
         /// </summary>
         private void InitializationDeferred()
         {
-            if (App.Parameters.ConfigurationFilePath != null)
+            try
             {
-                OpenConfigurationFile(App.Parameters.ConfigurationFilePath);
-            }
-            else if (App.Parameters.DirectoryPath != null)
-            {
-                OpenFromDirectory(App.Parameters.DirectoryPath);
-            }
-            else if (Options.ReopenTestsOnStartUp && Options.LastConfigurationSourceIsValid)
-            {
-                if (Options.LastConfigurationSource == ConfigurationSource.File)
+                if (App.Parameters.ConfigurationFilePath != null)
                 {
-                    OpenConfigurationFile(Options.LastConfigurationFilePath);
+                    OpenConfigurationFile(App.Parameters.ConfigurationFilePath);
                 }
-                else if (Options.LastConfigurationSource == ConfigurationSource.Directory)
+                else if (App.Parameters.DirectoryPath != null)
                 {
-                    OpenFromDirectory(Options.LastDirectoryPath);
+                    OpenFromDirectory(App.Parameters.DirectoryPath);
                 }
+                else if (Options.ReopenTestsOnStartUp && Options.LastConfigurationSourceIsValid)
+                {
+                    if (Options.LastConfigurationSource == ConfigurationSource.File)
+                    {
+                        OpenConfigurationFile(Options.LastConfigurationFilePath);
+                    }
+                    else if (Options.LastConfigurationSource == ConfigurationSource.Directory)
+                    {
+                        OpenFromDirectory(Options.LastDirectoryPath);
+                    }
+                }
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(
+                    "Error while reading tests.\r\n" + ex.ToString(),
+                    App.ApplicationName, MessageBoxButton.OK, MessageBoxImage.Error);
             }
 
             // Runs after any loading above, so the saved filter applies to the newly built tree;
@@ -482,8 +491,8 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
         /// </summary>
         private void OpenFromDirectory(string directoryPath)
         {
-            // Throws for a missing or inaccessible folder; the command handler catches that, but
-            // the startup and reload paths do not.
+            // Throws for a missing or inaccessible folder; the command handler and startup catch
+            // that, but the reload path does not.
             string[] files = Directory.GetFileSystemEntries(directoryPath, "*.py", System.IO.SearchOption.AllDirectories);
             if (files == null || files.Length == 0)
             {
@@ -715,8 +724,10 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
 
         private void ReloadTestsExecute()
         {
-            // Only the directory path is validated, even when the last source was a file.
-            if (!Options.LastDirectoryPathIsValid)
+            // The path of the last source is validated: the file for a file source, else the directory.
+            if (Options.LastConfigurationSource == ConfigurationSource.File
+                ? !File.Exists(Options.LastConfigurationFilePath)
+                : !Options.LastDirectoryPathIsValid)
             {
                 MessageBox.Show(
                    "The last configuration file or directory was not found.",
