@@ -145,8 +145,20 @@ namespace BrimeTor.Clients
 		/// <param name="serverTransportEndpoints">The server transport endpoints.</param>
 		public void Connect(IEnumerable<TransportEndpointDefinition> serverTransportEndpoints)
 		{
-			foreach (var serverTransportEndpoint in serverTransportEndpoints)
+			var endpointList = serverTransportEndpoints.ToList();
+
+			if (endpointList.Count == 0)
 			{
+				var message = "Client cannot establish connection because no server endpoint was given.";
+
+				this.Logger.LogError(message, null);
+				throw new ApiException(ApiErrorCode.ConnectionFailed, message, new ArgumentException(message, nameof(serverTransportEndpoints)));
+			}
+
+			for (var index = 0; index < endpointList.Count; index++)
+			{
+				var serverTransportEndpoint = endpointList[index];
+
 				try
 				{
 					this.TryConnect(serverTransportEndpoint);
@@ -156,12 +168,9 @@ namespace BrimeTor.Clients
 				}
 				catch (Exception ex)
 				{
-					// Last() re-enumerates the sequence on every failure, and only the final
-					// endpoint's failure is rethrown as an ApiException; earlier failures are just
-					// logged. A sequence that yields different items per enumeration may never
-					// match, so all failures are swallowed and authentication still runs. An empty
-					// sequence likewise skips straight to authentication without connecting.
-					if (serverTransportEndpoint == serverTransportEndpoints.Last())
+					// Only the final endpoint's failure is rethrown as an ApiException; earlier
+					// failures are just logged.
+					if (index == endpointList.Count - 1)
 					{
 						this.HandleConnectException(ex, serverTransportEndpoint);
 					}
