@@ -120,10 +120,16 @@ namespace BrimeTor.Serialization.CSharp
         {
             int count = BasicValueDeserializer.DeserializeInt32(bytesChopper);
             IListWrapper list = listFactory.CreateList(dataType.TemplateArgument);
-            // With no list object, the count is read but the items are not, leaving their bytes in
-            // the stream for the next read.
+            // With no list object, the items are still read and discarded so that the next read
+            // starts after them.
             if (list == null)
             {
+                for (int i = 0; i < count; i++)
+                {
+                    object skipped;
+                    DeserializeValueInternal(bytesChopper, dataType.TemplateArgument, out skipped);
+                }
+
                 return null;
             }
 
