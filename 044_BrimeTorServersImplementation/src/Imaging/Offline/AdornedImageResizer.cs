@@ -69,7 +69,15 @@ namespace BrimeTor.Servers.Implementation.Imaging.Offline
 
         private static MatType GetMatType(int encoding, int bitDepth)
         {
-            return MakeType(GetDepth(encoding, bitDepth), GetNumberOfChannels(encoding));
+            var channels = GetNumberOfChannels(encoding);
+
+            // 32-bit RGBA is four 8-bit unsigned channels.
+            if (bitDepth == 32 && channels == 3)
+            {
+                return MakeType(0, 4);
+            }
+
+            return MakeType(GetDepth(encoding, bitDepth), channels);
         }
 
         private static int GetDepth(int encoding, int bitDepth)
@@ -96,7 +104,7 @@ namespace BrimeTor.Servers.Implementation.Imaging.Offline
             {
                 case (int)AEIntegerUnsigned:
                 case (int)AEIntegerSigned: return 1;
-                // Both RGBA encodings map to three channels, not four.
+                // Both RGBA encodings map to three channels; GetMatType gives 32-bit data four.
                 case (int)AEIntegerRgba: return 3;
                 case (int)AEFloatRgba: return 3;
                 default: throw new NotSupportedException($"Encoding {encoding} is not supported.");
