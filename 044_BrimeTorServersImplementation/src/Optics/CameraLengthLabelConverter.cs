@@ -2,6 +2,7 @@ using BrimeTor.Orc.Interfaces.CSharp.Exceptions;
 using Rendario.Applications.Common.Omp.Interface.Interface;
 using Rendario.SharedObjects;
 using System;
+using System.Globalization;
 
 namespace BrimeTor.Servers.Implementation.Optics
 {
@@ -19,14 +20,14 @@ namespace BrimeTor.Servers.Implementation.Optics
             // millimetres; for example, a display value of 0.25 becomes "D 250 mm" in Mini mode.
             if (ompCameraLength.NominalCameraLength >= 1.0)
             {
-                displayValue = ompCameraLength.DisplayValue.ToString();
+                displayValue = ompCameraLength.DisplayValue.ToString(CultureInfo.InvariantCulture);
                 units = "m";
             }
             else
             {
-                // ToString here uses the current culture, so the decimal separator in the label
-                // follows the server locale.
-                displayValue = (ompCameraLength.DisplayValue * 1000).ToString();
+                // ToString here uses the invariant culture, so the decimal separator in the label
+                // does not follow the server locale.
+                displayValue = (ompCameraLength.DisplayValue * 1000).ToString(CultureInfo.InvariantCulture);
                 units = "mm";
             }
             return $"{prefix} {displayValue} {units}";
