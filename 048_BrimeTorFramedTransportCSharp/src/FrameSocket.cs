@@ -479,7 +479,11 @@ namespace BrimeTor.FramedTransport.CSharp {
 
 			// We receive the frame header.
 			try {
-				headerBytesRead = tcpStreamReader.Read(headerBytes, 0, Frame.HeaderLength);
+				int headerBytesReadInStep;
+				do {
+					headerBytesReadInStep = tcpStreamReader.Read(headerBytes, headerBytesRead, Frame.HeaderLength - headerBytesRead);
+					headerBytesRead += headerBytesReadInStep;
+				} while ((headerBytesReadInStep > 0) && (headerBytesRead < Frame.HeaderLength));
 			} catch (IOException ex) {
 				// Transfer facing interface exceptions to internal ones.
 				throw new TcpStreamIoException("An error occurred when reading data from TCP stream.", ex);
