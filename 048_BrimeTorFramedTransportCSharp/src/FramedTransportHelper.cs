@@ -16,7 +16,7 @@ namespace BrimeTor.FramedTransport.CSharp {
 		}
 
 		internal static int DeserializeInt32(byte[] bytes, int offset) {
-			byte[] tempBytes = bytes.Skip(offset).ToArray();
+			byte[] tempBytes = bytes.Skip(offset).Take(4).ToArray();
 			NetworkingHelper.ConvertToLocalByteOrder(tempBytes);
 			int value = BitConverter.ToInt32(tempBytes, 0);
 			return value;
