@@ -57,6 +57,9 @@ namespace BrimeTor.FramedTransport.CSharp {
 			// We have to report the fact that the gate is being closed.
 			lock (stateLock) {
 				isGateOpened = false;
+
+				// We wake up all threads waiting for the gate state.
+				Monitor.PulseAll(stateLock);
 			}
 
 			// We stop our listener, effectively closing open socket.
