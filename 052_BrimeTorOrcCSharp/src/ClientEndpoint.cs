@@ -1016,13 +1016,15 @@ namespace BrimeTor.Orc.CSharp {
 		private void RemoveFinishedCallsFromQueue() {
 			Call request;
 
-			// Peek then dequeue is not atomic; other threads may dequeue the same head, so the
-			// result of TryDequeue is not checked.
-			while (callQueue.TryPeek(out request)) {
-				if (request.IsProcessed == false)
-					break;
+			// Peek then dequeue is not atomic, so removal is serialized on the queue; only
+			// this method dequeues, so the peeked head is the one removed.
+			lock (callQueue) {
+				while (callQueue.TryPeek(out request)) {
+					if (request.IsProcessed == false)
+						break;
 
-				callQueue.TryDequeue(out request);
+					callQueue.TryDequeue(out request);
+				}
 			}
 		}
 	}
