@@ -346,6 +346,7 @@ namespace BrimeTor.Orc.CSharp
 				// We have a stream close request for unknown stream.
 
 				SendStreamErrorForUnknownStream(streamCloseRequest.WideStreamId);
+				return;
 			}
 
 			streamManager.EnqueueStreamForControlOperation(stream);
