@@ -77,7 +77,7 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
         }
 
         /// <summary>
-        /// Disposes the parser only; a running updater thread is not stopped here.
+        /// Stops a running updater thread and disposes the parser.
         /// </summary>
         public void Dispose()
         {
@@ -86,6 +86,7 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
                 return;
             }
             disposed = true;
+            AutoRefresh = false;
             logFileProcessor.Dispose();
         }
     }
