@@ -68,10 +68,13 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
 
             //update ID of last parsed message
             int endIndex = reader.NumOfMessages;
-            // Needs at least one message: with none, the index is -1 and the call is made with it.
-            Rendario.Infra.LogReader.LogMessage lastParsedLogMessage = reader.GetMessage(endIndex - 1);
-            // Remembered so later refreshes can find where new lines begin.
-            lastParsedMessage = new RecordIdentifier(lastParsedLogMessage.MessageID, lastParsedLogMessage.DateTime);
+            // Needs at least one message, so it is skipped when the reader holds none.
+            if (endIndex > 0)
+            {
+                Rendario.Infra.LogReader.LogMessage lastParsedLogMessage = reader.GetMessage(endIndex - 1);
+                // Remembered so later refreshes can find where new lines begin.
+                lastParsedMessage = new RecordIdentifier(lastParsedLogMessage.MessageID, lastParsedLogMessage.DateTime);
+            }
 
             //full parsing
             ParseLogRecords(0, endIndex);
@@ -132,6 +135,10 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
 
             //this will just update the in-memory storage in the reader
             Rendario.Infra.LogReader.LogFileReader.RefreshResult refreshResult = reader.Refresh(0, 0);
+            if (refreshResult.NumOfMessages <= 0)
+            {
+                return;
+            }
 
             ulong lastIndexId = reader.GetMessage(refreshResult.NumOfMessages - 1).MessageID;
             System.DateTime lastIndexDt = reader.GetMessage(refreshResult.NumOfMessages - 1).DateTime;
@@ -213,9 +220,9 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
                 //seek through same timestamped messages
                 //before middle
                 int before = currentBoundary - 1;
-                // Walks left while timestamps match; it stops at the first differing time, so it
-                // relies on such a message before index 0 being met first.
-                for (; reader.GetMessage(before).DateTime == lastParsedMessage.DateTime; before--)
+                // Walks left while timestamps match; it stops at the first differing time or at
+                // index 0.
+                for (; before >= 0 && reader.GetMessage(before).DateTime == lastParsedMessage.DateTime; before--)
                 {
                     if (reader.GetMessage(before).MessageID == lastParsedMessage.Id)
                     {
@@ -225,7 +232,7 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
                 //after middle
                 int after = currentBoundary + 1;
                 // Walks right in the same way from the middle.
-                for (; reader.GetMessage(after).DateTime == lastParsedMessage.DateTime; after++)
+                for (; after < reader.NumOfMessages && reader.GetMessage(after).DateTime == lastParsedMessage.DateTime; after++)
                 {
                     if (reader.GetMessage(after).MessageID == lastParsedMessage.Id)
                     {
