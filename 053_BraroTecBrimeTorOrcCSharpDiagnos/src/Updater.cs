@@ -21,16 +21,22 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
         }
 
         /// <summary>
-        /// The client list has no lock; it is read by the worker while it runs.
+        /// The client list is locked on change; the worker refreshes a copy taken under the same lock.
         /// </summary>
         public void RegisterClient(IRefreshable client)
         {
-            clients.Add(client);
+            lock (clients)
+            {
+                clients.Add(client);
+            }
         }
 
         public void UnregisterClient(IRefreshable client)
         {
-            clients.Remove(client);
+            lock (clients)
+            {
+                clients.Remove(client);
+            }
         }
 
         /// <summary>
@@ -80,7 +86,12 @@ namespace BraroTec.BrimeTor.Orc.CSharp.Diagnostics
                 }
 
                 //main section
-                foreach (IRefreshable client in clients)
+                IRefreshable[] snapshot;
+                lock (clients)
+                {
+                    snapshot = clients.ToArray();
+                }
+                foreach (IRefreshable client in snapshot)
                 {
                     client.Refresh();
                 }
