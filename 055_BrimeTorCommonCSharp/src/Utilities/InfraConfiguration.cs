@@ -286,9 +286,8 @@ namespace BrimeTor.Common.CSharp.Utilities
 					fileWithProductVersion = productEl.Element("FileWithProductVersion").Value;
 					productVersion = productEl.Element("ProductVersion")?.Value;
 					pythonVersion = productEl.Element("PythonVersion").Value;
-					// Optional in the file, but a null here makes ExpandEnvironmentVariables
-					// throw, so the whole parse falls back to defaults.
-					edmYamlConfigurationPath = productEl.Element("EdmYamlConfigurationPath")?.Value;
+					// Optional in the file and falls back to the default path.
+					edmYamlConfigurationPath = productEl.Element("EdmYamlConfigurationPath")?.Value ?? defaultEdmYamlConfigurationPath;
 					edmYamlConfigurationPath = Environment.ExpandEnvironmentVariables(edmYamlConfigurationPath);
 					// Cleared first so that a parse after an earlier one does not mix in stale
 					// entries.
