@@ -27,6 +27,7 @@ namespace BrimeTor.Upc.Offline
 		private void StartCoolingControl(CancellationToken token)
 		{
 			// Starting to cool cancels any hold, so the two loops never run together.
+			CancellationTokenSource source = coolingTokenSource;
 			holdTokenSource?.Cancel();
 
 			Task.Run(async () =>
@@ -53,12 +54,14 @@ namespace BrimeTor.Upc.Offline
 				.ContinueWith(_ =>
 				{
 					// Clearing the source afterwards allows StartCooling to start again.
-					ResetTokenSource(ref coolingTokenSource);
+					if (Interlocked.CompareExchange(ref coolingTokenSource, null, source) == source)
+						ResetTokenSource(ref source);
 				});
 		}
 
 		private void StartHoldingControl(CancellationToken token)
 		{
+			CancellationTokenSource source = holdTokenSource;
 			coolingTokenSource?.Cancel();
 
 			Task.Run(async () =>
@@ -79,7 +82,8 @@ namespace BrimeTor.Upc.Offline
 				}, token)
 				.ContinueWith(_ =>
 				{
-					ResetTokenSource(ref holdTokenSource);
+					if (Interlocked.CompareExchange(ref holdTokenSource, null, source) == source)
+						ResetTokenSource(ref source);
 				});
 		}
 
