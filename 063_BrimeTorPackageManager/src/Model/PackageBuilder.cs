@@ -23,7 +23,7 @@ namespace BrimeTor.PackageManager.Model
                 {
                     Package.Versions[0].IsMostRecent = true;
                 }
-                else
+                else if (Package.Versions.Count > 1)
                 {
                     // Reverses the list in place, which reorders the package's own Versions list.
                     Package.Versions.Reverse();
