@@ -468,7 +468,10 @@ namespace BrimeTor.PackageManager.ViewModels
                     break;
 
                 if (view.Answer == NetworkDisconnectedWindowAnswer.Exit)
+                {
                     Application.Current.Shutdown();
+                    break;
+                }
             }
         }
 
