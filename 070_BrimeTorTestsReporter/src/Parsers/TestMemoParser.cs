@@ -68,7 +68,7 @@ namespace BrimeTor.TestsReporter.Parsers
                     if (matches)
                     {
                         // Even if name and system match, we check if the log also matches, if there is a regex present.
-                        var logMatches = memo.RegEx.Length == 0 || test.Log.Contains(memo.RegEx);
+                        var logMatches = memo.RegEx.Length == 0 || Regex.IsMatch(test.Log, memo.RegEx);
                         if(logMatches)
                         {
                             test.Memo = memo.Memo;
