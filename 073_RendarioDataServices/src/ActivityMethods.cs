@@ -225,13 +225,21 @@ namespace Rendario.DataServices
             // A null or empty agent ID leaves FilterByAgentID unset, which turns the filter off.
             if (!DSID.IsNullOrEmpty(filterByAgentID)) { args.FilterByAgentID = filterByAgentID.Value; }
             ActivityExecution parentWithNoChildren = parentActivityExecution;
-            // This clears the caller's own child list, because parentWithNoChildren is the same
-            // object and not a copy; it keeps the children out of the request.
-            parentWithNoChildren.ChildActivityExecutions.Clear();
-            return (List<ActivityExecution>)ServiceHelper.ExecServiceMethodWithReturnVal(delegate()
+            // The caller's child list is swapped for an empty one during the request and put back
+            // afterwards; it keeps the children out of the request.
+            List<ActivityExecution> children = parentWithNoChildren.ChildActivityExecutions;
+            parentWithNoChildren.ChildActivityExecutions = new List<ActivityExecution>();
+            try
             {
-                return _service.ServiceProxy.GetActivityExecutions_ByParentActivityExec_v2(parentWithNoChildren, args);
-            }, _service);
+                return (List<ActivityExecution>)ServiceHelper.ExecServiceMethodWithReturnVal(delegate()
+                {
+                    return _service.ServiceProxy.GetActivityExecutions_ByParentActivityExec_v2(parentWithNoChildren, args);
+                }, _service);
+            }
+            finally
+            {
+                parentWithNoChildren.ChildActivityExecutions = children;
+            }
         }
 
         /// <summary>
@@ -289,20 +297,19 @@ namespace Rendario.DataServices
             // reference is then sent as it was.
             if (avn != null)
             {
-                // Only DSIDs and the node path are sent. Both ParentActivity references are
-                // dereferenced, so a node whose version has a null ParentActivity throws a
-                // NullReferenceException here.
+                // Only DSIDs and the node path are sent. A version with a null ParentActivity is
+                // sent without one.
                 activityExecution.ActivityVersionNode = new ActivityVersionNode()
                 {
                     ActivityVersion = (avn.ActivityVersion != null) ? new ActivityVersion()
                     {
                         DSID = avn.ActivityVersion.DSID,
-                        ParentActivity = new Activity() { DSID = avn.ActivityVersion.ParentActivity.DSID }
+                        ParentActivity = (avn.ActivityVersion.ParentActivity != null) ? new Activity() { DSID = avn.ActivityVersion.ParentActivity.DSID } : null
                     } : null,
                     RootActivityVersion = (avn.RootActivityVersion != null) ? new ActivityVersion()
                     {
                         DSID = avn.RootActivityVersion.DSID,
-                        ParentActivity = new Activity() { DSID = avn.RootActivityVersion.ParentActivity.DSID }
+                        ParentActivity = (avn.RootActivityVersion.ParentActivity != null) ? new Activity() { DSID = avn.RootActivityVersion.ParentActivity.DSID } : null
                     } : null,
                     NodePath = avn.NodePath
                 };
@@ -328,13 +335,24 @@ namespace Rendario.DataServices
             // or empty list is left untouched.
             if (cae != null && cae.Count > 0)
                 activityExecution.ChildActivityExecutions = new List<Rendario.DataServices.Types.ActivityExecution>();
-            SaveActivityExecutionReturnVals retv = (SaveActivityExecutionReturnVals)ServiceHelper.ExecServiceMethodWithReturnVal(delegate()
+            SaveActivityExecutionReturnVals retv;
+            try
             {
-                return _service.ServiceProxy.SaveActivityExecution_v2(activityExecution, _service.SessionHandle, args);
-            }, _service);
-            // The DSID is assigned before the originals are restored, so a failure in the service
-            // call leaves the instance holding the slimmed references instead of the captured
-            // ones.
+                retv = (SaveActivityExecutionReturnVals)ServiceHelper.ExecServiceMethodWithReturnVal(delegate()
+                {
+                    return _service.ServiceProxy.SaveActivityExecution_v2(activityExecution, _service.SessionHandle, args);
+                }, _service);
+            }
+            catch
+            {
+                activityExecution.ParentActivityExecution = pae;
+                activityExecution.ActivityVersion = av;
+                activityExecution.ActivityVersionNode = avn;
+                activityExecution.ChildActivityExecutions = cae;
+                throw;
+            }
+            // The DSID is assigned before the originals are restored; if the service call fails,
+            // the captured references are put back before the error propagates.
             activityExecution.DSID = retv.ElementID;
             
             //if a processing threshold was hit the return values might have an updated id for metadata or propertyset
