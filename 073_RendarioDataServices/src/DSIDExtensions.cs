@@ -52,7 +52,7 @@ public static class DSIDExtensions
         {
             // A null left side stays null even when XML is supplied, and null XML returns the left
             // side unchanged. Union drops duplicates using DSID equality.
-            return lhs == null ? null : lhs.Union(xml.toDSIDList());
+            return lhs == null ? null : lhs.Union(xml.toDSIDList() ?? Enumerable.Empty<DSID>());
         }
         return lhs;
     }
