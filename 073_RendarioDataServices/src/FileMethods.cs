@@ -83,8 +83,8 @@ namespace Rendario.DataServices
 			if (dsFile.FileType == FileType.Unknown && string.IsNullOrEmpty(dsFile.FileExtension))
 				throw new DSArgumentException("dsFile must have either a Type or Extension.");
 			// A file whose own DSID and metadata DSID are both set is treated as already saved.
-			// Metadata is dereferenced here whenever the file has a DSID.
-			if (!DSID.IsNullOrEmpty(dsFile.DSID) && !DSID.IsNullOrEmpty(dsFile.Metadata.DSID))
+			// Metadata is checked here only when the file has a DSID and Metadata is present.
+			if (!DSID.IsNullOrEmpty(dsFile.DSID) && dsFile.Metadata != null && !DSID.IsNullOrEmpty(dsFile.Metadata.DSID))
 				throw new DSArgumentException("Metadata has already been saved for this file.");
 
 			DSID activityExecutionID = activityExecution != null ? activityExecution.DSID : null;
@@ -118,6 +118,8 @@ namespace Rendario.DataServices
 				dsFile.DSID = ret.ElementID;
 				if (!DSID.IsNullOrEmpty(ret.MetadataID))
 				{
+					if (dsFile.Metadata == null)
+						dsFile.Metadata = new DsMetadata();
 					dsFile.Metadata.DSID = ret.MetadataID;
 					dsFile.Metadata.CacheFilePath = ret.MetadataCacheFilePath;
 				}
@@ -158,8 +160,7 @@ namespace Rendario.DataServices
 				if (DSID.IsNullOrEmpty(ret.MetadataID) == false)
 				{
 					// This branch tolerates a null Metadata and creates one when the service
-					// reports a metadata record. The thumbnail branch above assumes Metadata is
-					// not null.
+					// reports a metadata record. The thumbnail branch above does the same.
 					if (dsFile.Metadata == null)
 						dsFile.Metadata = new DsMetadata();
 					dsFile.Metadata.DSID = ret.MetadataID;
@@ -246,11 +247,11 @@ namespace Rendario.DataServices
 				return this.service.ServiceProxy.GetFile(fileID, includeThumbnail, latestVersion, excludeBinaryData, args);
 			}, service);
 			// For a local service, thumbnail bytes are kept on disk, not in the returned object,
-			// so they are loaded here. This assumes the service returned both the file and a
-			// thumbnail when includeThumbnail is true.
+			// so they are loaded here. Nothing is loaded when the file or its thumbnail is
+			// missing.
 			if (service.IsLocal)
 			{
-				if (includeThumbnail)
+				if (includeThumbnail && dsFile != null && dsFile._dsThumbnail != null)
 				{
 					// thumbnails hold links to the images on disk. the checkout function above cannot tell that some binary data is supposed to be on disk, since the IsRemoteClient flag is null/false.
 					dsFile._dsThumbnail.GetFileFromDisk();
@@ -767,11 +768,9 @@ namespace Rendario.DataServices
 				#region delete metadata
 				if (dsFile.Metadata != null && !string.IsNullOrEmpty(dsFile.Metadata.CacheFilePath) && !string.IsNullOrEmpty(dsFile.Filepath))
 				{
-					// The metadata sidecar lives next to the data file with the same base name and
-					// an ".xml" extension. For example, "\\srv\res\run1.tif" gives
-					// "\\srv\res\run1.xml". Metadata.CacheFilePath only gates this step and is not
-					// the path that gets deleted.
-					string metaFilepath = Path.Combine(Path.GetDirectoryName(dsFile.Filepath) ?? "", Path.GetFileNameWithoutExtension(dsFile.Filepath) ?? "") + ".xml";
+					// The metadata cache file recorded in Metadata.CacheFilePath is the path that
+					// gets deleted.
+					string metaFilepath = dsFile.Metadata.CacheFilePath;
 					var metaFpType = DsFile.GetFileProtocolType(metaFilepath);
 					if (this.service.IsLocal || metaFpType == FileProtocolType.UNC) // check if the filepath is a locak or a unc path, if we are remote
 					{
