@@ -90,8 +90,9 @@ namespace Rendario.DataServices
             try
             {
                 // A name that resolves to a user rather than a role gives null through the cast,
-                // which removes the role requirement rather than failing sign-in.
+                // which fails sign-in rather than removing the role requirement.
                 belongsToRole = _service.SecurityMethods.GetAgent(belongsToRoleName) as DsRole;
+                if (belongsToRoleName != null && belongsToRole == null) return null;
             }
             catch
             {
@@ -117,9 +118,8 @@ namespace Rendario.DataServices
             Agent agent = _service.SecurityMethods.GetAgent(loginName);
 
             // Checks run in this order so that roles, and users whose active state does not match,
-            // are rejected before the password is compared. The agent is dereferenced without a
-            // null check, so an unknown login name surfaces whatever GetAgent yields for it.
-            if (agent.Type != AgentType.User) return null;
+            // are rejected before the password is compared. An unknown login name yields null.
+            if (agent == null || agent.Type != AgentType.User) return null;
 
             // isActive must match exactly, so passing false accepts only inactive users, not both.
             if (agent.IsActive != isActive) return null;
@@ -178,7 +178,7 @@ namespace Rendario.DataServices
             // null.
             Agent agent = _service.SecurityMethods.GetAgent(loginName);
 
-            if (agent.Type != AgentType.Role) return null;
+            if (agent == null || agent.Type != AgentType.Role) return null;
 
             if (agent.IsActive != isActive) return null;
 
