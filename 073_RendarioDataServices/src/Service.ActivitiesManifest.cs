@@ -110,9 +110,9 @@ namespace Rendario.DataServices
 
             if (activityVersionNode.ChildNodes.Count > 0)
             {
-                // The descendant search collects nested ActivityVersionNode elements as well, and
-                // addChildNodeToActivityVersion walks their children again.
-                XmlNodeList activityVersionNodeNodes = activityVersionNode.SelectNodes(".//ActivityVersionNode");
+                // Only outermost ActivityVersionNode elements are collected here, and
+                // addChildNodeToActivityVersion walks their children.
+                XmlNodeList activityVersionNodeNodes = activityVersionNode.SelectNodes(".//ActivityVersionNode[not(ancestor::ActivityVersionNode)]");
                 foreach (XmlNode activityVersionNodeNode in activityVersionNodeNodes)
                 {
                     activityVersion.Nodes.Add(addChildNodeToActivityVersion(service, activityVersionNodeNode));
@@ -170,10 +170,11 @@ namespace Rendario.DataServices
 
             if (nodeNode.ChildNodes.Count > 0)
             {
-                // Every child node is recursed into, including text and comment nodes, and each
-                // one needs a Label attribute.
+                // Every child element is recursed into, text and comment nodes are skipped, and
+                // each element needs a Label attribute.
                 foreach (XmlNode childNode in nodeNode.ChildNodes)
                 {
+                    if (childNode.NodeType != XmlNodeType.Element) continue;
                     newNode.Nodes.Add(addChildNodeToActivityVersion(service, childNode));
                 }
             }
