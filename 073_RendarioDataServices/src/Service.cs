@@ -467,6 +467,7 @@ namespace Rendario.DataServices
                 {
                     channelFactory.Abort();
                     channelFactory = createChannelFactory(binding, serviceAddress);
+                    ChannelFactories[serviceAddress] = channelFactory;
                 }
 
                 var newServiceProxy = channelFactory.CreateChannel();
