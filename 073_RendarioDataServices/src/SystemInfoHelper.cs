@@ -760,17 +760,17 @@ namespace Rendario.DataServices
         /// <returns>The physical memeory size in MB.</returns>
         public static int GetPhysicalMemeorySizeinMB()
         {
-            uint memSizeinKB = 0;
+            ulong memSizeinKB = 0;
             var objWMIService = new
-                ManagementObjectSearcher("SELECT MaxCapacity FROM Win32_PhysicalMemoryArray");
+                ManagementObjectSearcher("SELECT Capacity FROM Win32_PhysicalMemory");
 
             foreach (ManagementObject result in objWMIService.Get())
             {
-                // The last array's value wins. MaxCapacity is in KB, so 8388608 KB gives 8192 MB.
-                memSizeinKB = Convert.ToUInt32(result.Properties["MaxCapacity"].Value);
+                // Each module's Capacity is in bytes; the modules are summed in KB.
+                memSizeinKB += Convert.ToUInt64(result.Properties["Capacity"].Value) / 1024;
             }
             //conversion to MB
-            uint sizeInMB = memSizeinKB / 1024;
+            ulong sizeInMB = memSizeinKB / 1024;
             
             return (int)sizeInMB;
         }
