@@ -253,6 +253,7 @@ namespace Rendario.DataServices.Types
                 {
                     if (loc != null)
                     {
+                        Locations.Clear();
                         Locations.Add(loc as LocationBase);
                     }
                     else
