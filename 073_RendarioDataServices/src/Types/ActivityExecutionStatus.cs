@@ -88,12 +88,11 @@ namespace Rendario.DataServices.Types {
             return Equals(obj as ActivityExecutionStatus);
         }
         /// <summary>
-        /// The hash includes the exact time, while Equals allows five milliseconds of difference.
-        /// Two equal statuses can therefore hash differently, so hash-based sets and dictionaries
-        /// may keep both as separate entries.
+        /// The hash leaves out the time, since Equals allows five milliseconds of difference.
+        /// It uses only the kind and message, so equal statuses always hash alike.
         /// </summary>
         public override int GetHashCode() {
-            return (int)ActivityExecStatus + 29 * this.ActivityExecDateTime.GetHashCode();
+            return (int)ActivityExecStatus + 29 * (this.StatusMessage == null ? 0 : this.StatusMessage.GetHashCode());
         }
         
 	} 
