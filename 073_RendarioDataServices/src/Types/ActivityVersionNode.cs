@@ -10,8 +10,7 @@ namespace Rendario.DataServices.Types
     public class ActivityVersionNode
     {
         /// <summary>
-        /// A new ActivityVersion is created by default, so Nodes resolves to that version's list
-        /// unless null is assigned explicitly.
+        /// A new ActivityVersion is created by default.
         /// </summary>
         private ActivityVersion _ActivityVersion = new ActivityVersion();
         private List<ActivityVersionNode> _Nodes = new List<ActivityVersionNode>();
@@ -26,19 +25,9 @@ namespace Rendario.DataServices.Types
         [DataMember]
         public List<ActivityVersionNode> Nodes
         {
-            // When an ActivityVersion is attached, its Nodes list is the one used and the local
-            // list is ignored; the local list is used only when ActivityVersion is null.
-            get => _ActivityVersion?.Nodes ?? _Nodes;
-            set
-            {
-                // Both lists are given the same value so that reads stay consistent even if
-                // ActivityVersion is later set to null.
-                if (_ActivityVersion != null)
-                {
-                    _ActivityVersion.Nodes = value;
-                }
-                _Nodes = value;
-            }
+            // The node's own list is always the one read, whether or not an ActivityVersion is attached.
+            get => _Nodes;
+            set => _Nodes = value;
         }
 
         /// <summary>
