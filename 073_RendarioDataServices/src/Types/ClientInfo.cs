@@ -116,9 +116,7 @@ namespace Rendario.DataServices.Types
     {
       // Each step multiplies the running value by 397 and XORs in the next member, and a null
       // member contributes 0. Arithmetic is unchecked, so overflow wraps instead of throwing.
-      return ((((((SoftwareType != null ? SoftwareType.GetHashCode() : 0) * 397) ^ 
-                (Version != null ? Version.GetHashCode() : 0)) * 397) ^ 
-              (DSALVersion != (Version)null ? DSALVersion.GetHashCode() : 0)) * 397 ^ 
+      return (((DSALVersion != (Version)null ? DSALVersion.GetHashCode() : 0) * 397) ^ 
               (ServerConnection != (ServerConnectionInfo)null ? ServerConnection.GetHashCode() : 0)) * 397 ^
               (Computer != (ComputerInfo)null ? Computer.GetHashCode() : 0);
     }
