@@ -15,6 +15,6 @@ namespace Rendario.DataServices.Types
         /// A fixed en-US culture, so dates and numbers format and parse the same whatever the
         /// machine's locale.
         /// </summary>
-        public static readonly CultureInfo DSCultureInfo = new CultureInfo(DSCultureName);
+        public static readonly CultureInfo DSCultureInfo = new CultureInfo(DSCultureName, false);
     }
 }
