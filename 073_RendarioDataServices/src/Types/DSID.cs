@@ -280,9 +280,8 @@ namespace Rendario.DataServices.Types
     public override int GetHashCode()
     {
       // For a saved ID the long is cast to int, so values above int range fold. Equal IDs still
-      // hash alike. Unsaved IDs mix in the dbid although Equals ignores it, so equal unsaved IDs
-      // with different dbids hash differently.
-      return this._dbid * 397 ^ (int)(this._value == DefaultValue ? this._guidValue.GetHashCode() : this._value);
+      // hash alike. Unsaved IDs hash on the Guid alone, as Equals matches them.
+      return this._value == DefaultValue ? this._guidValue.GetHashCode() : (this._dbid * 397 ^ (int)this._value);
     }
 
     public int CompareTo(DSID rhs)
@@ -306,7 +305,7 @@ namespace Rendario.DataServices.Types
         return 1;
       }
 
-      // The order is by DBID, then by numeric value. Two different unsaved Guid IDs compare as 0.
+      // The order is by DBID, then by numeric value, then by Guid.
       if ((lhs.DBID < rhs.DBID) || ((lhs.DBID == rhs.DBID) && (lhs.IntValue < rhs.IntValue)))
       {
         return -1;
@@ -317,7 +316,7 @@ namespace Rendario.DataServices.Types
         return 1;
       }
 
-      return 0;
+      return lhs.Guid.CompareTo(rhs.Guid);
     }
   }
 }
