@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 using Rendario.DataServices;
@@ -173,7 +174,16 @@ namespace Rendario.DataServices.Types
                 return false;
 
             // Return true if the fields match:
-            return (ContentList == compareTo.ContentList) && (ParameterList == compareTo.ParameterList);
+            return ListsEqual(ContentList, compareTo.ContentList) && ListsEqual(ParameterList, compareTo.ParameterList);
+        }
+
+        /// <summary>
+        /// Compares two lists item by item, reading a null list as empty.
+        /// </summary>
+        private static bool ListsEqual<T>(List<T> x, List<T> y)
+        {
+            if (ReferenceEquals(x, y)) return true;
+            return (x ?? new List<T>()).SequenceEqual(y ?? new List<T>());
         }
 
         /// <summary>
@@ -219,11 +229,11 @@ namespace Rendario.DataServices.Types
         /// <filterpriority>2</filterpriority>
         public override int GetHashCode()
         {
-            // Multiplying by 397 and XOR-ing mixes the fields; an empty list contributes 0 rather
-            // than its own hash, so any two empty lists hash alike.
+            // Multiplying by 397 and XOR-ing mixes the fields; each list contributes its item count,
+            // so lists with equal contents hash alike.
             return ((Type.GetHashCode() * 397) ^
-                    (ContentList.Count > 0 ? ContentList.GetHashCode() : 0)) * 397 ^
-                   (ParameterList.Count > 0 ? ParameterList.GetHashCode() : 0);
+                    (ContentList.Count > 0 ? ContentList.Count : 0)) * 397 ^
+                   (ParameterList.Count > 0 ? ParameterList.Count : 0);
         }
 
         #endregion
