@@ -204,9 +204,9 @@ namespace Rendario.DataServices.Types
         /// <filterpriority>2</filterpriority>
         public override int GetHashCode()
         {
-            // Combines Version, DefaultStorageDirectory and WebService with the 397 multiply and
+            // Combines Version and DefaultStorageDirectory with the 397 multiply and
             // XOR pattern.
-            return ((Version != null ? Version.GetHashCode() : 0) * 397 ^ (DefaultStorageDirectory != null ? DefaultStorageDirectory.GetHashCode() : 0)) * 397 ^ (WebService != null ? WebService.GetHashCode() : 0);
+            return (Version != null ? Version.GetHashCode() : 0) * 397 ^ (DefaultStorageDirectory != null ? DefaultStorageDirectory.GetHashCode() : 0);
         }
 
         #endregion
