@@ -214,10 +214,16 @@ namespace Rendario.DataServices.Types
 
         public override int GetHashCode()
         {
-            // This uses List.GetHashCode, which is reference-based, so two equal configs with
-            // different list instances can hash differently. Keep this in mind before using these
-            // as dictionary or set keys.
-            return Instruments == null ? 0 : Instruments.GetHashCode();
+            // Mixes the instrument hashes in list order, matching the ordered comparison in Equals.
+            if (Instruments == null) return 0;
+            unchecked
+            {
+                int hashCode = 0;
+                foreach (SystemConfigInstrument item in Instruments)
+                    hashCode = (hashCode*397) ^ (item != null ? item.GetHashCode() : 0);
+
+                return hashCode;
+            }
         }
     }
     
@@ -249,8 +255,8 @@ namespace Rendario.DataServices.Types
 
         public override int GetHashCode()
         {
-            // Reference-based hash of the list, with the same caveat as SystemConfig.GetHashCode.
-            return Computers == null ? 0 : Computers.GetHashCode();
+            // Uses the number of computers, so instruments with equal computer lists hash the same.
+            return Computers == null ? 0 : Computers.Count;
         }
 
         public override string ToString()
