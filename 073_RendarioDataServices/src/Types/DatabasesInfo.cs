@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
@@ -61,9 +62,8 @@ namespace Rendario.DataServices.Types
         return true;
       }
 
-      // DatabaseList is compared by reference, not by contents. Two instances holding separate
-      // lists with identical entries are therefore not equal.
-      return ReferenceEquals(DatabaseList, compareTo.DatabaseList)
+      // DatabaseList is compared by its entries, in order.
+      return (ReferenceEquals(DatabaseList, compareTo.DatabaseList) || (DatabaseList != null && compareTo.DatabaseList != null && DatabaseList.SequenceEqual(compareTo.DatabaseList)))
         && Directory == compareTo.Directory
         && VolumeFreeSpaceMb == compareTo.VolumeFreeSpaceMb
         && DBGuid == compareTo.DBGuid;
@@ -77,8 +77,8 @@ namespace Rendario.DataServices.Types
         return true;
       }
 
-      // The fresh instance carries its own new list. Any other instance's list is a different
-      // reference, so the comparison below reflects that.
+      // The fresh instance carries an empty list, so an instance with no databases and no other
+      // values matches it.
       var defaultDatabases = new DatabasesInfo();
 
       return databasesInfo == defaultDatabases;
@@ -109,9 +109,9 @@ namespace Rendario.DataServices.Types
     /// <summary>GetHash</summary>
     public override int GetHashCode()
     {
-      // Directory is scaled by 397 and XORed with the list's hash; a null value contributes 0.
+      // Directory is scaled by 397 and XORed with the list's count; a null value contributes 0.
       return (Directory != null ? Directory.GetHashCode() : 0) * 397 ^
-              (DatabaseList != null ? DatabaseList.GetHashCode() : 0);
+              (DatabaseList != null ? DatabaseList.Count : 0);
     }
 
     /// <summary>The directory on the remote SQL Server that contains the database file(s)</summary>
