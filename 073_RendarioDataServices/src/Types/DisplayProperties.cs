@@ -326,6 +326,15 @@ namespace Rendario.DataServices.Types
         /// </summary>
         [DataMember]
         public double? RotationAngleDegrees { get; set; }
+        /// <summary>
+        /// <see cref="http://msdn.microsoft.com/es-es/library/ms229413(v=vs.80).aspx"/>
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual bool ShouldSerializeRotationAngleDegrees()
+        {
+            return RotationAngleDegrees != null && !double.IsNaN(RotationAngleDegrees.Value) &&
+                   !double.MinValue.CompareTo(RotationAngleDegrees.Value).Equals(0);
+        }
  
         #endregion
 
@@ -387,6 +396,14 @@ namespace Rendario.DataServices.Types
 
         [DataMember]
         public bool? IsVisible { get; set; }
+        /// <summary>
+        /// <see cref="http://msdn.microsoft.com/es-es/library/ms229413(v=vs.80).aspx"/>
+        /// </summary>
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public virtual bool ShouldSerializeIsVisible()
+        {
+            return IsVisible != null;
+        }
 
         #endregion
 
@@ -819,9 +836,8 @@ namespace Rendario.DataServices.Types
         public void Validate()
         {
             // Equal dates are allowed. When only one date is set, the MinValue check below lets it
-            // through, but if only the start is set, the end stays MinValue and the first check
-            // fails.
-            if (EndDate < StartDate)
+            // through, and an unset end date (MinValue) skips the order check.
+            if (EndDate != DateTimeOffset.MinValue && EndDate < StartDate)
                 throw new DSArgumentException("EndDate should be later than StartDate.");
             // Rejects the case where neither date is set, both being the DateTimeOffset default.
             if (EndDate == DateTimeOffset.MinValue && StartDate == DateTimeOffset.MinValue)
@@ -878,7 +894,7 @@ namespace Rendario.DataServices.Types
 
         public void Validate()
         {
-            if (EndDate < StartDate)
+            if (EndDate != DateTimeOffset.MinValue && EndDate < StartDate)
                 throw new DSArgumentException("EndDate should be later than StartDate.");
             if (EndDate == DateTimeOffset.MinValue && StartDate == DateTimeOffset.MinValue)
                 throw new DSArgumentException("Either use start or end date.");
@@ -896,7 +912,7 @@ namespace Rendario.DataServices.Types
 
         public void Validate()
         {
-            if (EndDate < StartDate)
+            if (EndDate != DateTimeOffset.MinValue && EndDate < StartDate)
                 throw new DSArgumentException("EndDate should be later than StartDate.");
             if (EndDate == DateTimeOffset.MinValue && StartDate == DateTimeOffset.MinValue)
                 throw new DSArgumentException("Either use start or end date.");
