@@ -471,9 +471,9 @@ namespace Rendario.DataServices.Types
         {
             try
             {
-                // The extension is required here, because a null extension throws before decoding
-                // and ends up as a DSConversionException.
-                fileExtension = fileExtension.Trim().ToLower();
+                // A null extension is treated as empty, so the file type alone can still select
+                // the decoder.
+                fileExtension = (fileExtension ?? string.Empty).Trim().ToLower();
 
                 using (Stream stream = new MemoryStream(binaryData))
                 {
@@ -569,12 +569,15 @@ namespace Rendario.DataServices.Types
                         var bd = new TiffBitmapDecoder(stream, BitmapCreateOptions.PreservePixelFormat,
                                             BitmapCacheOption.Default);
                         if (bd.Frames[0].Format.BitsPerPixel == 16) {
-                            returnImage = Convert16BitTiff(streamForReturnObject, binaryData);
+                            using (var tiffImage = Convert16BitTiff(streamForReturnObject, binaryData)) {
+                                returnImage = new Bitmap(tiffImage);
+                            }
                         }
                     }
                 }
                 if (returnImage == null) {
-                    returnImage = Image.FromStream(stream, true, false);
+                    // A stream of its own, left open: GDI+ reads it for the image's lifetime.
+                    returnImage = Image.FromStream(new MemoryStream(binaryData), true, false);
                 }
                 streamForReturnObject.Dispose();
 
@@ -647,6 +650,7 @@ namespace Rendario.DataServices.Types
                 // The BMP encoding goes into the caller's stream. The returned Bitmap reads from
                 // that stream, so the stream must outlive the Bitmap.
                 bmpBitmapEncoder.Save(streamForReturnObject);
+                streamForReturnObject.Seek(0, SeekOrigin.Begin);
 
                 return new Bitmap(streamForReturnObject);
             }
