@@ -83,8 +83,8 @@ namespace Rendario.DataServices.Types
             Encoding metadataEncoding;
             using (var reader = new StreamReader(CacheFilePath, detectEncodingFromByteOrderMarks: true))
             {
-                // CurrentEncoding is read before any data is read, so without a later read it
-                // reflects only the constructor's default.
+                // Peek reads the byte order mark first, so CurrentEncoding reflects the detected encoding.
+                reader.Peek();
                 metadataEncoding = reader.CurrentEncoding;
             }
             return metadataEncoding;
