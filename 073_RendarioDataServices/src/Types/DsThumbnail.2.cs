@@ -22,9 +22,14 @@ namespace Rendario.DataServices.Types
 
         public DsThumbnail(Stream stream)
         {
-            // The stream must be a MemoryStream; any other stream type makes this cast throw
-            // InvalidCastException.
-            byte[] bytes = ((MemoryStream)stream).ToArray();
+            // A MemoryStream is read whole; any other stream type is copied from its current position.
+            MemoryStream memoryStream = stream as MemoryStream;
+            if (memoryStream == null)
+            {
+                memoryStream = new MemoryStream();
+                stream.CopyTo(memoryStream);
+            }
+            byte[] bytes = memoryStream.ToArray();
             this.BinaryData = bytes;
         }
 
@@ -146,13 +151,12 @@ namespace Rendario.DataServices.Types
 
             Image image;
 
-            using (MemoryStream stream = new MemoryStream(binaryData))
+            MemoryStream stream = new MemoryStream(binaryData);
             {
                 try
                 {
-                    // The stream is disposed at the end of the using block, while GDI+ may still
-                    // need the source stream for the image's lifetime, so use of the returned
-                    // Image is tied to this choice.
+                    // The stream is left open because GDI+ may still need the source stream for
+                    // the image's lifetime.
                     image = Image.FromStream(stream, true, false);
                 }
                 catch (Exception ex)
