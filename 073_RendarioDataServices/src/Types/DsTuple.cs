@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Runtime.Serialization;
 
 namespace Rendario.DataServices.Types
@@ -35,9 +36,8 @@ namespace Rendario.DataServices.Types
 
         public bool Equals(DsTuple<T1, T2> other)
         {
-            // Throws NullReferenceException when First or Second is a null reference, because
-            // Equals is called on it.
-            return _first.Equals(other._first) && _second.Equals(other._second);
+            // Uses the default comparers, so a null First or Second equals only another null.
+            return EqualityComparer<T1>.Default.Equals(_first, other._first) && EqualityComparer<T2>.Default.Equals(_second, other._second);
         }
 
         public override bool Equals(object obj)
@@ -49,7 +49,7 @@ namespace Rendario.DataServices.Types
         {
             // Multiplying by 397 makes swapped pairs unlikely to hash the same; unchecked lets the
             // product wrap around instead of throwing.
-            unchecked { return (_first.GetHashCode()*397) ^ _second.GetHashCode(); }
+            unchecked { return (EqualityComparer<T1>.Default.GetHashCode(_first)*397) ^ EqualityComparer<T2>.Default.GetHashCode(_second); }
         }
     }
 }
