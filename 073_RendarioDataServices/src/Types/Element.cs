@@ -171,7 +171,7 @@ namespace Rendario.DataServices.Types
                 if (_tags != null)
                     _tags.IsDirty = value;
                 if (_elementProperties != null)
-					_elementProperties.IsDirty = false;
+					_elementProperties.IsDirty = value;
             }
         }
 
