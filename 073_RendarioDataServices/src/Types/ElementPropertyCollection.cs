@@ -183,9 +183,12 @@ namespace Rendario.DataServices.Types
         public void Add(string propertyName, string displayName, object value, string typeName,
             string storageUnits, string displayUnits, ParameterType parameterType = ParameterType.Unknown)
         {
-            _properties.Add(new ElementProperty()
+            ElementProperty newProperty = new ElementProperty()
                                 {ContainingClass = ClassName, PropertyName = propertyName, DisplayName = displayName, Value = value,
-                                    TypeName = typeName, StorageUnits = storageUnits, DisplayUnits = displayUnits, ParameterType = parameterType});
+                                    TypeName = typeName, StorageUnits = storageUnits, DisplayUnits = displayUnits};
+            if (parameterType != ParameterType.Unknown)
+                newProperty.ParameterType = parameterType;
+            _properties.Add(newProperty);
             IsDirty = true;
 
         }
@@ -238,27 +241,37 @@ namespace Rendario.DataServices.Types
                 string value;
                 // A null Value throws here, because ToString is called on it.
                 if (pt == ParameterType.Float)
-                    value = double.Parse(ep.Value.ToString(), DSConstants.DSCultureInfo).ToString(DSConstants.DSCultureInfo);
+                    value = double.Parse(Convert.ToString(ep.Value, DSConstants.DSCultureInfo), DSConstants.DSCultureInfo).ToString(DSConstants.DSCultureInfo);
                 else
                     value = ep.Value.ToString();
 
                 // A NaN float value is sent as an empty value.
                 if (pt == ParameterType.Float)
-                    if (value == Single.NaN.ToString())
+                    if (value == Single.NaN.ToString(DSConstants.DSCultureInfo))
                         value = string.Empty;
 
                 // TypeName, StorageUnits and DisplayUnits are optional attributes.
-                string typeName = ep.TypeName != null ? string.Format("TypeName=\"{0}\" ", ep.TypeName) : null;
-                string storageUnits = ep.StorageUnits != null ? string.Format("StorageUnits=\"{0}\" ", ep.StorageUnits) : null;
-                string displayUnits = ep.DisplayUnits != null ? string.Format("DisplayUnits=\"{0}\" ", ep.DisplayUnits) : null;
+                string typeName = ep.TypeName != null ? string.Format("TypeName=\"{0}\" ", escapeAttribute(ep.TypeName)) : null;
+                string storageUnits = ep.StorageUnits != null ? string.Format("StorageUnits=\"{0}\" ", escapeAttribute(ep.StorageUnits)) : null;
+                string displayUnits = ep.DisplayUnits != null ? string.Format("DisplayUnits=\"{0}\" ", escapeAttribute(ep.DisplayUnits)) : null;
                 sb.AppendFormat(DSConstants.DSCultureInfo,
                     "<Property Name=\"{0}\" ClassName=\"{1}\" ParameterTypeID=\"{2}\" Label=\"{3}\" Value=\"{4}\" {5}{6}{7} />",
-                    ep.PropertyName, ep.ContainingClass,
-                    (int)pt, ep.DisplayName, value, typeName, storageUnits, displayUnits);
+                    escapeAttribute(ep.PropertyName), ep.ContainingClass,
+                    (int)pt, escapeAttribute(ep.DisplayName), value, typeName, storageUnits, displayUnits);
             }
             sb.Append("</Properties>");
 
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// Escapes only the characters that cannot stand in a double-quoted attribute. Text that was
+        /// already valid is written as before, so the property set checksum taken over this XML
+        /// does not change for it.
+        /// </summary>
+        private static string escapeAttribute(string text)
+        {
+            return text == null ? null : text.Replace("&", "&amp;").Replace("<", "&lt;").Replace("\"", "&quot;");
         }
 
         /// <summary>
