@@ -59,8 +59,8 @@ namespace Rendario.DataServices.Types
         public void Add(int index, Item item)
         {
             checkTypeAndThrowException(LocatorType.Indexed);
-            // Dictionary.Add throws ArgumentException on a duplicate key; use the indexer setter
-            // only for new keys as well.
+            // Dictionary.Add throws ArgumentException on a duplicate key; the indexer setter
+            // replaces an existing item instead.
             contentsByIndex.Add(index, item);
         }
 
@@ -105,11 +105,11 @@ namespace Rendario.DataServices.Types
                 checkTypeAndThrowException(LocatorType.Indexed);
                 return contentsByIndex[index];
             }
-            // The setter has no type check and uses Add, so assigning an existing key throws
-            // instead of replacing, and a wrong locator type gives NullReferenceException.
+            // The setter checks the locator type and replaces any item already stored at the key.
             set
             {
-                contentsByIndex.Add(index, value);
+                checkTypeAndThrowException(LocatorType.Indexed);
+                contentsByIndex[index] = value;
             }
         }
 
@@ -128,7 +128,8 @@ namespace Rendario.DataServices.Types
             }
             set
             {
-                contentsByPoint.Add(point, value);
+                checkTypeAndThrowException(LocatorType.XY);
+                contentsByPoint[point] = value;
             }
         }
 
@@ -145,7 +146,8 @@ namespace Rendario.DataServices.Types
             }
             set
             {
-                contentsByNamedLocation.Add(location, value);
+                checkTypeAndThrowException(LocatorType.Enumerated);
+                contentsByNamedLocation[location] = value;
             }
         }
 
@@ -163,7 +165,8 @@ namespace Rendario.DataServices.Types
             }
             set
             {
-                contentsByRowCol.Add(rowCol, value);
+                checkTypeAndThrowException(LocatorType.RowColumn);
+                contentsByRowCol[rowCol] = value;
             }
         }
 
@@ -340,6 +343,7 @@ namespace Rendario.DataServices.Types
         Point[] points;
         string[] locationNames;
         DsTuple<int, int>[] locationRowCol;
+        int[] indices;
         /// <summary>
         /// Starts before the first element, as IEnumerator requires MoveNext before Current.
         /// </summary>
@@ -351,6 +355,12 @@ namespace Rendario.DataServices.Types
             this.itemDictionary = itemDictionary;
             switch (itemDictionary.LocatorType)
             {
+                case LocatorType.Indexed:
+                    {
+                        indices = new int[itemDictionary.Count];
+                        ((Dictionary<int, Item>.KeyCollection)itemDictionary.GetKeys()).CopyTo(indices, 0);
+                        break;
+                    }
                 case LocatorType.XY:
                     {
                         points = new Point[itemDictionary.Count];
@@ -397,10 +407,8 @@ namespace Rendario.DataServices.Types
                     case LocatorType.XY:
                         return itemDictionary[points[index]];
                     case LocatorType.Indexed:
-                        // Indexed contents are looked up by position 0 to Count-1, so this works
-                        // only when keys are exactly that sequence; other keys give
-                        // KeyNotFoundException.
-                        return itemDictionary[index];
+                        // Indexed contents are looked up through the snapshot of their keys.
+                        return itemDictionary[indices[index]];
                     case LocatorType.Enumerated:
                         return itemDictionary[locationNames[index]];
                     case LocatorType.RowColumn:
