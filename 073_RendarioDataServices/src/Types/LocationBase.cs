@@ -28,11 +28,11 @@ namespace Rendario.DataServices.Types
             LocProps = new LocatorProperties();
         }
         /// <summary>
-        /// Does not create LocProps, so Equals, GetHashCode and the Index property throw
-        /// NullReferenceException on such an instance.
+        /// Creates LocProps and sets the coordinate system type and location role.
         /// </summary>
         public LocationBase(CoordinateSystemType coordinateSystemType, LocationRole locationRole)
         {
+            LocProps = new LocatorProperties();
             this.CoordinateSystemType = coordinateSystemType;
             this.LocationRole = locationRole;
         }
