@@ -272,12 +272,13 @@ namespace Rendario.DataServices.Types
 
         /// <summary>
         /// Here base(...) runs LocationSite's constructor chain, which sets LocatorType to Site and
-        /// never to SiteWithOffset. A location built through this constructor therefore reports
-        /// Site unless something sets LocatorType later.
+        /// never to SiteWithOffset. A location built through this constructor would therefore report
+        /// Site, so the body then sets LocatorType to SiteWithOffset.
         /// </summary>
         public LocationSiteWithOffset(Double? x, Double? y, Double? z, Double? rotation, Double? tiltAlpha, Double? tiltBeta, String name, Double? offsetX, Double? offsetY)
             : base(x, y, z, rotation, tiltAlpha, tiltBeta, name)
         {
+            LocatorType = LocatorType.SiteWithOffset;
             if (offsetX.HasValue) OffsetX = offsetX.Value;
             if (offsetY.HasValue) OffsetY = offsetY.Value;
         }
