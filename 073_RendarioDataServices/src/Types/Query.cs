@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
@@ -188,7 +189,7 @@ namespace Rendario.DataServices.Types
                 };
             // A DateTime is converted using its Kind. A Local or Unspecified value gets the
             // machine's offset, and a Utc value gets +00:00.
-            argument.CompareValue.Add(new DateTimeOffset(value).ToString(OdbcDateTimeOffsetFormat));
+            argument.CompareValue.Add(new DateTimeOffset(value).ToString(OdbcDateTimeOffsetFormat, CultureInfo.InvariantCulture));
             Arguments.Add(argument);
         }
 
@@ -199,7 +200,7 @@ namespace Rendario.DataServices.Types
                     Parameter = parameter,
                     QueryOperator = op,
                 };
-            argument.CompareValue.Add(value.ToString(OdbcDateTimeOffsetFormat));
+            argument.CompareValue.Add(value.ToString(OdbcDateTimeOffsetFormat, CultureInfo.InvariantCulture));
             Arguments.Add(argument);
         }
 
