@@ -78,9 +78,9 @@ namespace Rendario.DataServices.Types.QueryTypes
         internal override string ToXml()
         {
             // Builds attributes, not child elements: each present value adds name="value" with a
-            // trailing space, so all-blank input gives "<Instrument />". Format gets no arguments,
-            // so a literal brace in the text makes it throw FormatException.
-            return string.Format("<Instrument "
+            // trailing space, so all-blank input gives "<Instrument />". The text is passed to Format
+            // as an argument, so a literal brace in it is written as is.
+            return string.Format("{0}", "<Instrument "
                 + FormatXmlElement("CustomerInstrumentID", this.CustomerInstrumentID)
                 + FormatXmlElement("ConfigurationName", this.ConfigurationName)
                 + FormatXmlElement("Model", this.Model)
