@@ -30,7 +30,7 @@ namespace Rendario.DataServices.Types.QueryTypes
         }
 
         /// <summary>
-        /// Values are inserted without XML escaping. An empty list yields just the open and close
+        /// Item fragments are inserted as returned, without further XML escaping. An empty list yields just the open and close
         /// tags, for example &lt;ListOfInstrument&gt;&lt;/ListOfInstrument&gt;.
         /// </summary>
         public string ToXml()
@@ -94,7 +94,7 @@ namespace Rendario.DataServices.Types.QueryTypes
 
         internal override string ToXml()
         {
-            return string.Format("<ActivityUniqueName Name=\"{0}\" />", this.ActivityUniqueName);
+            return string.Format("<ActivityUniqueName Name=\"{0}\" />", SecurityElement.Escape(this.ActivityUniqueName));
         }
     }
 
