@@ -40,8 +40,10 @@ namespace Rendario.DataServices.Types
 
         internal void Insert(int index, ActivityVersion activityVersion)
         {
-            // Insert adds only to the list; the name and Guid lookups do not see an inserted item.
+            // Insert adds to the list and to the name and Guid lookups, as Add does.
             this.List.Insert(index, activityVersion);
+            _activityVersionsByUniqueName[activityVersion.ParentActivity.UniqueName] = activityVersion;
+            _activityVersionsByGuid[activityVersion.ParentActivity.DSID.GuidValue] = activityVersion;
         }
 
         public ActivityVersion this[int index]
