@@ -190,15 +190,14 @@ namespace Rendario.DataServices.Types
         /// </summary>
         public void Validate()
         {
-            // Validate
-            if (this.EndDate < this.StartDate)
+            // Validate; an unset end date (MinValue) skips the order check.
+            if (this.EndDate != DateTimeOffset.MinValue && this.EndDate < this.StartDate)
                 throw new DSArgumentException("EndDate should be later than StartDate.");
 
             // Validate
-            if (this.EndDate != DateTimeOffset.MinValue || this.StartDate != DateTimeOffset.MinValue)
+            if (this.EndDate == DateTimeOffset.MinValue && this.StartDate == DateTimeOffset.MinValue)
             {
-                // This throws whenever either date differs from DateTimeOffset.MinValue, so only
-                // two unset dates pass Validate.
+                // This throws only when neither date is set; either date alone is allowed.
                 throw new DSArgumentException("Either use start or end date.");
             }
 
