@@ -194,7 +194,7 @@ namespace Rendario.DataServices.Types
                 return true;
 
             // Return true if the fields match:
-            return (Computer == compareTo.Computer) && (DBServices == compareTo.DBServices) && (Databases == compareTo.Databases) && (DSService == compareTo.DSService) && (DSFeatureInfo == compareTo.DSFeatureInfo);
+            return (Computer == compareTo.Computer) && (DBServices == compareTo.DBServices || (DBServices != null && compareTo.DBServices != null && DBServices.SequenceEqual(compareTo.DBServices))) && (Databases == compareTo.Databases) && (DSService == compareTo.DSService) && (DSFeatureInfo == compareTo.DSFeatureInfo);
         }
 
         /// <summary>
@@ -205,8 +205,7 @@ namespace Rendario.DataServices.Types
         public static bool IsNullOrEmpty(ServerInfo serverInfo)
         {
             if (serverInfo == (ServerInfo)null) return true;
-            // Because of the DBServices reference check, a separately built ServerInfo is never
-            // equal to the new instance here, unless both DBServices are null.
+            // DBServices is compared by its entries, so an empty list matches the new instance here.
             return (serverInfo == new ServerInfo());
         }
 
@@ -239,8 +238,8 @@ namespace Rendario.DataServices.Types
         /// <filterpriority>2</filterpriority>
         public override int GetHashCode()
         {
-            // Chains the five member hashes with the 397 pattern; a null member contributes 0.
-            return (((((Computer != null ? Computer.GetHashCode() : 0)*397) ^ (DBServices != null ? DBServices.GetHashCode() : 0))*397 ^ (Databases != null ? Databases.GetHashCode() : 0))*397 ^ (DSService != null ? DSService.GetHashCode() : 0)) * 397 ^ (DSFeatureInfo != null ? DSFeatureInfo.GetHashCode() : 0);
+            // Chains the five member hashes with the 397 pattern; DBServices contributes its count and a null member contributes 0.
+            return (((((Computer != null ? Computer.GetHashCode() : 0)*397) ^ (DBServices != null ? DBServices.Count : 0))*397 ^ (Databases != null ? Databases.GetHashCode() : 0))*397 ^ (DSService != null ? DSService.GetHashCode() : 0)) * 397 ^ (DSFeatureInfo != null ? DSFeatureInfo.GetHashCode() : 0);
         }
 
         #endregion
