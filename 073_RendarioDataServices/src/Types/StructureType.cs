@@ -84,12 +84,12 @@ namespace Rendario.DataServices.Types
             }
         }
         /// <summary>
-        /// The hash includes the role and the exact-case description, so objects that Equals treats
-        /// as equal can hash differently.
+        /// The hash uses the description ignoring case, so objects that Equals treats
+        /// as equal hash alike.
         /// </summary>
         public override int GetHashCode()
         {
-            return String.Format("{0}|{1}", StructureTypeRole, Description).GetHashCode();
+            return StringComparer.InvariantCultureIgnoreCase.GetHashCode(Description ?? String.Empty);
         }
     }
 }
