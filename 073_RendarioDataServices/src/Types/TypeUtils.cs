@@ -20,8 +20,8 @@ namespace Rendario.DataServices.Types
         public const string InvalidFileCharacterDefaultSubstitute = "_";
 
         /// <summary>
-        /// One shared MD5 instance. HashAlgorithm instances are not thread-safe, so concurrent
-        /// calls to ComputeMd5Checksum can corrupt results.
+        /// One shared MD5 instance. HashAlgorithm instances are not thread-safe, so
+        /// ComputeMd5Checksum locks it while hashing.
         /// </summary>
         private static readonly MD5 Md5 = MD5.Create();
         /// <summary>
@@ -45,7 +45,10 @@ namespace Rendario.DataServices.Types
             // UTF-16 bytes, so this hash differs from GetMd5Checksum(string), which uses ASCII,
             // for the same text.
             byte[] unicodeBytes = Encoding.Unicode.GetBytes(stringToHash);
-            return Md5.ComputeHash(unicodeBytes);
+            lock (Md5)
+            {
+                return Md5.ComputeHash(unicodeBytes);
+            }
         }
 
         /// <summary>
@@ -57,7 +60,11 @@ namespace Rendario.DataServices.Types
             // formatting, not only with the data.
             MemoryStream stream = new MemoryStream();
             dataTableToHash.WriteXml(stream);
-            byte[] hashValue = TypeUtils.Md5.ComputeHash(stream.ToArray());
+            byte[] hashValue;
+            lock (TypeUtils.Md5)
+            {
+                hashValue = TypeUtils.Md5.ComputeHash(stream.ToArray());
+            }
 
             return hashValue;
         }
@@ -501,10 +508,10 @@ namespace Rendario.DataServices.Types
                 return false;
             }
 
-            // Compares item by item in order with Equals. A null item in source throws
-            // NullReferenceException.
+            // Compares item by item in order with Equals. Null items are equal only to null
+            // items.
             for (int i = 0; i < source.Count; i++)
-                if (!(source[i].Equals(target[i])))
+                if (!(Equals(source[i], target[i])))
                     return false;
 
             return true;
