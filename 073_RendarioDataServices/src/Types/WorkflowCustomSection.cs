@@ -97,9 +97,11 @@ namespace Rendario.DataServices.Types
       set
       {
         // The cached version is reset so it is re-read from the new XML. The activity and
-        // related-file caches are not reset here.
+        // related-file caches are reset as well.
         _xml = value;
         _xmlVersion = null;
+        _workflowActivities = null;
+        _relatedFiles = null;
       }
     }
 
