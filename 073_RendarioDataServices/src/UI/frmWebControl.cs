@@ -52,8 +52,8 @@ namespace Rendario.DataServices.UI
         {
             InitializeComponent();
 
-            baseUrl.Remove(0, baseUrl.Length);
-            baseUrl.Append(url.AbsoluteUri);
+            _baseUrl.Remove(0, _baseUrl.Length);
+            _baseUrl.Append(url.AbsoluteUri);
             baseUrl.Append(baseUrl.ToString().Contains("?") ? "&Win=True" : "?Win=True");
         }
         #endregion
