@@ -242,14 +242,19 @@ namespace BrimeTor.Libraries.Spectroscopy.Tasks.Eds.SpectrumImage
             IDataAccessorFactory dataAccessorFactory, IDisposableStack disposableStack)
         {
             // The compressed spectrum accessor is always created and pushed for disposal. The EDS
-            // spectrum and stream accessors are not pushed onto the stack.
+            // spectrum and stream accessors are pushed onto the stack as they are created.
             var notifiableDataAccessors = Enumerable.Empty<INotifiableDataAccessor>()
                                                     .Append(CreateCompressedSpectrumAccessor(superXContext,
                                                         dataAccessorFactory, disposableStack))
                                                     .AppendRange(CreateEdsSpectrumAccessors(settings,
-                                                        superXContext, dataAccessorFactory))
-                                                    .AppendRange(CreateEdsStreamAccessors(settings,
-                                                        superXContext, dataAccessorFactory));
+                                                        superXContext, dataAccessorFactory)
+                                                        .Concat(CreateEdsStreamAccessors(settings,
+                                                            superXContext, dataAccessorFactory))
+                                                        .Select(dataAccessor =>
+                                                        {
+                                                            disposableStack.Push(dataAccessor);
+                                                            return dataAccessor;
+                                                        }));
 
             if (!settings.SaveAllStemImages)
             {
