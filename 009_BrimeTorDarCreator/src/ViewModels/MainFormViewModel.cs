@@ -36,6 +36,11 @@ namespace BrimeTor.DarCreator.ViewModels
             // Checked before the form enters Running, so a bad directory leaves the UI Ready.
             if (!Directory.Exists(targetDirectory))
             {
+                if (silent)
+                {
+                    view.Close();
+                    return;
+                }
                 MessageBox.Show($"Directory {targetDirectory} does not exist.", Program.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                 return;
             }
