@@ -4,6 +4,7 @@ using System.Xml;
 using BrimeTor.CodeGenerator.Filters;
 using BrimeTor.IdlProcessing;
 using BrimeTor.IdlProcessing.LanguageConverters;
+using BrimeTor.IdlProcessing.Preprocessing;
 using NUnit.Framework;
 
 namespace BrimeTor.IdlProcessing.Tests
@@ -41,6 +42,28 @@ namespace BrimeTor.IdlProcessing.Tests
 			Assert.That(csharp.GetTypeName(parameter.Type, parameter.ListItemType), Is.EqualTo("List<double>"));
 			Assert.That(new PythonConverter().GetMethodName(moveTo.Name), Is.EqualTo("move_to"));
 			Assert.That(new CppConverter().GetPropertyName(stage.GetProperties().Single().Name), Is.EqualTo("IsMoving"));
+		}
+
+		[Test]
+		public void CppConverterWithNamespace_NumpyNdarray_KeepsItsName()
+		{
+			string path = Path.Combine(Path.GetTempPath(), "stage-demo.xml");
+			File.WriteAllText(path, Idl);
+			var application = new IdlProcessor().Parse(new[] { path }, skipValidation: true).Single();
+
+			Assert.That(new CppConverterWithNamespace(application, "BrimeTor").GetTypeName("numpy.ndarray"), Is.EqualTo("numpy.ndarray"));
+		}
+
+		[Test]
+		public void PythonConverter_GetFileName_NameWithTheExtension_AddsItOnce()
+		{
+			Assert.That(new PythonConverter().GetFileName("stage-demo.py", ".py"), Is.EqualTo("stage_demo.py"));
+		}
+
+		[Test]
+		public void IdentifierConvertor_CapitalAfterUnderscore_BecomesLowerCase()
+		{
+			Assert.That(new IdentifierConvertor().ConvertName("Move_To"), Is.EqualTo("move-to"));
 		}
 
 		[Test]

@@ -58,6 +58,16 @@ namespace BrimeTor.TestsReporter.Tests
 		}
 
 		[Test]
+		public void Main_Html_MatchesTheMemoLogPatternAsARegularExpression()
+		{
+			File.WriteAllText(Path.Combine(folder, "memos.txt"), "Stage.Home\n    Titan 5.29.0\n        \"Value cannot be .*\"\n        Known issue BUG-12\n");
+
+			RunMain(Path.Combine(folder, "run"), "-MemoPath", Path.Combine(folder, "memos.txt"));
+
+			Assert.That(File.ReadAllText(Path.Combine(folder, "run", "Summary.html")), Does.Contain("<i>Known issue BUG-12</i>"));
+		}
+
+		[Test]
 		public void Main_Csv_WritesOneLinePerTest()
 		{
 			var exitCode = RunMain(Path.Combine(folder, "run"), "-Format", "Csv");

@@ -139,6 +139,33 @@ class SampleTests(unittest.TestCase):
         }
 
         [Test]
+        public void EligibilityFileWithAComment_IsStillRead()
+        {
+            WriteFile(@"brimetor_sdb_microscope_client_tests/offline/is_eligible.py",
+                "# Offline tests need a real microscope.\nclass Eligibility:\n    def is_eligible(self, host):\n        return host != '127.0.0.1'\n");
+            WriteFile(@"brimetor_sdb_microscope_client_tests/offline/offline_tests.py",
+                "import unittest\n\n\nclass OfflineTests(unittest.TestCase):\n    def test_offline(self):\n        pass\n");
+
+            RunTestsRunner("brimetor_sdb_microscope_client_tests", "\"/ipAddress=127.0.0.1\"");
+
+            Assert.That(File.ReadAllText(outputFile), Does.Contain("Test 'test_offline' Finished: NotEligible"));
+        }
+
+        [Test]
+        public void RelativeAssemblyPathWithAFolder_RunsTheSuite()
+        {
+            Directory.CreateDirectory(Path.Combine(folder, "suite"));
+            File.Copy(Path.Combine(folder, "SampleSuite.dll"), Path.Combine(folder, "suite", "SampleSuite.dll"));
+            WriteFile("relative.xml", @"<TestAssemblies><TestAssembly Path=""suite/SampleSuite.dll"">
+  <TestElement Name=""SampleGroup""><TestElement Name=""PassingTest""/></TestElement>
+</TestAssembly></TestAssemblies>");
+
+            RunTestsRunner("relative.xml");
+
+            Assert.That(File.ReadAllText(outputFile), Does.Contain("Test 'PassingTest' Finished: Passed"));
+        }
+
+        [Test]
         public void PythonUnitTestSuite_RunsEachPythonClassAndFailsOnABadExitCode()
         {
             WriteFile("brimetor_core/__init__.py", string.Empty);
