@@ -120,7 +120,7 @@ namespace Rendario.DataServices.Types.QueryTypes
 
         internal override string ToXml()
         {
-            return string.Format("<ElementPropertyType ClassName=\"{0}\" PropertyName=\"{1}\" />", ClassName, PropertyName);
+            return string.Format("<ElementPropertyType ClassName=\"{0}\" PropertyName=\"{1}\" />", SecurityElement.Escape(ClassName), SecurityElement.Escape(PropertyName));
         }
 
     }
@@ -148,7 +148,7 @@ namespace Rendario.DataServices.Types.QueryTypes
         internal override string ToXml()
         {
             // The PropertyName value is written under the attribute name ParameterName.
-            return string.Format("<EventPropertyType EventName=\"{0}\" ParameterName=\"{1}\" />", this.EventName, this.PropertyName);
+            return string.Format("<EventPropertyType EventName=\"{0}\" ParameterName=\"{1}\" />", SecurityElement.Escape(this.EventName), SecurityElement.Escape(this.PropertyName));
         }
 
     }
