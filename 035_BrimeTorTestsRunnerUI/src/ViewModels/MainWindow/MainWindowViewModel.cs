@@ -491,8 +491,8 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
         /// </summary>
         private void OpenFromDirectory(string directoryPath)
         {
-            // Throws for a missing or inaccessible folder; the command handler and startup catch
-            // that, but the reload path does not.
+            // Throws for a missing or inaccessible folder; the command handler, startup and reload
+            // catch that.
             string[] files = Directory.GetFileSystemEntries(directoryPath, "*.py", System.IO.SearchOption.AllDirectories);
             if (files == null || files.Length == 0)
             {
@@ -734,13 +734,22 @@ namespace BrimeTor.TestsRunnerUI.ViewModels.MainWindow
                    App.ApplicationName, MessageBoxButton.OK, MessageBoxImage.Warning);
                 return;
             }
-            if (Options.LastConfigurationSource == ConfigurationSource.File)
+            try
             {
-                OpenConfigurationFile(Options.LastConfigurationFilePath);
+                if (Options.LastConfigurationSource == ConfigurationSource.File)
+                {
+                    OpenConfigurationFile(Options.LastConfigurationFilePath);
+                }
+                else if (Options.LastConfigurationSource == ConfigurationSource.Directory)
+                {
+                    OpenFromDirectory(Options.LastDirectoryPath);
+                }
             }
-            else if (Options.LastConfigurationSource == ConfigurationSource.Directory)
+            catch (Exception ex)
             {
-                OpenFromDirectory(Options.LastDirectoryPath);
+                MessageBox.Show(
+                    "Error while reading tests.\r\n" + ex.ToString(),
+                    App.ApplicationName, MessageBoxButton.OK, MessageBoxImage.Error);
             }
             // The reload clears the tree, so listeners reapply the current filter afterwards.
             if (ReapplyFilter != null) ReapplyFilter(null, null);
