@@ -135,6 +135,33 @@ namespace BrimeTor.TestsRunnerUI.Tests
             Assert.That(lines, Is.EqualTo(new[] { "first", "second" }));
         }
 
+        [Test]
+        public void TextFileWatcher_RaisesALineWrittenInTwoPartsOnceWhole()
+        {
+            string fileName = "halves.txt";
+            File.WriteAllText(Path.Combine(folder, fileName), string.Empty);
+            var lines = new List<string>();
+            var watcher = new TextFileWatcher();
+            watcher.LineAdded += (sender, e) => { lock (lines) { lines.Add(e.LineAdded); } };
+            watcher.Start(folder, fileName);
+
+            File.AppendAllText(Path.Combine(folder, fileName), "first\n@<<00002:TST:Pass");
+            var stopwatch = Stopwatch.StartNew();
+            while (lines.Count < 1 && stopwatch.Elapsed < TimeSpan.FromSeconds(10))
+            {
+                Thread.Sleep(50);
+            }
+            Thread.Sleep(500);
+            File.AppendAllText(Path.Combine(folder, fileName), "ingTest@:Passed\n");
+            while (lines.Count < 2 && stopwatch.Elapsed < TimeSpan.FromSeconds(20))
+            {
+                Thread.Sleep(50);
+            }
+            watcher.Stop();
+
+            Assert.That(lines, Is.EqualTo(new[] { "first", "@<<00002:TST:PassingTest@:Passed" }));
+        }
+
         private TreeItemBaseViewModel Test(string name)
         {
             return treeOverview.Members[0].Members[0].Members.Single(member => member.Identifier.TestElementClassName == name);
