@@ -32,7 +32,7 @@ namespace Rendario.DataServices.Types
 
         public override int GetHashCode()
         {
-            return Items == null ? 0 : Items.GetHashCode();
+            return Items == null ? 0 : Items.Count;
         }
     }
 }
