@@ -38,13 +38,11 @@ namespace BrimeTor.Upc.Implementation
         /// <returns>The current atom probe tomography state</returns>
         public UpcAptExperimentState Value
         {
-            // Every read goes through StateControl, which checks service availability and opens a
-            // new channel.
+            // Every read goes through StateControl, which checks service availability.
             get => StateControl.GetActiveMode().ToUpcAptExperimentState();
             set
             {
-                // The setter opens a new connection, then maps every result except success to an
-                // exception.
+                // The setter maps every result except success to an exception.
                 TAMSResult result = StateControl.SwitchMode(value.ToTamsMode());
                 switch (result)
                 {
@@ -75,10 +73,24 @@ namespace BrimeTor.Upc.Implementation
             this.logger = logger ?? throw new ArgumentNullException(nameof(logger));
         }
 
+        private static readonly object channelLock = new object();
+
+        private static IChannel channel;
+
         /// <summary>
-        /// Each access creates and connects a new channel; nothing is reused or disposed here.
+        /// The first access opens and connects a channel, which later accesses reuse while it stays
+        /// connected.
         /// </summary>
-        private static IChannel Channel => ChannelFactory.CreateAndConnectChannel(Host);
+        private static IChannel Channel
+        {
+            get
+            {
+                lock (channelLock)
+                {
+                    return channel != null && channel.IsConnected ? channel : (channel = ChannelFactory.CreateAndConnectChannel(Host));
+                }
+            }
+        }
 
         private IModeControl StateControl
         {
