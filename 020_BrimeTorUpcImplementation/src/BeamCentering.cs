@@ -65,11 +65,10 @@ namespace BrimeTor.Upc.Implementation
         private static Settings MergeSettingsWithDefaults(BeamCenteringSettings settings, ICenterBeam alignment)
         {
             Settings defaultSettings = alignment.GetDefaultSettings();
-            // As with aperture centering, a null maximum allowed distance becomes 0 rather than
-            // the default; every other null field takes the default.
+            // As with aperture centering, every null field takes the default.
             Settings newSettings = new Settings
             {
-                MaximumAllowedDistance = settings.MaximumAllowedDistance ?? 0,
+                MaximumAllowedDistance = settings.MaximumAllowedDistance ?? defaultSettings.MaximumAllowedDistance,
                 BeamDiameterChangeAllowed = settings.BeamDiameterChangeAllowed ?? defaultSettings.BeamDiameterChangeAllowed,
                 CheckOnly = settings.CheckOnlyMode ?? defaultSettings.CheckOnly,
                 MaximumNumberOfIterations = settings.MaximumIterations ?? defaultSettings.MaximumNumberOfIterations,
