@@ -41,6 +41,7 @@ namespace Evbera.AutoStar
         void Sky.Rpc.IClientObject.Destroy()
         {
             genericClient.DestroyObject(this.localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         public IRecoverGun CreateRecoverGun()

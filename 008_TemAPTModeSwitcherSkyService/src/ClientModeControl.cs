@@ -50,6 +50,7 @@ namespace TemAPTModeSwitcher.SkyService
       void IClientObject.Destroy()
       {
          genericClient.DestroyObject(localReference);
+         GC.SuppressFinalize(this);
       }
 
       /// <summary>

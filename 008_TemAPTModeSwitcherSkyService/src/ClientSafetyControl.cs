@@ -38,6 +38,7 @@ namespace TemAPTModeSwitcher.SkyService
       void IClientObject.Destroy()
       {
          genericClient.DestroyObject(localReference);
+         System.GC.SuppressFinalize(this);
       }
 
       /// <summary>

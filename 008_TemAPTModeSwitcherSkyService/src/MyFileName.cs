@@ -60,12 +60,13 @@ namespace TemAPTModeSwitcher.SkyService
         }
 
         /// <summary>
-        /// Tells the generic client to drop the object behind localReference. Explicit calls and
-        /// the finalizer both come here, so it can run twice for one instance.
+        /// Tells the generic client to drop the object behind localReference. An explicit call
+        /// keeps the finalizer from coming here again, so it runs once for one instance.
         /// </summary>
         void IClientObject.Destroy()
         {
             this.genericClient.DestroyObject(this.localReference);
+            GC.SuppressFinalize(this);
         }
 
         public IModeControl GetModeControl()

@@ -66,6 +66,7 @@ namespace TemAPTModeSwitcher.SkyService
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public ArbitrationResult RequestToMove()
@@ -261,6 +262,7 @@ namespace TemAPTModeSwitcher.SkyService
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public FlightPathPosition GetFlightPathPosition()
@@ -465,6 +467,7 @@ namespace TemAPTModeSwitcher.SkyService
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public TAMSResult PrepareForExchange(LoadableItemType loadableItem, ExchangeType exchange)

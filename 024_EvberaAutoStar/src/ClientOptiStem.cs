@@ -43,6 +43,7 @@ internal class ClientOptiStem : IClientObject, IOptiStem
         void IClientObject.Destroy()
     {
         genericClient.DestroyObject(localReference);
+        System.GC.SuppressFinalize(this);
     }
 
     public TuneFirstOrderAberrations.ITuneFirstOrderAberrations CreateTuneFirstOrderAberrations()

@@ -61,6 +61,7 @@ scope.TryAddSpecificService("Evbera.AutoStar.TuneProbeCorrector_Unpublished.ITun
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         public ITuneImageCorrector CreateTuneImageCorrector()

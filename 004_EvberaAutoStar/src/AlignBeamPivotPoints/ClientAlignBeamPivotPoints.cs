@@ -85,6 +85,7 @@ namespace Evbera.AutoStar.AlignBeamPivotPoints
 			// ends up here, so it may run on the finalizer thread if the caller never destroys the
 			// instance.
 			genericClient.DestroyObject(localReference);
+			GC.SuppressFinalize(this);
 		}
 		/// <summary>
 		/// Sets Smart Alignment specific settings which should be known to its controller

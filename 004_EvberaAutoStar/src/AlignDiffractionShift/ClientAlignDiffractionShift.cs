@@ -34,7 +34,7 @@ namespace Evbera.AutoStar.AlignDiffractionShift
 		/// <summary>
 		/// The finalizer releases the remote object if the caller never did. It runs on the
 		/// finalizer thread, so DestroyObject must cope with being called there. An explicit
-		/// Destroy followed by finalization calls it twice.
+		/// Destroy keeps the finalizer from running.
 		/// </summary>
 		~ClientAlignDiffractionShift()
 		{
@@ -49,6 +49,7 @@ namespace Evbera.AutoStar.AlignDiffractionShift
 		void global::Sky.Rpc.IClientObject.Destroy()
 		{
 			this.genericClient.DestroyObject( this.localReference );
+			GC.SuppressFinalize( this );
 		}
 		
 		public void SetSettings( global::Evbera.AutoStar.AlignDiffractionShift.Settings settings )

@@ -44,6 +44,7 @@ namespace Evbera.AutoStar.AlignGunShift
         void Sky.Rpc.IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
         public void SetSettings(Evbera.AutoStar.AlignGunShift.Settings settings)
         {

@@ -50,6 +50,7 @@ namespace Evbera.AutoStar.AlignGunTilt
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         /// <summary>

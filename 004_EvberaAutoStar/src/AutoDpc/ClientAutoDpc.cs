@@ -52,6 +52,7 @@ namespace Evbera.AutoStar.AutoDpc
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public void SetSettings(Settings settings)

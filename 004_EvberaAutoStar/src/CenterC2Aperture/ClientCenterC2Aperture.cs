@@ -55,6 +55,7 @@ namespace Evbera.AutoStar.CenterC2Aperture
     void IClientObject.Destroy()
     {
       genericClient.DestroyObject(localReference);
+      System.GC.SuppressFinalize(this);
     }
 
     /// <summary>

@@ -57,6 +57,7 @@ internal class ClientCenterObjectiveAperture: IClientObject, ICenterObjectiveApe
   void IClientObject.Destroy()
   {
     genericClient.DestroyObject(localReference);
+    System.GC.SuppressFinalize(this);
   }
 
   public void SetSettings(Settings settings)

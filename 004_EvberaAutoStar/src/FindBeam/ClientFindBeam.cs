@@ -62,6 +62,7 @@ internal class ClientFindBeam : IClientObject, IFindBeam {
 
     void IClientObject.Destroy() {
         this.genericClient.DestroyObject(this.localReference);
+        GC.SuppressFinalize(this);
     }
 
     public void SetSettings(

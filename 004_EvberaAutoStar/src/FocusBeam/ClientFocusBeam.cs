@@ -67,6 +67,7 @@ namespace Evbera.AutoStar.FocusBeam
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
     #endregion

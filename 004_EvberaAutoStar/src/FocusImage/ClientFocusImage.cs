@@ -56,6 +56,7 @@ namespace Evbera.AutoStar.FocusImage
         void Sky.Rpc.IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         public void SetSettings(Settings settings)

@@ -60,12 +60,13 @@ namespace Evbera.AutoStar.GainReference
         }
 
         /// <summary>
-        /// Destroy may run twice, once explicitly and once from the finalizer, because nothing here
-        /// suppresses finalization.
+        /// Destroy runs once, explicitly or from the finalizer, because an explicit call suppresses
+        /// finalization.
         /// </summary>
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         #endregion

@@ -132,6 +132,7 @@ namespace Evbera.AutoStar.RecoverGun
             // Releases the remote object; it runs from the finalizer too, so it may be called on
             // the finalizer thread.
             this.genericClient.DestroyObject(this.localReference);
+            System.GC.SuppressFinalize(this);
         }
         // </DESTROY_METHOD>
 

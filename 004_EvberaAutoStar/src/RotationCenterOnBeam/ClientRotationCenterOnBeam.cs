@@ -73,6 +73,7 @@ namespace Evbera.AutoStar.RotationCenterOnBeam
         void Sky.Rpc.IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
 

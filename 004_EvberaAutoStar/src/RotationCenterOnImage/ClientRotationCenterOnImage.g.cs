@@ -50,6 +50,7 @@ namespace Evbera.AutoStar.RotationCenterOnImage
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         public void SetSettings(Settings settings)

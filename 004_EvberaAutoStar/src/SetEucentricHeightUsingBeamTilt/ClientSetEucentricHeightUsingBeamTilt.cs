@@ -55,6 +55,7 @@ namespace Evbera.AutoStar.SetEucentricHeightUsingBeamTilt
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         /// <summary>

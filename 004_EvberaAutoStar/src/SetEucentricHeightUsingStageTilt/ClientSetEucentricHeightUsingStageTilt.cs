@@ -46,6 +46,7 @@ namespace Evbera.AutoStar.SetEucentricHeightUsingStageTilt
     void IClientObject.Destroy()
     {
       genericClient.DestroyObject(localReference);
+      System.GC.SuppressFinalize(this);
     }
 
     public void SetSettings(Settings settings)

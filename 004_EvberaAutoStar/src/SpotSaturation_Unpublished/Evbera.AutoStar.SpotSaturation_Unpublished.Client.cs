@@ -76,6 +76,7 @@ namespace Evbera.AutoStar.SpotSaturation_Unpublished
         void IClientObject.Destroy()
         {
             this.genericClient.DestroyObject( this.localReference );
+            GC.SuppressFinalize( this );
         }
 
         public void SetSettings( Settings settings )

@@ -55,12 +55,13 @@ namespace Evbera.AutoStar.StigmateBeam
 
 
         /// <summary>
-        /// Asks the remote side to release the object behind localReference. Nothing here stops a
-        /// second call, and the finalizer calls it again later.
+        /// Asks the remote side to release the object behind localReference, and keeps the
+        /// finalizer from calling it again later.
         /// </summary>
         void IClientObject.Destroy()
         {
             this.genericClient.DestroyObject(this.localReference);
+            System.GC.SuppressFinalize(this);
         }
 
 

@@ -40,6 +40,7 @@ namespace Evbera.Calibrations.CustomMagnificationCalibration
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         // ICustomMagnificationCalibration

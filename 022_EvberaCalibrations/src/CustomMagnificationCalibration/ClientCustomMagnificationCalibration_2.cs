@@ -38,6 +38,7 @@ namespace Evbera.Calibrations.CustomMagnificationCalibration
         void IClientObject.Destroy()
         {
             this.genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public void AdjustCustomMagnificationCalibration(double correctionFactor)

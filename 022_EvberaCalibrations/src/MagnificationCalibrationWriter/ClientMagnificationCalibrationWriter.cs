@@ -60,6 +60,7 @@ namespace Evbera.Calibrations.MagnificationCalibrationWriter
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
 
         // IMagnificationCalibrationWriter

@@ -82,6 +82,7 @@ namespace Evbera.Calibrations.Magnifications
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public Evbera.Calibrations.Common.Version GetSoftwareVersion()

@@ -57,6 +57,7 @@ namespace Evbera.Calibrations.Transformations
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public Vector2D Transform(CoordinateSystemType from, CoordinateSystemType to, Vector2D v, TransformationMicroscopeSettings settings)

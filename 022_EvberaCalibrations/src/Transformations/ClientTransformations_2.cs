@@ -63,6 +63,7 @@ namespace Evbera.Calibrations.Transformations
 		void IClientObject.Destroy()
 		{
 			genericClient.DestroyObject(localReference);
+			GC.SuppressFinalize(this);
 		}
 
 		public Evbera.Calibrations.Common.Vector2D Transform(CoordinateSystemType from, CoordinateSystemType to, Evbera.Calibrations.Common.Vector2D v, Evbera.Calibrations.Common.MicroscopeSettings settings)

@@ -50,6 +50,7 @@ namespace Evbera.AutoStar.TuneFirstOrderAberrations
     {
       // Destroys the object behind this proxy's local reference through the generic client.
       genericClient.DestroyObject(localReference);
+      GC.SuppressFinalize(this);
     }
 
     public void SetSettings(Settings settings)

@@ -51,6 +51,7 @@ namespace Evbera.AutoStar.TuneSecondOrderAberrations
     {
       // Destroys the object behind this proxy's local reference through the generic client.
       genericClient.DestroyObject(localReference);
+      GC.SuppressFinalize(this);
     }
 
     public void SetSettings(Settings settings)

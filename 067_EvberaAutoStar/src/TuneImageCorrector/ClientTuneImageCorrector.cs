@@ -54,6 +54,7 @@ namespace Evbera.AutoStar.TuneImageCorrector
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public void SetSettings(Settings settings)

@@ -53,6 +53,7 @@ namespace Evbera.AutoStar.TuneImageCorrector_Unpublished
     void IClientObject.Destroy()
     {
       genericClient.DestroyObject(localReference);
+      System.GC.SuppressFinalize(this);
     }
 
     public void SetSettings(Settings settings)

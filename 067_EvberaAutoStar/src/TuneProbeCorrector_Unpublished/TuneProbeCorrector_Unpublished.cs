@@ -59,6 +59,7 @@ scope.TryAddSpecificService("Evbera.AutoStar.Common.Task.ITask", new Evbera.Auto
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            GC.SuppressFinalize(this);
         }
 
         public void SetSettings(Settings settings)

@@ -60,6 +60,7 @@ namespace Evbera.AutoStar.Common.Task
 
 		void IClientObject.Destroy() {
 			genericClient.DestroyObject(localReference);
+			GC.SuppressFinalize(this);
 		}
 
 		public string GetName() {

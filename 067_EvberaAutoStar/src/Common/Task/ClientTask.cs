@@ -35,8 +35,8 @@ namespace Evbera.AutoStar.Common.Task
         }
         
         /// <summary>
-        /// The finalizer releases the remote object once the proxy is collected. It has no guard,
-        /// so a second Destroy call can happen if Destroy was already invoked explicitly.
+        /// The finalizer releases the remote object once the proxy is collected, unless Destroy was
+        /// already invoked explicitly.
         /// </summary>
         ~ClientTask()
         {
@@ -93,6 +93,7 @@ namespace Evbera.AutoStar.Common.Task
         void IClientObject.Destroy()
         {
             genericClient.DestroyObject(localReference);
+            System.GC.SuppressFinalize(this);
         }
         
         public string GetName()
