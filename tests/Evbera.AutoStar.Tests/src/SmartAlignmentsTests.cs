@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
+using System.Threading;
 using System.Threading.Tasks;
 using Evbera.AutoStar.CenterBeam;
 using Evbera.AutoStar.Common.Exceptions;
@@ -91,6 +92,22 @@ namespace Evbera.AutoStar.Tests
 			Assert.That(centerBeam.GetResult().Quality, Is.EqualTo(ResultQuality.Undefined));
 			Assert.Throws<TaskInvalidStateException>(() => task.Resume());
 			Assert.Throws<Sky.Exceptions.CustomException>(() => factory.GetDirectAlignments().CreateFindBeam());
+		}
+
+		[Test]
+		public void DestroyingOneProxyOfATaskLeavesTheOtherProxyOfItWorking()
+		{
+			ICenterBeam centerBeam = factory.GetDirectAlignments().CreateCenterBeam();
+			ITask task = centerBeam.Task();
+			// A second proxy of the same task, destroyed and dropped on a thread of its own.
+			var destroying = new Thread(() => ((IClientObject)centerBeam.Task()).Destroy());
+			destroying.Start();
+			destroying.Join();
+
+			GC.Collect();
+			GC.WaitForPendingFinalizers();
+
+			Assert.That(task.GetState(), Is.EqualTo(TaskState.Idle));
 		}
 
 		[Test]
