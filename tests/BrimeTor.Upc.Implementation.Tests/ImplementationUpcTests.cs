@@ -194,6 +194,16 @@ namespace BrimeTor.Upc.Implementation.Tests
 		}
 
 		[Test]
+		public void Centering_WithoutAMaximumAllowedDistance_TakesTheAlignmentsDefault()
+		{
+			BeamCenteringResult beam = upc.GetInterface<IBeamCentering>().Run(new BeamCenteringSettings(null, null, null, null, null, null));
+			ApertureCenteringResult aperture = upc.GetInterface<IApertureCentering>().C2Centering(new ApertureCenteringParameters());
+
+			Assert.AreEqual(ResultQuality.Good, beam.Quality);
+			Assert.AreEqual(ResultQuality.Good, aperture.Quality);
+		}
+
+		[Test]
 		public void CorrectAberrations_RunsOnTheServiceAndReturnsItsResult()
 		{
 			var correctAberrations = upc.GetInterface<ICorrectAberrations>();
