@@ -23,7 +23,7 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Optics
                 displayValue = ompCameraLength.DisplayValue * 1000;
                 unit = "mm";
             }
-            return $"{prefix} {displayValue} {unit}";
+            return FormattableString.Invariant($"{prefix} {displayValue} {unit}");
         }
 
         /// <summary>
