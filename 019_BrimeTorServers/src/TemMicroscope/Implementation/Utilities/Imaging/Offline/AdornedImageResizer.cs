@@ -51,7 +51,15 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging.Offlin
 
         private static MatType GetMatType(int encoding, int bitDepth)
         {
-            return MatType.MakeType(GetDepth(encoding, bitDepth), GetNumberOfChannels(encoding));
+            var channels = GetNumberOfChannels(encoding);
+
+            // 32-bit colour is four 8-bit unsigned channels.
+            if (bitDepth == 32 && channels == 3)
+            {
+                return MatType.MakeType(MatType.CV_8U, 4);
+            }
+
+            return MatType.MakeType(GetDepth(encoding, bitDepth), channels);
         }
 
         // https://docs.opencv.org/3.4/d1/d1b/group__core__hal__interface.html#gga6a1f64de8c153c992fd8eac119cfe895a59853ad585b3fb586ca1cde7a6ca0e6d
@@ -77,8 +85,8 @@ namespace BrimeTor.Servers.TemMicroscope.Implementation.Utilities.Imaging.Offlin
                 case 24:
                     return MatType.CV_8U;
 
-                // 32 bits always maps to signed 32-bit whatever the encoding, because OpenCV has
-                // no unsigned 32-bit depth.
+                // 32-bit mono data maps to signed 32-bit, because OpenCV has no unsigned 32-bit
+                // depth; 32-bit colour does not get here.
                 case 32:
                     return MatType.CV_32S;
 
