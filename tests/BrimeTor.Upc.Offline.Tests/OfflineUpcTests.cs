@@ -122,5 +122,20 @@ namespace BrimeTor.Upc.Offline.Tests
 			cooler.StopCooling();
 			Assert.AreEqual(ChargingState.Filled, cooler.ChargingState);
 		}
+
+		[Test]
+		public void SolidStateCooler_CoolingStoppedAndStartedAgain_KeepsCooling()
+		{
+			var cooler = upc.GetInterface<ISolidStateCooler>();
+			cooler.StartCooling(0);
+			cooler.StopCooling();
+			cooler.StartCooling(0);
+
+			// The new run goes on past its first step (to 45 or 40.5), bounded.
+			var watch = Stopwatch.StartNew();
+			while (cooler.SpecimenTemperature > 40 && watch.Elapsed < TimeSpan.FromSeconds(3))
+				Thread.Sleep(10);
+			Assert.LessOrEqual(cooler.SpecimenTemperature, 40);
+		}
 	}
 }

@@ -466,5 +466,19 @@ namespace BrimeTor.Libraries.Spectroscopy.Tests.Tasks.Eds.SpectrumImage
             dataAccessorFactory.DidNotReceive().CreateEdsSpectrumAccessor(Arg.Any<IPipelineSource>(), Arg.Any<EdsStreamType>(),
                 Arg.Any<EdsSpectrumAccessorType>());
         }
+
+        [Test]
+        public void Dispose_WhenEdsEventStreamSaved_DisposesEveryDataAccessor()
+        {
+            ISpectrumImageTask spectrumImageTask = CreateSpectrumImageTask(CreateSettings());
+            var dataAccessors = new List<IDataAccessor>(spectrumImageTask.DataAccessors);
+
+            spectrumImageTask.Dispose();
+
+            foreach (var dataAccessor in dataAccessors)
+            {
+                dataAccessor.Received().Dispose();
+            }
+        }
     }
 }
