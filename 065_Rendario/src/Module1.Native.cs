@@ -35,7 +35,7 @@ internal partial class Module1
 		Marshal.FreeHGlobal(new IntPtr(instance));
 	}
 
-	internal static unsafe void omz(void* buffer)
+	internal static unsafe void FreeBuffer(void* buffer)
 	{
 		Marshal.FreeHGlobal(new IntPtr(buffer));
 	}
@@ -49,17 +49,17 @@ internal partial class Module1
 		return image;
 	}
 
-	internal static unsafe int omk(ImageWrapper* image)
+	internal static unsafe int GetImageWidth(ImageWrapper* image)
 	{
 		return ((ImageFields*)image)->Width;
 	}
 
-	internal static unsafe int oml(ImageWrapper* image)
+	internal static unsafe int GetImageHeight(ImageWrapper* image)
 	{
 		return ((ImageFields*)image)->Height;
 	}
 
-	internal static unsafe ImagePixelFormat omm(ImageWrapper* image)
+	internal static unsafe ImagePixelFormat GetImagePixelFormat(ImageWrapper* image)
 	{
 		return ((ImageFields*)image)->PixelFormat;
 	}
@@ -84,7 +84,7 @@ internal partial class Module1
 	/// <summary>
 	/// Bytes the bins take in their encoding.
 	/// </summary>
-	internal static unsafe int ome(SpectrumWrapper* spectrum)
+	internal static unsafe int GetSpectrumSize(SpectrumWrapper* spectrum)
 	{
 		SpectrumFields* fields = (SpectrumFields*)spectrum;
 		return fields->BinCount * (fields->Encoding == SpectrumEncoding.UINT8 ? 1 : fields->Encoding == SpectrumEncoding.UINT16 ? 2 : 4);
@@ -93,22 +93,22 @@ internal partial class Module1
 	/// <summary>
 	/// Bytes of the encoded data held.
 	/// </summary>
-	internal static unsafe int omf(SpectrumWrapper* spectrum)
+	internal static unsafe int GetSpectrumEncodedSize(SpectrumWrapper* spectrum)
 	{
 		return ((SpectrumFields*)spectrum)->Size;
 	}
 
-	internal static unsafe int omg(SpectrumWrapper* spectrum)
+	internal static unsafe int GetSpectrumBinCount(SpectrumWrapper* spectrum)
 	{
 		return ((SpectrumFields*)spectrum)->BinCount;
 	}
 
-	internal static unsafe void* omh(SpectrumWrapper* spectrum)
+	internal static unsafe void* GetSpectrumData(SpectrumWrapper* spectrum)
 	{
 		return ((SpectrumFields*)spectrum)->Data.ToPointer();
 	}
 
-	internal static unsafe SpectrumEncoding omi(SpectrumWrapper* spectrum)
+	internal static unsafe SpectrumEncoding GetSpectrumEncoding(SpectrumWrapper* spectrum)
 	{
 		return ((SpectrumFields*)spectrum)->Encoding;
 	}
@@ -121,13 +121,13 @@ internal partial class Module1
 		Marshal.FreeHGlobal(((SpectrumFields*)spectrum)->Data);
 	}
 
-	internal static unsafe SpectrumAcquisitionSettings* omx(SpectrumAcquisitionSettings* settings)
+	internal static unsafe SpectrumAcquisitionSettings* ConstructSpectrumAcquisitionSettings(SpectrumAcquisitionSettings* settings)
 	{
 		*settings = default(SpectrumAcquisitionSettings);
 		return settings;
 	}
 
-	internal static unsafe SpectrumAcquisitionSettings* omx(SpectrumAcquisitionSettings* settings, SpectrumAcquisitionSettings* other)
+	internal static unsafe SpectrumAcquisitionSettings* ConstructSpectrumAcquisitionSettings(SpectrumAcquisitionSettings* settings, SpectrumAcquisitionSettings* other)
 	{
 		*settings = *other;
 		return settings;
@@ -138,16 +138,16 @@ internal partial class Module1
 		return settings;
 	}
 
-	internal static unsafe void ojf(SpectrumAcquisitionSettings* settings)
+	internal static unsafe void DestroySpectrumAcquisitionSettings(SpectrumAcquisitionSettings* settings)
 	{
 	}
 
-	internal static unsafe int omw(SpectrumAcquisitionSettings* settings)
+	internal static unsafe int GetAcquisitionBinCount(SpectrumAcquisitionSettings* settings)
 	{
 		return *(int*)settings;
 	}
 
-	internal static unsafe void omv(SpectrumAcquisitionSettings* settings, int binCount)
+	internal static unsafe void SetAcquisitionBinCount(SpectrumAcquisitionSettings* settings, int binCount)
 	{
 		*(int*)settings = binCount;
 	}
@@ -160,7 +160,7 @@ internal partial class Module1
 	}
 
 	[return: MarshalAs(UnmanagedType.U1)]
-	internal static unsafe bool jlg(Rendario.EmdFileStorage.Color* color, Rendario.EmdFileStorage.Color* other)
+	internal static unsafe bool ColorEquals(Rendario.EmdFileStorage.Color* color, Rendario.EmdFileStorage.Color* other)
 	{
 		return color->R == other->R && color->G == other->G && color->B == other->B;
 	}

@@ -37,7 +37,7 @@ namespace Rendario.EmdFileStorageNet
 			Rendario.EmdFileStorage.Color* instance = this.GetNativeColor();
 			// The argument must not be null; its native pointer is used directly in the
 			// comparison.
-			bool flag = Module1.jlg(instance, color.GetNativeColor());
+			bool flag = Module1.ColorEquals(instance, color.GetNativeColor());
 			GC.KeepAlive(this);
 			return flag;
 		}

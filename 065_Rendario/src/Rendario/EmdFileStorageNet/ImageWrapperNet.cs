@@ -25,7 +25,7 @@ namespace Rendario.EmdFileStorageNet
 			get
 			{
 				// No disposed check here; the dimensions are read straight from ptr.
-				Int32 num = Module1.omk(this.ptr);
+				Int32 num = Module1.GetImageWidth(this.ptr);
 				GC.KeepAlive(this);
 				return num;
 			}
@@ -35,7 +35,7 @@ namespace Rendario.EmdFileStorageNet
 		{
 			get
 			{
-				Int32 num = Module1.oml(this.ptr);
+				Int32 num = Module1.GetImageHeight(this.ptr);
 				GC.KeepAlive(this);
 				return num;
 			}
@@ -46,7 +46,7 @@ namespace Rendario.EmdFileStorageNet
 			get
 			{
 				// The native pixel format is translated into the managed enum.
-				ImagePixelFormatNet imagePixelFormatNet = Module1.ToManagedPixelFormat(Module1.omm(this.ptr));
+				ImagePixelFormatNet imagePixelFormatNet = Module1.ToManagedPixelFormat(Module1.GetImagePixelFormat(this.ptr));
 				GC.KeepAlive(this);
 				return imagePixelFormatNet;
 			}

@@ -26,7 +26,7 @@ namespace Rendario.EmdFileStorageNet
 				}
 				else
 				{
-					int num = Module1.omw(settingsPtr);
+					int num = Module1.GetAcquisitionBinCount(settingsPtr);
 					GC.KeepAlive(this);
 					return num;
 				}
@@ -40,7 +40,7 @@ namespace Rendario.EmdFileStorageNet
 				}
 				else
 				{
-					Module1.omv(settingsPtr, value);
+					Module1.SetAcquisitionBinCount(settingsPtr, value);
 					GC.KeepAlive(this);
 				}
 			}
@@ -68,7 +68,7 @@ namespace Rendario.EmdFileStorageNet
 				// throws as if it were disposed.
 				if (allocated != null)
 				{
-					settings = Module1.omx(allocated);
+					settings = Module1.ConstructSpectrumAcquisitionSettings(allocated);
 				}
 				else
 				{
@@ -98,7 +98,7 @@ namespace Rendario.EmdFileStorageNet
 				{
 					// Builds a native copy from other's pointer; other must not be disposed at
 					// this point.
-					settings = Module1.omx(allocated, Module1.ojh(other.ptr));
+					settings = Module1.ConstructSpectrumAcquisitionSettings(allocated, Module1.ojh(other.ptr));
 				}
 				else
 				{
@@ -137,7 +137,7 @@ namespace Rendario.EmdFileStorageNet
 			{
 				// Runs the destructor first and then frees the 24 bytes. Nulling ptr afterwards
 				// makes repeated Dispose calls do nothing.
-				Module1.ojf(settingsPtr);
+				Module1.DestroySpectrumAcquisitionSettings(settingsPtr);
 				Module1.delete((void*)settingsPtr, 24);
 			}
 			this.ptr = null;

@@ -18,7 +18,7 @@ namespace Rendario.EmdFileStorageNet
 		{
 			SpectrumEncodingNet spectrumEncodingNet;
 			// Any encoding other than FLOAT32, UINT8, UINT16 or UINT32 throws ArgumentException.
-			SpectrumEncoding encoding = Module1.omi(this.GetNative());
+			SpectrumEncoding encoding = Module1.GetSpectrumEncoding(this.GetNative());
 			if (encoding == SpectrumEncoding.FLOAT32)
 			{
 				spectrumEncodingNet = SpectrumEncodingNet.Float32;
@@ -46,9 +46,9 @@ namespace Rendario.EmdFileStorageNet
 		public virtual unsafe byte[] GetData()
 		{
 			SpectrumWrapper* wrapper = this.GetNative();
-			byte* data = (byte*)Module1.omh(wrapper);
-			byte[] array = new byte[Module1.omf(wrapper)];
-			int encodedSize = Module1.omf(wrapper);
+			byte* data = (byte*)Module1.GetSpectrumData(wrapper);
+			byte[] array = new byte[Module1.GetSpectrumEncodedSize(wrapper)];
+			int encodedSize = Module1.GetSpectrumEncodedSize(wrapper);
 			IntPtr intPtr = new IntPtr(data);
 			Marshal.Copy(intPtr, array, 0, encodedSize);
 			GC.KeepAlive(this);
@@ -57,21 +57,21 @@ namespace Rendario.EmdFileStorageNet
 
 		public virtual unsafe int GetBinCount()
 		{
-			int binCount = Module1.omg(this.GetNative());
+			int binCount = Module1.GetSpectrumBinCount(this.GetNative());
 			GC.KeepAlive(this);
 			return binCount;
 		}
 
 		public virtual unsafe int GetEncodedSize()
 		{
-			int encodedSize = Module1.omf(this.GetNative());
+			int encodedSize = Module1.GetSpectrumEncodedSize(this.GetNative());
 			GC.KeepAlive(this);
 			return encodedSize;
 		}
 
 		public virtual unsafe int Size()
 		{
-			int num = Module1.ome(this.GetNative());
+			int num = Module1.GetSpectrumSize(this.GetNative());
 			GC.KeepAlive(this);
 			return num;
 		}
