@@ -7,7 +7,7 @@ namespace EmdFileStorageNet
 		/// <summary>
 		/// Frees the native spectrum and its data once; later calls do nothing.
 		/// </summary>
-		private unsafe void otp()
+		private unsafe void ReleaseInstance()
 		{
 			if (this.m_instance != null)
 			{

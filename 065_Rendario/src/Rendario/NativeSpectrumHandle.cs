@@ -10,7 +10,7 @@ namespace EmdFileStorageNet
 	public partial class NativeSpectrumHandle : IDisposable
 	{
 		/// <summary>
-		/// Native spectrum owned by this handle; otp releases it on Dispose.
+		/// Native spectrum owned by this handle; ReleaseInstance releases it on Dispose.
 		/// </summary>
 		private unsafe Rendario.EmdFileStorage.SpectrumWrapper* m_instance;
 
@@ -25,11 +25,11 @@ namespace EmdFileStorageNet
 			// Both branches release the native spectrum in the same way.
 			if (A_0)
 			{
-				this.otp();
+				this.ReleaseInstance();
 			}
 			else
 			{
-				this.otp();
+				this.ReleaseInstance();
 			}
 		}
 

@@ -14,7 +14,7 @@ namespace Rendario.EmdFileStorageNet
 			this.ptr = Module1.ConstructImage((ImageWrapper*)Module1.@new(32), width, height, nativePixelFormat, data);
 		}
 
-		private unsafe void otm()
+		private unsafe void ReleaseNative()
 		{
 			if (this.ptr != null)
 			{

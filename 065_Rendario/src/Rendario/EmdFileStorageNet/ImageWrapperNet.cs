@@ -57,11 +57,11 @@ namespace Rendario.EmdFileStorageNet
 		{
 			if (A_0)
 			{
-				this.otm();
+				this.ReleaseNative();
 			}
 			else
 			{
-				this.otm();
+				this.ReleaseNative();
 			}
 		}
 
