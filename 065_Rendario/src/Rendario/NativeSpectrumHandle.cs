@@ -20,10 +20,10 @@ namespace EmdFileStorageNet
 		}
 
 		[HandleProcessCorruptedStateExceptions]
-		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+		protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 		{
 			// Both branches release the native spectrum in the same way.
-			if (A_0)
+			if (disposing)
 			{
 				this.ReleaseInstance();
 			}

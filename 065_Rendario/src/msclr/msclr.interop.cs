@@ -27,11 +27,11 @@ namespace msclr
 			}
 
 			[HandleProcessCorruptedStateExceptions]
-			protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+			protected unsafe virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 				// Both paths free the buffer in the same way. Calling Dispose a second time frees
 				// the same pointer again, because _ptr is not cleared.
-				if (A_0)
+				if (disposing)
 				{
 					Module1.FreeBuffer((void*)this._ptr);
 					GC.KeepAlive(this);
@@ -75,9 +75,9 @@ namespace msclr
 			}
 
 			[HandleProcessCorruptedStateExceptions]
-			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
-				if (A_0)
+				if (disposing)
 				{
 					this.shutdown_context();
 				}
@@ -119,10 +119,10 @@ namespace msclr
 				GC.KeepAlive(this);
 			}
 
-			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool A_0)
+			protected virtual void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
 			{
 				// The list is released only on an explicit Dispose and never from finalization.
-				if (A_0)
+				if (disposing)
 				{
 					this.ReleaseCleanUpList();
 				}
