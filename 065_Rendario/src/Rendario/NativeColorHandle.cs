@@ -18,7 +18,7 @@ namespace EmdFileStorageNet
 		{
 			// Deletes without any null check. Nulling the field afterwards makes a second Dispose
 			// pass a null pointer to delete.
-			Module1.delete((void*)this.m_instance, 3);
+			Module1.delete(this.m_instance, 3);
 			this.m_instance = null;
 		}
 

@@ -12,7 +12,7 @@ namespace EmdFileStorageNet
 			if (this.m_instance != null)
 			{
 				Module1.FreeSpectrumData(this.m_instance);
-				Module1.delete((void*)this.m_instance, 24);
+				Module1.delete(this.m_instance, 24);
 				this.m_instance = null;
 			}
 		}

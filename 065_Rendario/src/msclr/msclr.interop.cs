@@ -21,7 +21,7 @@ namespace msclr
 
 			private unsafe void ReleaseBuffer()
 			{
-				Module1.FreeBuffer((void*)this._ptr);
+				Module1.FreeBuffer(this._ptr);
 				// Keeps this instance alive until the native free has finished.
 				GC.KeepAlive(this);
 			}
@@ -33,7 +33,7 @@ namespace msclr
 				// the same pointer again, because _ptr is not cleared.
 				if (disposing)
 				{
-					Module1.FreeBuffer((void*)this._ptr);
+					Module1.FreeBuffer(this._ptr);
 					GC.KeepAlive(this);
 				}
 				else

@@ -18,7 +18,7 @@ namespace Rendario.EmdFileStorageNet
 		{
 			if (this.ptr != null)
 			{
-				Module1.delete((void*)this.ptr, 32);
+				Module1.delete(this.ptr, 32);
 				this.ptr = null;
 			}
 		}

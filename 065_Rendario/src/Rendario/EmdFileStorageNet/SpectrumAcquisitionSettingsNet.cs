@@ -80,7 +80,7 @@ namespace Rendario.EmdFileStorageNet
 			{
 				if (!constructed)
 				{
-					Module1.delete((void*)allocated, 24);
+					Module1.delete(allocated, 24);
 				}
 			}
 			this.ptr = settings;
@@ -110,7 +110,7 @@ namespace Rendario.EmdFileStorageNet
 			{
 				if (!constructed)
 				{
-					Module1.delete((void*)allocated, 24);
+					Module1.delete(allocated, 24);
 				}
 			}
 			this.ptr = settings;
@@ -138,7 +138,7 @@ namespace Rendario.EmdFileStorageNet
 				// Runs the destructor first and then frees the 24 bytes. Nulling ptr afterwards
 				// makes repeated Dispose calls do nothing.
 				Module1.DestroySpectrumAcquisitionSettings(settingsPtr);
-				Module1.delete((void*)settingsPtr, 24);
+				Module1.delete(settingsPtr, 24);
 			}
 			this.ptr = null;
 		}
