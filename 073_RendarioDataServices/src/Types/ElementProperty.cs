@@ -1,5 +1,6 @@
 using System;
 using System.ComponentModel;
+using System.Globalization;
 using System.IO;
 using System.Xml;
 using System.Xml.Serialization;
@@ -99,12 +100,12 @@ namespace Rendario.DataServices.Types
         pt = ParameterType.Datetime;
         // DateTimeOffset is formatted without its offset, so the offset is dropped from the stored
         // text.
-        val.Value = ((DateTime)val.Value).ToString("yyyy-MM-dd HH:mm:ss.ff");
+        val.Value = ((DateTime)val.Value).ToString("yyyy-MM-dd HH:mm:ss.ff", CultureInfo.InvariantCulture);
       }
       else if (val.Value is DateTimeOffset)
       {
         pt = ParameterType.Datetime;
-        val.Value = ((DateTimeOffset)val.Value).ToString("yyyy-MM-dd HH:mm:ss.ff");
+        val.Value = ((DateTimeOffset)val.Value).ToString("yyyy-MM-dd HH:mm:ss.ff", CultureInfo.InvariantCulture);
       }
       else
       {
