@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Linq;
 using System.Runtime.Serialization;
 using System.Xml.Serialization;
 
@@ -63,7 +62,7 @@ namespace Rendario.DataServices.Types
       }
 
       // DatabaseList is compared by its entries, in order.
-      return (ReferenceEquals(DatabaseList, compareTo.DatabaseList) || (DatabaseList != null && compareTo.DatabaseList != null && DatabaseList.SequenceEqual(compareTo.DatabaseList)))
+      return TypeUtils.ListEquals(DatabaseList, compareTo.DatabaseList)
         && Directory == compareTo.Directory
         && VolumeFreeSpaceMb == compareTo.VolumeFreeSpaceMb
         && DBGuid == compareTo.DBGuid;

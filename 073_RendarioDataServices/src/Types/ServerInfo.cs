@@ -194,7 +194,7 @@ namespace Rendario.DataServices.Types
                 return true;
 
             // Return true if the fields match:
-            return (Computer == compareTo.Computer) && (DBServices == compareTo.DBServices || (DBServices != null && compareTo.DBServices != null && DBServices.SequenceEqual(compareTo.DBServices))) && (Databases == compareTo.Databases) && (DSService == compareTo.DSService) && (DSFeatureInfo == compareTo.DSFeatureInfo);
+            return (Computer == compareTo.Computer) && TypeUtils.ListEquals(DBServices, compareTo.DBServices) && (Databases == compareTo.Databases) && (DSService == compareTo.DSService) && (DSFeatureInfo == compareTo.DSFeatureInfo);
         }
 
         /// <summary>
