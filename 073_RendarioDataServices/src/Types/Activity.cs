@@ -42,6 +42,7 @@ namespace Rendario.DataServices.Types
             set
             {
                 _basedOnActivity = value;
+                BasedOnActivityDSID = value?.DSID ?? DSID.Empty;
             }
         }
     }
