@@ -162,6 +162,14 @@ namespace Rendario.DataServices.Types
       return pt;
     }
 
+    /// <summary>
+    /// A shallow copy, so that GetParameterType can rewrite its Value without changing this property.
+    /// </summary>
+    internal ElementProperty Copy()
+    {
+      return (ElementProperty)MemberwiseClone();
+    }
+
     /// <exception cref="XmlException">Indicates an error occured in the XmlWriter like calling close without an open tag or trying to write a string as an attribute</exception>
     /// <exception cref="InvalidOperationException">
     /// Indicates an error occured in the XmlSerializer, might mean a field could not be serialized because of an unkown type

@@ -235,7 +235,7 @@ namespace Rendario.DataServices.Types
 
             // Append <Properties> and all <Property> child element XML.
             sb.Append("<Properties>");
-            foreach (ElementProperty ep in this)
+            foreach (ElementProperty ep in this.Select(property => property.Copy()))
             {
                 ParameterType pt = ep.GetParameterType();
                 string value;
@@ -285,7 +285,7 @@ namespace Rendario.DataServices.Types
 
             // Append <Properties> and all <Property> child element XML.
             sb.Append("<Properties>");
-            foreach (ElementProperty ep in this)
+            foreach (ElementProperty ep in this.Select(property => property.Copy()))
             {
                 ParameterType pt = ep.GetParameterType();
 
