@@ -378,9 +378,9 @@ namespace Rendario.DataServices
             activityExecution.ActivityVersion = av;
             activityExecution.ActivityVersionNode = avn;
             activityExecution.ChildActivityExecutions = cae;
-            // The saved execution is appended to its parent's children on every save, so saving
-            // the same execution twice adds it to that list twice.
-            if (activityExecution.ParentActivityExecution != null)
+            // The saved execution is appended to its parent's children unless a save before this
+            // one already put it there.
+            if (activityExecution.ParentActivityExecution != null && !activityExecution.ParentActivityExecution.ChildActivityExecutions.Contains(activityExecution))
             {
                 activityExecution.ParentActivityExecution.ChildActivityExecutions.Add(activityExecution);
             }
