@@ -128,12 +128,13 @@ public static class DSIDExtensions
     public class DSIDMember
     {
         [XmlAttribute("DBID")]
-        public int DBID { get; set; }
+        public int DBID { get; set; } = DSID.LocalDbid;
 
         [EditorBrowsable(EditorBrowsableState.Never)]
         public bool ShouldSerializeDBID()
         {
-            // Zero and one are both left out, so the attribute appears only for values above one.
+            // Zero and one are both left out, so the attribute appears only for values above one;
+            // a member read without it keeps the local DBID, one.
             return DBID > 1; // default value should never be serialized.
         }
 
