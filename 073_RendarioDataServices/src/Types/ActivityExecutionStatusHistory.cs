@@ -106,9 +106,9 @@ namespace Rendario.DataServices.Types
             statusNode.Attributes.SetNamedItem(statusIDAttributeNode);
 
             XmlNode updateTimeAttributeNode = xmlDoc.CreateNode(XmlNodeType.Attribute, AttributeNames.datetime, string.Empty);
-            // Only two fractional-second digits are written, so a value such as 22:29:03.2673363
-            // is stored as 22:29:03.26 and comes back truncated.
-            updateTimeAttributeNode.Value = status.ActivityExecDateTime.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss.ffK");           
+            // All seven fractional-second digits are written, e.g. 22:29:03.2673363, so the time
+            // comes back as it was.
+            updateTimeAttributeNode.Value = status.ActivityExecDateTime.ToString("yyyy'-'MM'-'dd'T'HH':'mm':'ss.fffffffK");           
 
 			statusNode.Attributes.SetNamedItem(updateTimeAttributeNode);
 
