@@ -2,6 +2,7 @@ namespace Rendario.DataServices.Tests
 {
     using System;
     using System.Globalization;
+    using System.Reflection;
     using System.ServiceModel;
     using System.Threading;
     using NUnit.Framework;
@@ -53,6 +54,17 @@ namespace Rendario.DataServices.Tests
             Assert.Catch<DSException>(() => new Service().ActivityMethods.SaveActivityExecution(execution));
 
             Assert.That(execution.ActivityVersion, Is.SameAs(version));
+        }
+
+        [Test]
+        public void BasedOnActivity_ClearedOnALoadedActivity_StaysCleared()
+        {
+            var activity = new Activity();
+            typeof(Activity).GetProperty("BasedOnActivityDSID", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(activity, new DSID(3));
+
+            activity.BasedOnActivity = null;
+
+            Assert.That(activity.BasedOnActivity, Is.Null);
         }
 
         [Test]

@@ -2,6 +2,7 @@ namespace Rendario.DataServices.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Linq;
     using NUnit.Framework;
     using Rendario.DataServices.Types;
 
@@ -36,6 +37,28 @@ namespace Rendario.DataServices.Tests
                 items.Add(item);
 
             Assert.That(items, Is.EqualTo(new object[] { first, second }));
+        }
+
+        [Test]
+        public void PropertySetChecksum_LeavesThePropertyValuesAsTheyWere()
+        {
+            var started = new DateTime(2024, 3, 5, 14, 7, 9);
+            var properties = new ElementPropertyCollection();
+            properties.Add("Started", started);
+            properties.Add("Site", "R&D");
+
+            byte[] checksum = new PropertySet { ElementProperties = properties }.Md5Checksum;
+
+            Assert.That(properties.Select(property => property.Value), Is.EqualTo(new object[] { started, "R&D" }));
+            Assert.That(new PropertySet { ElementProperties = properties }.Md5Checksum, Is.EqualTo(checksum));
+        }
+
+        [Test]
+        public void DSIDList_ReadBackFromItsXml_KeepsTheLocalDbid()
+        {
+            var ids = new List<DSID> { new DSID(DSID.LocalDbid, 5) };
+
+            Assert.That(new List<DSID>().Union(ids.ToXml()), Is.EqualTo(ids));
         }
 
         [Test]
