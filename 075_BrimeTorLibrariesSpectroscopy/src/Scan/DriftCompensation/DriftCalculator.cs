@@ -40,10 +40,10 @@ namespace BrimeTor.Libraries.Spectroscopy.Scan.DriftCompensation
             var shiftNormalized = new PointD(shiftResult.Dx / resolution.Width, shiftResult.Dy / resolution.Height);
             //Memorize reference drift for subsequent shift calculation. This is an equivalent to initial ScanPosition.
             var shift = frameZeroShiftResult ?? (frameZeroShiftResult = shiftNormalized).Value;
-            // Subtracts both the current shift and the first-frame reference from the translation.
-            // On the first accepted frame both are equal, so the shift is subtracted twice.
-            var correctedShift = new PointD(transformation.A13 - shiftNormalized.X - shift.X,
-                transformation.A23 - shiftNormalized.Y - shift.Y);
+            // Subtracts the drift since the first accepted frame from the translation. The first
+            // accepted frame leaves the translation unchanged.
+            var correctedShift = new PointD(transformation.A13 - (shiftNormalized.X - shift.X),
+                transformation.A23 - (shiftNormalized.Y - shift.Y));
 
             // The corrected transformation is written only when it stays inside the scan range;
             // otherwise nothing is modified and the call throws.
