@@ -94,5 +94,29 @@ namespace BrimeTor.Libraries.Spectroscopy.Tests.Scan.DriftCompensation
                 () => driftCalculator.ApplyShift(transformation, shiftResult, imageSize),
                 Throws.TypeOf<ArgumentOutOfRangeException>());
         }
+
+        /// <summary>
+        /// The first accepted shift is the reference: it leaves the translation unchanged, and a
+        /// later shift moves it only by the drift since that frame.
+        /// </summary>
+        [Test]
+        public void ApplyShift_SubtractsDriftSinceFirstFrame()
+        {
+            var scanRange = Substitute.For<Rendario.Common.gen.ITransformationMatrix2D>();
+            scanRange.A11.Returns(2);
+            scanRange.A22.Returns(2);
+            scanRange.A13.Returns(-0.5);
+            scanRange.A23.Returns(-0.5);
+            scan.GetScanRange().Returns(scanRange);
+            var imageSize = new Size(100, 100);
+
+            var first = driftCalculator.ApplyShift(
+                new TransformationMatrix2D(1, 0, 0.25, 0, 1, 0.25), new ShiftResult(25, 0, 1), imageSize);
+            var second = driftCalculator.ApplyShift(
+                new TransformationMatrix2D(1, 0, 0.25, 0, 1, 0.25), new ShiftResult(50, 0, 1), imageSize);
+
+            Assert.That(first.A13, Is.EqualTo(0.25));
+            Assert.That(second.A13, Is.EqualTo(0));
+        }
     }
 }
