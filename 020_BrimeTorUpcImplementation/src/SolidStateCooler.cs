@@ -42,7 +42,20 @@ namespace BrimeTor.Upc.Implementation
         private ITemperatureRegulator TemperatureRegulator => Cooler.TemperatureRegulator.As<ITemperatureRegulator>();
 
         /// <inheritdoc />
-        public bool Available => cooler != null;
+        public bool Available
+        {
+            get
+            {
+                try
+                {
+                    return Cooler != null;
+                }
+                catch (NotSupportedException)
+                {
+                    return false;
+                }
+            }
+        }
         
         /// <inheritdoc />
         public double SpecimenTemperature
