@@ -169,6 +169,12 @@ namespace BrimeTor.Upc.Implementation.Tests
 		}
 
 		[Test]
+		public void SolidStateCooler_IsAvailableBeforeAnyOtherMemberIsRead()
+		{
+			Assert.IsTrue(upc.GetInterface<ISolidStateCooler>().Available);
+		}
+
+		[Test]
 		public void BeamCentering_RunsOnTheServiceAndReturnsItsResult()
 		{
 			var centering = upc.GetInterface<IBeamCentering>();
