@@ -340,15 +340,14 @@ namespace BrimeTor.PackageManager.Model
             var editProcess = commandLineService.CreateProcess(InfraConfiguration.EdmToolPath, arguments);
 
             editProcess.Start();
-            // The process exits before stdout is read. Output large enough to fill the pipe buffer
-            // would block the child while this waits.
+            // Stdout is read to the end before waiting, so output larger than the pipe buffer
+            // cannot block the child while this waits.
+            var output = editProcess.StandardOutput.ReadToEnd();
             editProcess.WaitForExit();
 
-            // Error output is read and checked before stdout, so a non-zero exit throws before any
-            // output is parsed.
+            // Error output is checked before the output is returned, so a non-zero exit throws
+            // before any output is parsed.
             commandLineService.HandleProcessErrors(editProcess);
-
-            var output = editProcess.StandardOutput.ReadToEnd();
 
             return output;
         }
