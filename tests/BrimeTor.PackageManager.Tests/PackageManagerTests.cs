@@ -63,6 +63,26 @@ namespace BrimeTor.PackageManager.Tests
 			Assert.That(edm.LoadEnvironments().ToList(), Does.Contain("Listed env"));
 		}
 
+		[Test, Timeout(60000)]
+		public void LoadEnvironments_ListingLargerThanThePipeBuffer_ListsEveryEnvironment()
+		{
+			var names = Enumerable.Range(0, 600).Select(i => "Bulk env " + i + " " + new string('x', 100)).ToList();
+			try
+			{
+				foreach (var name in names)
+				{
+					Directory.CreateDirectory(Path.Combine(root, "envs", name));
+					File.WriteAllText(Path.Combine(root, "envs", name, "edm-environment.json"), "{\"python\": \"3.8.12+3\", \"packages\": {}}");
+				}
+
+				Assert.That(edm.LoadEnvironments().ToList(), Is.SupersetOf(names));
+			}
+			finally
+			{
+				names.ForEach(name => Directory.Delete(Path.Combine(root, "envs", name), true));
+			}
+		}
+
 		[Test]
 		public void InstallPackageVersion_ConfirmedAfterReport_InstallsPackageAndItsDependency()
 		{
